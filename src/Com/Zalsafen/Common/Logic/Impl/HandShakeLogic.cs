@@ -1,0 +1,23 @@
+namespace Com.Zalsafen.Common.Logic.Impl
+{
+    using Com.Zalsafen.Common.Dto;
+    using Com.Zalsafen.Common.Dto.Impl;
+    using Com.Zalsafen.Common.Logic;
+
+    public class HandShakeLogic : ABaseLogic
+    {
+        public const string METHOD_HANDSHAKE = "HandShake";
+
+        /// <summary>
+        /// Converts the incoming dto to a HandShakeDto, fixes msg and cmd "1", and sends it over
+        /// HTTP.
+        /// </summary>
+        public void HandShake(BaseDto dto)
+        {
+            HandShakeDto dto2 = dto.ParseDto<HandShakeDto>();
+            dto2.msg = "handshake";
+            dto2.cmd = "1";
+            base.SendHTTPRequest(dto2);
+        }
+    }
+}

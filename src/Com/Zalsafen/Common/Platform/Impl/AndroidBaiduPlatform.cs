@@ -1,0 +1,86 @@
+using System.Collections;
+
+using Com.Zalsafen.Common.Plat;
+using Com.Zalsafen.Common.Tool;
+using Com.Zalsafen.Common.Logic;
+using Com.Zalsafen.Common.Data;
+using Com.Zalsafen.Common.Enum;
+using Com.Zalsafen.Common.Dto;
+using Com.Zalsafen.Common.Dto.Impl;
+
+using Com.Zalsafen.Game.Res;
+using Com.Zalsafen.Game.Tool;
+
+using UnityEngine;
+
+using Com.Zalsafen.Common.JSON;
+
+namespace Com.Zalsafen.Common.Platform.Impl
+{
+	public class AndroidBaiduPlatform : AbsClientPlatformLogin
+	{
+		public AndroidBaiduPlatform()
+			: base()
+		{
+
+		}
+
+		public override void DoNativeCallback(BaseDto dto)
+		{
+			var json = dto.resposeJSON;
+			DebugTool.LogError("=====================================java回调：" + dto.resposeJSON.RecdDataJosn);
+			var method = json.GetRecd<string>("method");
+			switch (method)
+			{
+				case "login":
+					platToken = json.GetRecd<string>("token");
+					json.AddRecv("user_name", platToken);
+					json.AddRecv("pwd", platToken);
+					DebugTool.LogError("=====================================java回调登陆：" + platId);
+					GameBridge.yxClient.DispatchEvent(YxEventType.PLAT_LOGIN_OK, dto);
+					GameBridge.yxClient.StartCoroutine(WaitToShowGameCenter());
+					break;
+				case "pay":
+					var status = json.GetRecd<string>("pay_success");
+					if (status == "true")
+					{
+						var nativeDto = YxPlat.yxClient.GetDto<NativeDto>();
+						nativeDto.resposeJSON = json;
+						PlatTools.AlertPaySuccess(nativeDto, LocalLang.PAY_SUCCESS_DELAY_NOTICE);
+					}
+					else
+					{
+					}
+					break;
+				case "platSwitchAccount":
+					GameBridge.yxClient.DispatchEvent(YxEventType.PLAT_LOGOUT_OK, dto);
+					break;
+			}
+		}
+
+		IEnumerator WaitToShowGameCenter()
+		{
+			yield return new WaitForSeconds(5);
+			YxPlat.CallNativeJSON("showGameCenter");
+		}
+
+		public override void Logout()
+		{
+		}
+
+		public override JSONObject GetPayParams(NativePayParam param)
+		{
+			JSONObject json = new JSONObject();
+			json.Add("token", platToken);
+			json.Add("plat_id", platId);
+			json.Add("user_name", param.userName);
+			json.Add("item_id", param.itemId);
+			json.Add("item_name", param.itemName);
+			json.Add("price", param.itemPrice);
+			json.Add("user_id", param.userid);
+			json.Add("item_des", param.itemDesc);
+			return json;
+		}
+
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Com.Zalsafen.Game.Tool;
+
+/// <summary>
+/// Opens both upgrade panels from the same clan data.
+/// </summary>
+public class FamilyUpgradeUI : YxBaseUI {
+    
+    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData;
+    public FamilyUpgradeItem upgradeItem;
+    public FamilyUpgradeStorageItem upgradeStorageItem;
+
+    public void Show(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData)
+    {
+        this.infoData = infoData;
+        GameTool.SetActive(true, gameObject);
+        upgradeItem.Show(infoData);
+        upgradeStorageItem.Show(infoData);
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Very simple slider that can be used to fill the specified widget.
+/// </summary>
+[AddComponentMenu("NGUI/Interaction/NGUI YxProgress Bar")]
+[ExecuteInEditMode]
+public class YxUIProgressBar : UIProgressBar
+{
+    /// <summary>
+    /// Set the visual elements' positions directly.
+    /// </summary>
+    public override void ForceUpdate()
+    {
+        if (mFG != null)
+        {
+            // This assumes the foreground is a UISprite; any other widget type makes sp null here.
+            UISprite sp = mFG as UISprite;
+
+            // At zero the foreground sprite is hidden, since an empty fill can still draw a sliver
+            // of sprite.
+            if (value == 0f)
+            {
+                NGUITools.SetActive(sp.gameObject, false);
+            }
+            else
+            {
+                NGUITools.SetActive(sp.gameObject, true);
+            }
+        }
+
+        base.ForceUpdate();
+
+        // After the base layout the thumb is reset to the local origin whenever the value is zero.
+        if (value == 0f && thumb != null)
+        {
+            thumb.localPosition = Vector3.zero;
+        }
+    }
+}
