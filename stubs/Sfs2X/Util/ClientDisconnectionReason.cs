@@ -1,0 +1,12 @@
+// Stand-in for the SmartFox client (and its server): the "reason" strings of a CONNECTION_LOST event.
+namespace Sfs2X.Util
+{
+	public class ClientDisconnectionReason
+	{
+		public static readonly string IDLE = "idle";
+		public static readonly string KICK = "kick";
+		public static readonly string BAN = "ban";
+		public static readonly string MANUAL = "manual";
+		public static readonly string UNKNOWN = "unknown";
+	}
+}
