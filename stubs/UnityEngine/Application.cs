@@ -96,17 +96,16 @@ namespace UnityEngine
 		public static string companyName { get { return ""; } }
 		public static string bundleIdentifier { get { return "com.game"; } }
 		public static string identifier { get { return bundleIdentifier; } }
-		public static bool isQuitting { get; private set; }
 
 		/// <summary>Logs the address (no browser is opened).</summary>
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-		/// <summary>Logs, calls OnApplicationQuit on the live behaviours and marks the application as quitting;
-		/// the host ends its loop when it sees isQuitting.</summary>
+		/// <summary>Logs, calls OnApplicationQuit on the active objects and sets Engine.QuitRequested (the host
+		/// ends its loop when it sees it).</summary>
 		public static void Quit()
 		{
-			if (isQuitting) return;
-			isQuitting = true;
+			if (Engine.QuitRequested) return;
+			Engine.QuitRequested = true;
 			Debug.Log("Application.Quit");
 			foreach (GameObject go in Engine.Objects)
 				if (go.activeInHierarchy) go.SendMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
@@ -155,7 +154,6 @@ namespace UnityEngine
 			loadedLevelValue = 0;
 			loadedLevelNameValue = "";
 			isLoadingLevel = false;
-			isQuitting = false;
 		}
 	}
 

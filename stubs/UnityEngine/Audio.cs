@@ -99,5 +99,4 @@ namespace UnityEngine
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
-
 }

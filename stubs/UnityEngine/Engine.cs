@@ -40,13 +40,16 @@ namespace UnityEngine
 			set { dataFolder = value; }
 		}
 
+		/// <summary>Set by Application.Quit; cleared by Reset.</summary>
+		public static bool QuitRequested { get; set; }
+
 		/// <summary>Every live GameObject of the scene (prefab assets from Resources are not in the scene).</summary>
 		public static IEnumerable<GameObject> Objects
 		{
 			get
 			{
 				List<GameObject> live = new List<GameObject>(objects.Count);
-				foreach (GameObject go in objects) if (!go.destroyed) live.Add(go);
+				foreach (GameObject go in objects) if (!go.engineDestroyed) live.Add(go);
 				return live;
 			}
 		}
@@ -58,8 +61,8 @@ namespace UnityEngine
 			Input.NextFrame();
 			foreach (MonoBehaviour mb in Snapshot())
 			{
-				if (!IsLive(mb) || mb.started) continue;
-				mb.started = true;
+				if (!IsLive(mb) || mb.engineStarted) continue;
+				mb.engineStarted = true;
 				if (CallLifeCycle(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine, null);
 			}
 			RunPhase("Update");
@@ -70,14 +73,14 @@ namespace UnityEngine
 			RunCoroutines(true);
 			RunDestroys();
 			if (pendingLevel != null) LoadPendingLevel();
-			objects.RemoveAll(o => o.destroyed);
-			behaviours.RemoveAll(b => b.destroyed);
+			objects.RemoveAll(o => o.engineDestroyed);
+			behaviours.RemoveAll(b => b.engineDestroyed);
 		}
 
 		/// <summary>Runs frames of the given length until that much game time has passed.</summary>
 		public static void Run(float seconds, float frame = 0.05f)
 		{
-			if (frame <= 0f) throw new ArgumentOutOfRangeException(nameof(frame));
+			if (frame <= 0f) throw new ArgumentOutOfRangeException("frame");
 			double left = seconds;
 			while (left > 1e-6)
 			{
@@ -92,7 +95,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in Objects)
-				if (!go.destroyed && ReferenceEquals(go.transformValue.parentValue, null)) DestroyGameObject(go);
+				if (!go.engineDestroyed && ReferenceEquals(go.transformValue.parentValue, null)) DestroyGameObject(go);
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
@@ -100,6 +103,7 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			pendingLevel = null;
 			pendingLevelOperation = null;
+			QuitRequested = false;
 			Time.Reset();
 			Input.Reset();
 			Resources.Reset();
@@ -124,12 +128,12 @@ namespace UnityEngine
 
 		static MonoBehaviour[] Snapshot() { return behaviours.ToArray(); }
 
-		static bool IsLive(MonoBehaviour mb) { return mb.live && !mb.destroyed && mb.enabledValue && mb.go.activeInHierarchy; }
+		static bool IsLive(MonoBehaviour mb) { return mb.engineLive && !mb.engineDestroyed && mb.engineEnabled && mb.engineObject.activeInHierarchy; }
 
 		static void RunPhase(string method)
 		{
 			foreach (MonoBehaviour mb in Snapshot())
-				if (mb.started && IsLive(mb)) CallLifeCycle(mb, method);
+				if (mb.engineStarted && IsLive(mb)) CallLifeCycle(mb, method);
 		}
 
 		internal static Component AddComponent(GameObject go, Type type)
@@ -150,7 +154,7 @@ namespace UnityEngine
 			Component c;
 			try { c = (Component)Activator.CreateInstance(type, true); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
-			c.go = go;
+			c.engineObject = go;
 			go.components.Add(c);
 			if (c is MonoBehaviour mb)
 			{
@@ -164,24 +168,24 @@ namespace UnityEngine
 		/// <summary>Awake (once) then OnEnable, for a behaviour that is enabled on an active object.</summary>
 		internal static void Wake(MonoBehaviour mb)
 		{
-			if (mb.destroyed || ReferenceEquals(mb.go, null) || !mb.go.activeInHierarchy) return;
-			if (!mb.awoken)
+			if (mb.engineDestroyed || ReferenceEquals(mb.engineObject, null) || !mb.engineObject.activeInHierarchy) return;
+			if (!mb.engineAwoken)
 			{
-				mb.awoken = true;
+				mb.engineAwoken = true;
 				CallLifeCycle(mb, "Awake");
-				if (mb.destroyed || !mb.go.activeInHierarchy) return;
+				if (mb.engineDestroyed || !mb.engineObject.activeInHierarchy) return;
 			}
-			if (mb.enabledValue && !mb.live)
+			if (mb.engineEnabled && !mb.engineLive)
 			{
-				mb.live = true;
+				mb.engineLive = true;
 				CallLifeCycle(mb, "OnEnable");
 			}
 		}
 
 		internal static void Sleep(MonoBehaviour mb)
 		{
-			if (!mb.live) return;
-			mb.live = false;
+			if (!mb.engineLive) return;
+			mb.engineLive = false;
 			CallLifeCycle(mb, "OnDisable");
 		}
 
@@ -231,7 +235,7 @@ namespace UnityEngine
 			if (obj is GameObject go) DestroyGameObject(go);
 			else if (obj is Transform) Debug.LogError("Destroying the Transform component of a GameObject is not allowed; destroy the GameObject instead.");
 			else if (obj is Component c) DestroyComponent(c);
-			else obj.destroyed = true;
+			else obj.engineDestroyed = true;
 		}
 
 		static void DestroyComponent(Component c)
@@ -241,10 +245,10 @@ namespace UnityEngine
 				Sleep(mb);
 				StopCoroutines(mb, x => true);
 				CancelInvoke(mb, null);
-				if (mb.awoken) CallLifeCycle(mb, "OnDestroy");
+				if (mb.engineAwoken) CallLifeCycle(mb, "OnDestroy");
 			}
-			c.destroyed = true;
-			c.go.components.Remove(c);
+			c.engineDestroyed = true;
+			c.engineObject.components.Remove(c);
 		}
 
 		static void DestroyGameObject(GameObject go)
@@ -261,13 +265,13 @@ namespace UnityEngine
 					}
 			foreach (GameObject g in all)
 				foreach (Component c in g.components.ToArray())
-					if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) CallLifeCycle(mb, "OnDestroy");
+					if (c is MonoBehaviour mb && mb.engineAwoken && !mb.engineDestroyed) CallLifeCycle(mb, "OnDestroy");
 			Transform parent = go.transformValue.parentValue;
 			if (!ReferenceEquals(parent, null)) parent.children.Remove(go.transformValue);
 			foreach (GameObject g in all)
 			{
-				foreach (Component c in g.components) c.destroyed = true;
-				g.destroyed = true;
+				foreach (Component c in g.components) c.engineDestroyed = true;
+				g.engineDestroyed = true;
 			}
 		}
 
@@ -295,11 +299,11 @@ namespace UnityEngine
 			pendingLevel = null;
 			pendingLevelOperation = null;
 			foreach (GameObject go in Objects)
-				if (!go.destroyed && ReferenceEquals(go.transformValue.parentValue, null) && !go.dontDestroyOnLoad) DestroyGameObject(go);
+				if (!go.engineDestroyed && ReferenceEquals(go.transformValue.parentValue, null) && !go.dontDestroyOnLoad) DestroyGameObject(go);
 			int index = Application.SetLoadedLevel(name);
 			foreach (MonoBehaviour mb in Snapshot())
 			{
-				if (mb.destroyed || !mb.awoken || !mb.go.activeInHierarchy) continue;
+				if (mb.engineDestroyed || !mb.engineAwoken || !mb.engineObject.activeInHierarchy) continue;
 				MethodInfo m = FindMethod(mb.GetType(), "OnLevelWasLoaded", true);
 				if (m != null) Call(mb, m, m.GetParameters().Length == 1 ? new object[] { index } : null);
 			}
@@ -360,7 +364,7 @@ namespace UnityEngine
 			{
 				foreach (Component c in go.components.ToArray())
 				{
-					if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
+					if (!(c is MonoBehaviour mb) || mb.engineDestroyed) continue;
 					MethodInfo m = FindMethod(mb.GetType(), methodName, true, hasValue);
 					if (m == null) continue;
 					received = true;
@@ -384,7 +388,7 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
-			if (ReferenceEquals(owner.go, null) || !owner.go.activeInHierarchy || owner.destroyed)
+			if (ReferenceEquals(owner.engineObject, null) || !owner.engineObject.activeInHierarchy || owner.engineDestroyed)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
@@ -439,7 +443,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.done) continue;
-				if (c.owner.destroyed || !c.owner.go.activeInHierarchy) { c.done = true; continue; }
+				if (c.owner.engineDestroyed || !c.owner.engineObject.activeInHierarchy) { c.done = true; continue; }
 				if (c.endOfFrame != endOfFrame) continue;
 				if (!endOfFrame && Time.frameCount < c.readyFrame) continue;
 				if (c.resumeTime >= 0 && now < c.resumeTime) continue;
@@ -477,7 +481,7 @@ namespace UnityEngine
 			{
 				for (int guard = 0; guard < 1000 && !e.cancelled && e.due <= now; guard++)
 				{
-					if (e.owner.destroyed) { e.cancelled = true; break; }
+					if (e.owner.engineDestroyed) { e.cancelled = true; break; }
 					if (e.rate > 0f) e.due += e.rate; else e.cancelled = true;
 					MethodInfo m = FindMethod(e.owner.GetType(), e.methodName, false);
 					if (m == null) Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.methodName + " couldn't be called.");

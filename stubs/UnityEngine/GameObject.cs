@@ -28,7 +28,7 @@ namespace UnityEngine
 			objectName = name;
 			isAsset = asset;
 			transformValue = new Transform();
-			transformValue.go = this;
+			transformValue.engineObject = this;
 			this.components.Add(transformValue);
 			if (!asset) Engine.Register(this);
 		}
@@ -49,7 +49,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (destroyed || isAsset || !activeSelfValue) return false;
+				if (engineDestroyed || isAsset || !activeSelfValue) return false;
 				Transform p = transformValue.parentValue;
 				return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
 			}
@@ -62,7 +62,7 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
-			if (activeSelfValue == value || destroyed) return;
+			if (activeSelfValue == value || engineDestroyed) return;
 			bool was = activeInHierarchy;
 			activeSelfValue = value;
 			bool now = activeInHierarchy;
@@ -77,21 +77,21 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			foreach (Component c in components)
-				if (!c.destroyed && c is T t) return t;
+				if (!c.engineDestroyed && c is T t) return t;
 			return default(T);
 		}
 
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
-				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+				if (!c.engineDestroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in components)
-				if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
+				if (!c.engineDestroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
 			return null;
 		}
 
@@ -106,14 +106,14 @@ namespace UnityEngine
 		{
 			results.Clear();
 			foreach (Component c in components)
-				if (!c.destroyed && c is T t) results.Add(t);
+				if (!c.engineDestroyed && c is T t) results.Add(t);
 		}
 
 		public Component[] GetComponents(Type type)
 		{
 			List<Component> list = new List<Component>();
 			foreach (Component c in components)
-				if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
+				if (!c.engineDestroyed && type.IsInstanceOfType(c)) list.Add(c);
 			return list.ToArray();
 		}
 
@@ -159,9 +159,9 @@ namespace UnityEngine
 
 		static void Collect(GameObject go, bool includeInactive, Action<Component> add)
 		{
-			if (go.destroyed || (!includeInactive && !go.activeInHierarchy)) return;
+			if (go.engineDestroyed || (!includeInactive && !go.activeInHierarchy)) return;
 			foreach (Component c in go.components.ToArray())
-				if (!c.destroyed) add(c);
+				if (!c.engineDestroyed) add(c);
 			foreach (Transform child in go.transformValue.children.ToArray())
 				Collect(child.gameObject, includeInactive, add);
 		}

@@ -9,9 +9,9 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, started, live;
+		internal bool engineAwoken, engineStarted, engineLive;
 		/// <summary>How many placeholder levels above this component (see Placeholders.cs).</summary>
-		internal int placeholderDepth;
+		internal int enginePlaceholderDepth;
 
 		public bool useGUILayout { get; set; } = true;
 

@@ -12,12 +12,12 @@ namespace UnityEngine
 		static int nextInstanceId;
 		internal readonly int instanceId = System.Threading.Interlocked.Increment(ref nextInstanceId);
 		internal string objectName = "";
-		internal bool destroyed;
+		internal bool engineDestroyed;
 
 		public string name
 		{
-			get { return this is Component c && !ReferenceEquals(c.go, null) ? c.go.objectName : objectName; }
-			set { if (this is Component c && !ReferenceEquals(c.go, null)) c.go.objectName = value; else objectName = value; }
+			get { return this is Component c && !ReferenceEquals(c.engineObject, null) ? c.engineObject.objectName : objectName; }
+			set { if (this is Component c && !ReferenceEquals(c.engineObject, null)) c.engineObject.objectName = value; else objectName = value; }
 		}
 
 		public HideFlags hideFlags { get; set; }
@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+		internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.engineDestroyed; }
 
 		public static bool operator ==(Object x, Object y)
 		{
@@ -103,7 +103,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType(go)) result.Add(go);
 				foreach (Component c in go.components)
-					if (!c.destroyed && type.IsInstanceOfType(c)) result.Add(c);
+					if (!c.engineDestroyed && type.IsInstanceOfType(c)) result.Add(c);
 			}
 			return result.ToArray();
 		}
@@ -153,18 +153,18 @@ namespace UnityEngine
 			map[st] = ct;
 			foreach (Component c in source.components)
 			{
-				if (c is Transform || c.destroyed) continue;
+				if (c is Transform || c.engineDestroyed) continue;
 				Component nc = (Component)Activator.CreateInstance(c.GetType(), true);
-				nc.go = copy;
+				nc.engineObject = copy;
 				copy.components.Add(nc);
-				if (c is Behaviour b) ((Behaviour)nc).enabledValue = b.enabledValue;
+				if (c is Behaviour b) ((Behaviour)nc).engineEnabled = b.engineEnabled;
 				map[c] = nc;
 				pairs.Add((c, nc));
 				if (!asset && nc is MonoBehaviour mb) Engine.RegisterBehaviour(mb);
 			}
 			foreach (Transform child in st.children.ToArray())
 			{
-				if (child.gameObject.destroyed) continue;
+				if (child.gameObject.engineDestroyed) continue;
 				GameObject cc = CopyHierarchy(child.gameObject, map, pairs, asset);
 				cc.transform.parentValue = ct;
 				ct.children.Add(cc.transform);
@@ -205,7 +205,7 @@ namespace UnityEngine
 				foreach (object item in (IList)value) list.Add(CopyValue(item, map, depth + 1));
 				return list;
 			}
-			if (type.IsValueType || !type.IsSerializable || type.Assembly == typeof(object).Assembly) return value;
+			if (type.IsValueType || (type.Attributes & TypeAttributes.Serializable) == 0 || type.Assembly == typeof(object).Assembly) return value;
 			object copyObj = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

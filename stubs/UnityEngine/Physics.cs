@@ -9,9 +9,9 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		internal bool enabledValue = true;
+		internal bool engineEnabled = true;
 
-		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
+		public bool enabled { get { return engineEnabled; } set { engineEnabled = value; } }
 
 		public bool isTrigger { get; set; }
 
@@ -202,7 +202,7 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
 				foreach (Component c in go.components)
-					if (c is Collider col && !col.destroyed && col.enabledValue && col.Raycast(ray, out RaycastHit hit, maxDistance)) hits.Add(hit);
+					if (c is Collider col && !col.engineDestroyed && col.engineEnabled && col.Raycast(ray, out RaycastHit hit, maxDistance)) hits.Add(hit);
 			}
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();

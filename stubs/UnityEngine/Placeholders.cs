@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		internal static void Fill(MonoBehaviour mb)
 		{
-			mb.placeholderDepth = depth;
+			mb.enginePlaceholderDepth = depth;
 			if (depth >= MaxDepth) return;
 			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
@@ -59,7 +59,7 @@ namespace UnityEngine
 				if (concrete == null) return null;
 				GameObject child = NewChild(owner, name);
 				int saved = depth;
-				depth = owner.placeholderDepth + 1;
+				depth = owner.enginePlaceholderDepth + 1;
 				try { return child.AddComponent(concrete); }
 				finally { depth = saved; }
 			}
@@ -80,7 +80,7 @@ namespace UnityEngine
 
 		static GameObject NewChild(MonoBehaviour owner, string name)
 		{
-			GameObject child = new GameObject(name, owner.go.isAsset);
+			GameObject child = new GameObject(name, owner.engineObject.isAsset);
 			child.transform.SetParent(owner.transform, false, false);
 			return child;
 		}
@@ -100,7 +100,7 @@ namespace UnityEngine
 	{
 		internal static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 	}

@@ -66,7 +66,7 @@ namespace UnityEngine
 				if (ReferenceEquals(p, this)) { Debug.LogError("Cannot make a Transform a child of itself or of its children."); return; }
 			Vector3 pos = position, scale = lossyScale;
 			Quaternion rot = rotation;
-			bool wasActive = go.activeInHierarchy;
+			bool wasActive = engineObject.activeInHierarchy;
 			if (!ReferenceEquals(parentValue, null)) parentValue.children.Remove(this);
 			parentValue = newParent;
 			if (!ReferenceEquals(newParent, null)) newParent.children.Add(this);
@@ -79,8 +79,8 @@ namespace UnityEngine
 			}
 			hasChanged = true;
 			if (!callLifeCycle) return;
-			bool nowActive = go.activeInHierarchy;
-			if (wasActive != nowActive) { if (nowActive) Engine.Activate(go, false); else Engine.Deactivate(go); }
+			bool nowActive = engineObject.activeInHierarchy;
+			if (wasActive != nowActive) { if (nowActive) Engine.Activate(engineObject, false); else Engine.Deactivate(engineObject); }
 		}
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
@@ -110,7 +110,7 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform child in current.children)
-					if (!child.gameObject.destroyed && child.gameObject.objectName == part) { next = child; break; }
+					if (!child.gameObject.engineDestroyed && child.gameObject.objectName == part) { next = child; break; }
 				if (next == null) return null;
 				current = next;
 			}
