@@ -101,6 +101,7 @@ public class FingerGestures : MonoBehaviour
 
 		finger.PreviousPosition = finger.Position;
 		finger.Position = start + delta;
+		Engine.SetMousePosition(finger.Position);
 		foreach (FingerMotionDetector d in Active<FingerMotionDetector>())
 			d.Report(NewMotion(target, finger, FingerMotionPhase.Started));
 		Report(NewDrag(target, finger, ContinuousGesturePhase.Updated, delta, delta));
@@ -134,6 +135,8 @@ public class FingerGestures : MonoBehaviour
 		finger.IsDown = true;
 		finger.Position = finger.StartPosition = finger.PreviousPosition = pos;
 		finger.StartTime = Time.time;
+		// The finger is where the mouse pointer is, as for a touch in Unity.
+		Engine.SetMousePosition(pos);
 		foreach (FingerDownDetector d in Active<FingerDownDetector>())
 			d.Report(new FingerDownEvent { Finger = finger, Position = pos, Selection = target });
 		foreach (FingerHoverDetector d in Active<FingerHoverDetector>())
