@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Com.Zalsafen.Game.Manager;
+using Com.Zalsafen.Game.Tool;
 
 
 public class AchievementNoticeUI : YxBaseUI

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.UI;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Manager;

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.UI;
+using Com.Zalsafen.Game.Tool;
+using Com.Zalsafen.Common.Dto;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,11 @@
 using System;
+using Com.Zalsafen.Common.Dto;
 using UnityEngine;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Tool;
+using Com.Zalsafen.Game.Manager;
 
 /// <summary>
 /// 领养UI.

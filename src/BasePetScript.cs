@@ -2,16 +2,13 @@ using UnityEngine;
 using System.Collections;
 using Com.Zalsafen.Game.Const;
 using Com.Zalsafen.Game.Dto;
+using Com.Zalsafen.Common.Dto;
 using System.Collections.Generic;
 using Com.Zalsafen.Game.Logic;
-using Com.Zalsafen.Game.Vo;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
-using Com.ZalsaFen.Pluto;
-using Com.ZalsaFen.Pluto.Utils;
 
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Common.Type;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Game.UI;
 using Com.Zalsafen.Game.Data;

@@ -1,4 +1,5 @@
 using System.Collections;
+using Com.Zalsafen.Common.Dto;
 using System.Collections.Generic;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Const;
@@ -6,7 +7,7 @@ using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;
 using UnityEngine;
-using Location = Com.Zalsafen.Game.Const.Location;
+using Com.Zalsafen.Game.Tool;
 
 
 /// <summary>

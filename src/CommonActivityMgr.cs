@@ -3,13 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System;
-using Pet;
 using Com.Zalsafen.Common.Factory;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.Enum;
-using Com.Zalsafen.Game.Factory;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Common.Alert;
 using Com.Zalsafen.Common.JSON;
 
 /// <summary>

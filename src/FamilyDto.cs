@@ -1,3 +1,4 @@
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.UI;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Pet;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Game.Manager;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
 

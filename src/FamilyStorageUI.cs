@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using Com.Zalsafen.Common.Data;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.UI;
 using Com.Zalsafen.Game.Logic;

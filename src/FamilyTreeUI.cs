@@ -56,7 +56,7 @@ public class FamilyTreeUI : YxBaseUI
     private CloudPositionData[] cloudPositionDatas;
 
 
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData;
+    private FamilyInfoData infoData;
     /// <summary>
     /// Keyed by cloud index and set to false by InitCloudTp. CallBackEndTp does nothing for an
     /// index whose value is true.

@@ -19,11 +19,11 @@ public class FamilyUpgradeItem : YxBaseUI
     public UILabel lbCost;
     public UILabel lbMoney;
     public UILabel lbLiveness;
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData;
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyLevel curLevel;
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyLevel toLevel;
+    private FamilyInfoData infoData;
+    private FamilyLevel curLevel;
+    private FamilyLevel toLevel;
 
-    public void Show(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData)
+    public void Show(FamilyInfoData infoData)
     {
         this.infoData = infoData;
         GameTool.SetActive(true, gameObject);
@@ -36,7 +36,7 @@ public class FamilyUpgradeItem : YxBaseUI
     /// An unknown level logs an error and hides the panel. When the level is not top, level
     /// familyLv + 1 must exist.
     /// </summary>
-    public void FreshInfo(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData)
+    public void FreshInfo(FamilyInfoData infoData)
     {
         curLevel = Com.Zalsafen.Game.Manager.FamilyMgr.i.GetFamilyLevel(infoData.familyLv);
         if (curLevel == null)
@@ -92,7 +92,7 @@ public class FamilyUpgradeItem : YxBaseUI
                 return;
             }
             // The officer permission check comes before the funds and activity check.
-            if (!Com.Zalsafen.Game.Manager.FamilyMgr.i.MeetMyPower(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyPowerEnum.Upgrade))
+            if (!Com.Zalsafen.Game.Manager.FamilyMgr.i.MeetMyPower(FamilyPowerEnum.Upgrade))
             {
                 TipMgr.i.Alert(LocalLang.POWER_LACK);
                 return;

@@ -21,11 +21,11 @@ public class FamilyUpgradeStorageItem : YxBaseUI
     public UILabel lbMoney;
     public UILabel lbFamilyLv;
     public UILabel lbNeedFamilyLv;
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData;
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyStorageLevel curLevel;
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyStorageLevel toLevel;
+    private FamilyInfoData infoData;
+    private FamilyStorageLevel curLevel;
+    private FamilyStorageLevel toLevel;
 
-    public void Show(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData)
+    public void Show(FamilyInfoData infoData)
     {
         this.infoData = infoData;
         GameTool.SetActive(true, gameObject);
@@ -34,7 +34,7 @@ public class FamilyUpgradeStorageItem : YxBaseUI
         FreshInfo(infoData);
     }
 
-    public void FreshInfo(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData)
+    public void FreshInfo(FamilyInfoData infoData)
     {
         // An unknown storage level logs an error and hides the panel. When the level is not top,
         // level storageLv + 1 must exist.
@@ -92,7 +92,7 @@ public class FamilyUpgradeStorageItem : YxBaseUI
                 TipMgr.i.Alert(LocalLang.IS_TOP_LEVEL);
                 return;
             }
-            if (!Com.Zalsafen.Game.Manager.FamilyMgr.i.MeetMyPower(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyPowerEnum.Upgrade))
+            if (!Com.Zalsafen.Game.Manager.FamilyMgr.i.MeetMyPower(FamilyPowerEnum.Upgrade))
             {
                 TipMgr.i.Alert(LocalLang.POWER_LACK);
                 return;

@@ -6,11 +6,11 @@ using Com.Zalsafen.Game.Tool;
 /// </summary>
 public class FamilyUpgradeUI : YxBaseUI {
     
-    private Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData;
+    private FamilyInfoData infoData;
     public FamilyUpgradeItem upgradeItem;
     public FamilyUpgradeStorageItem upgradeStorageItem;
 
-    public void Show(Com.Zalsafen.Game.Manager.FamilyMgr.FamilyInfoData infoData)
+    public void Show(FamilyInfoData infoData)
     {
         this.infoData = infoData;
         GameTool.SetActive(true, gameObject);

@@ -3,6 +3,7 @@ using Com.Zalsafen.Common;
 using Com.Zalsafen.Game;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.JSON;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Com.Zalsafen.Common.Tool;
 using UnityEngine;
 
 [RequireComponent(typeof(BoxCollider))]

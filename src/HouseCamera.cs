@@ -1,8 +1,4 @@
 using Com.Zalsafen.Game.Tool;
-using Com.Zalsafen.Message;
-using Com.Zalsafen.Plugin;
-using Com.Zalsafen.Plugin.AppTencent;
-using DG.Tweening;
 using UnityEngine;
 
 /// <summary>

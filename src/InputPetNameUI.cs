@@ -1,4 +1,5 @@
 using Com.Zalsafen.Game.Data;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;

@@ -1,10 +1,8 @@
 using UnityEngine;
-using EVENT_NOTIFY;
 using System;
 
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Game.Config;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Tool;

@@ -1,7 +1,5 @@
 using System;
-using Com.Zalsafen.Mainle.Server;
 using Com.Zalsafen.Common.Tool;
-using Zalsafen.Mainle.CharacterMove;
 using Com.Zalsafen.Common.Factory;
 using Com.Zalsafen.Game.Tool;
 using System.Collections.Generic;

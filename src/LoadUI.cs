@@ -2,24 +2,21 @@ using System.Collections;
 using UnityEngine;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Dto;
-using Com.Zalsafen.Game.Config;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Const;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.Plat;
-using EVENT_NOTIFY;
 using Newtonsoft.Json;
 using Com.Zalsafen.Common.JSON;
+using Com.Zalsafen.Common.Dto;
 using System;
 using System.Collections.Generic;
 using Com.Zalsafen.Common;
-using Com.Zalsafen.Common.Res;
 using Com.Zalsafen.Common.UI;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Game.Tool;
 
-using LitJSON;
 
 /// <summary>
 /// Loading screen that chains handshake, login, resource update, achievements, user data, bag and

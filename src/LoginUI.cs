@@ -1,6 +1,7 @@
 using UnityEngine;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Data;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;

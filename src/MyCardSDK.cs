@@ -6,14 +6,12 @@ using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Data;
-using Com.Zalsafen.Common.Config;
 using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Common.Logic;
 using Newtonsoft.Json;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Const;
-using Com.Zalsafen.Game.Res;
 using Com.Zalsafen.Game.Tool;
 
 public class SDKResult

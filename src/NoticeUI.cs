@@ -67,6 +67,7 @@ public class NoticeUI : YxBaseUI
             DebugTool.Log("INote txt is Empty");
             return;
         }
+        GenerateUI();
         i.AddNoticeParam(new NoticeParam(NoticeType.ONCE, noticeLevel, txt));
     }
 
@@ -84,6 +85,7 @@ public class NoticeUI : YxBaseUI
             DebugTool.Log("INoteForever txt is Empty");
             return;
         }
+        GenerateUI();
         i.AddNoticeParam(new NoticeParam(NoticeType.FOREVER, noticeLevel, txt));
     }
     //添加广播

@@ -13,7 +13,7 @@ using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Dto;
-using Com.Zalsafen.Com.Zalsafen.UI;
+using Com.Zalsafen.Common.Dto;
 
 //新版家园设计背景墙
 public class PaintItemSrc : ItemBaseFG
@@ -399,7 +399,7 @@ public class PaintItemSrc : ItemBaseFG
             //(6) 过期点击物品状态重置
             if (data.isMy && !data.PaintIsFindFinished && data.isExpire)
             {
-                GameBridge.logicMgr.GetLogic<BagLogic>().ItemExpire(data);
+                GameBridge.logicMgr.GetLogic<BagLogic>().ItemExpire(data, null);
             }
             else
             {
@@ -458,7 +458,7 @@ public class PaintItemSrc : ItemBaseFG
             //过期物品直接提交删除
             if (data.isMy && data.isExpire)
             {
-                GameBridge.logicMgr.GetLogic<BagLogic>().ItemExpire(data);
+                GameBridge.logicMgr.GetLogic<BagLogic>().ItemExpire(data, null);
                 return true;
             }
             //手登拍照
@@ -595,7 +595,7 @@ public class PaintItemSrc : ItemBaseFG
         }
     }
 
-    private void SelectPhotoCallBack(Com.Zalsafen.Common.Dto.Impl.BaseDto dto)
+    private void SelectPhotoCallBack(BaseDto dto)
     {
         // imgPath is kept in a field because WaittoLoad reads it after its 0.5 second delay.
         imgPath = dto.resposeJSON.GetRecd<string>("param");

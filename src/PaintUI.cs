@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using Com.Zalsafen.Common.Tool;
+using Com.Zalsafen.Game.Tool;
 
 public class PaintUI : YxBaseUI 
 {

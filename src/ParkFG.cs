@@ -1,5 +1,4 @@
 using Com.Zalsafen.Common.Const;
-using FingerGestures;
 using UnityEngine;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Tool;

@@ -59,7 +59,7 @@ public class ParkFacilityCfg
     {
         set
         {
-            List<XmlNode> childList = XMLFactory.GetChildNodes(value);
+            XmlNodeList childList = XMLFactory.GetChildNodes(value);
             for (int i = 0; i < childList.Count; i++)
             {
                 XmlNode node = childList[i];

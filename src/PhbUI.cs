@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Com.Zalsafen.Common.Tool;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.UI;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;

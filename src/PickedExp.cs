@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Zalsafen.Game.MainUI;
 using System;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;

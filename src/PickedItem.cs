@@ -1,6 +1,6 @@
 using UnityEngine;
-using Com.Zalsafen.Game.MainUI;
 using Com.Zalsafen.Common.Components;
+using Com.Zalsafen.Common.Tool;
 
 /// <summary>
 /// Collectible item that bounces like an orb and flies to a screen position set by the spawner,

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Game.Config;
 using Com.Zalsafen.Game.Const;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Tool;
@@ -8,7 +8,6 @@ using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Common.UI;
-using EVENT_NOTIFY;
 
 /// <summary>
 /// Lists the player's pets with checkboxes so some can be released, or lets the player pay bones

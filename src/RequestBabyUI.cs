@@ -7,10 +7,8 @@ using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Const;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.Plat;
-using EVENT_NOTIFY;
 using Newtonsoft.Json;
 using Com.Zalsafen.Common.JSON;
-using Com.Zalsafen.Game.Config;
 
 /// <summary>
 /// Lets the player pick which partner gets first choice of the puppies, then sends the request.

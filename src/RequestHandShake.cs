@@ -1,10 +1,7 @@
 using System;
 using Com.Zalsafen.Common;
-using Com.Zalsafen.Common.Res;
-using Com.Zalsafen.Game.Config;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Common.JSON;
-using Com.Zalsafen.Common.Tools;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Manager;
 using String = System.String;

@@ -1,9 +1,6 @@
 using System;
 using Com.Zalsafen.Common;
-using Com.Zalsafen.Common.Res;
-using Com.Zalsafen.Common.Tools;
 using UnityEngine;
-using Com.Zalsafen.Game.Config;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Dto;

@@ -2,6 +2,7 @@ using UnityEngine;
 using Com.Zalsafen.Game.Const;
 using Com.Zalsafen.Game.UI;
 using Com.Zalsafen.Common.UI;
+using Com.Zalsafen.Common.Tool;
 
 /// <summary>
 /// Plays the dice animation showing face nSide and calls back with that side once the Animation

@@ -1,13 +1,8 @@
 using System;
-using Com.Zalsafen.ActivityPower;
 using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
-using Com.Zalsafen.Message;
-using Com.Zalsafen.Plugin;
-using Com.Zalsafen.Plugin.AppTencent;
-using DG.Tweening;
 using UnityEngine;
 
 [RequireComponent(typeof(FingerMotionDetector))]

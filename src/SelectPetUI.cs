@@ -1,14 +1,12 @@
 using UnityEngine;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Game.Data;
-using Com.Zalsafen.Game.Config;
 using System.Collections.Generic;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Const;
 using Com.Zalsafen.Game.Manager;
-using EVENT_NOTIFY;
 using Newtonsoft.Json;
 using Com.Zalsafen.Common.JSON;
 

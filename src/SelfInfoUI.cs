@@ -2,13 +2,10 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine;
 using Com.Zalsafen.Common.UI;
-using Com.Zalsafen.Client.Zone;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Tool;
-using Com.Zalsafen.Game.Server;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Common.IO;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Manager;
@@ -17,10 +14,7 @@ using System.IO;
 using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.JSON;
-using Com.Zalsafen.Common.WWW;
 using Com.Zalsafen.Game.Dto;
-using Com.Zalsafen.Client;
-using Com.Zalsafen.PetMessage;
 
 public class SelfInfoUI : YxBaseUI
 {
@@ -201,7 +195,7 @@ public class SelfInfoUI : YxBaseUI
         // wrap items.
         if (isInit)
         {
-            YxWrapItemAttr[] atrs = uiWrapContent.mChildren;
+            YxWrapItemAttr[] atrs = uiWrapContent.mChildren.ToArray();
             foreach (YxWrapItemAttr atr in atrs)
             {
                 if (GameTool.IsActive(atr.gameObject))

@@ -5,10 +5,7 @@ using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Manager;
-using Com.Zalsafen.Game.Server;
 using Com.Zalsafen.Game.Tool;
-using Com.Zalsafen.Client;
-using Com.Zalsafen.Client.Zone;
 using UnityEngine;
 public class SettingUI : YxBaseUI
 {

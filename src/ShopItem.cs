@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Data;
+using Com.Zalsafen.Common.Dto.Impl;
 
 //有些数据是纯表中（如：ItemTemplate) 有些数据是要涉及到网络发送和接受的.
 public class ShopItem : BaseItem

@@ -3,11 +3,7 @@ using UnityEngine;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.UI;
 using Com.Zalsafen.Common.Const;
-using Game.Logic.Models;
 using Com.Zalsafen.Game.Tool;
-using Game.Logic.Protocal;
-using Com.Zalsafen.Game.Manager.Net;
-using Com.Zalsafen.Common.DataConvert;
 
 /****
  * 

@@ -1,15 +1,14 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Com.Zalsafen.Common.UI;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Manager;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
-using Com.Zalsafen.Game.Account;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Common.Tool;
 using System;
-using Mogo.Util;
 
 
 /// <summary>

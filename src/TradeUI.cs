@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.UI;
 using Com.Zalsafen.Game.Dto;
@@ -626,10 +627,9 @@ public class TradeUI : YxBaseUI
             }
             lblItemDes.text = data.itemDes;
 
-            // needInactive is passed so the preview pet starts inactive; it is moved under
-            // itemObjParent and put on the Water layer, presumably so only the preview camera
-            // draws it.
-            showedObj = PetFactory.GeneratePetByData(data.petData, transform, needInactive:true);
+            // The preview pet is moved under itemObjParent and put on the Water layer, presumably
+            // so only the preview camera draws it.
+            showedObj = PetFactory.GeneratePetByData(data.petData, transform);
             showedObj.transform.parent = itemObjParent;
             showedObj.transform.localPosition = Vector3.zero;
             showedObj.transform.localScale = Vector3.one;
@@ -658,7 +658,7 @@ public class TradeUI : YxBaseUI
             {
                 // An item of pet type is shown on the currently selected pet with that item
                 // dressed on it, not on a pet from the listing.
-                showedObj = PetFactory.GeneratePetByData(GlobalParameters.CurSelectedMyPetData, transform, needInactive: true);
+                showedObj = PetFactory.GeneratePetByData(GlobalParameters.CurSelectedMyPetData, transform);
                 showedObj.name = "TradeShowPet";
                 showedObj.transform.parent = itemObjParent;
                 showedObj.transform.localPosition = Vector3.zero;

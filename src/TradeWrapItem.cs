@@ -1,13 +1,11 @@
 using System;
 
-using Zalsafen.PetGame;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.UI;
 
 using Com.Zalsafen.Game;
 using Com.Zalsafen.Game.Const;
-using Com.Zalsafen.Game.Gesture;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
 

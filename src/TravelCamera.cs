@@ -8,6 +8,6 @@ public class TravelCamera : BaseCam {
 	// Use this for initialization
 	void Start () {
         Init();
-        SwitchMusic(Com.Zalsafen.Game.Const.Location.Travel);
+        SwitchMusic(Location.Travel);
 	}
 }

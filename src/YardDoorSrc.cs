@@ -1,4 +1,5 @@
 using AnimationOrTween;
+using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Com.Zalsafen.Common.Tool;
 
 /// <summary>
 /// 秋千 || 踏板 || 架子

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Common.Manager;
+using Com.Zalsafen.Common.Dto;
 
 /// <summary>
 /// UI基类

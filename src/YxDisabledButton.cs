@@ -1,7 +1,6 @@
 using UnityEngine;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Common.Manager;
-using Com.Zalsafen.Logic.Proto;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Game.UI;
 using Com.Zalsafen.Common.Tool;

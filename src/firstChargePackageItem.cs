@@ -3,8 +3,7 @@ using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Tool;
-using EmpireUI.BagItem;
-using Com.Zalsafen.Grasp;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Dto;
 
 /// <summary>

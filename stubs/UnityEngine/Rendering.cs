@@ -112,6 +112,8 @@ namespace UnityEngine
 		public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
 		public void SetTexture(string propertyName, Texture value) { properties[propertyName] = value; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { properties[propertyName + "_ST_Offset"] = offset; }
+		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST_Offset", Vector2.zero); }
 		public void CopyPropertiesFromMaterial(Material mat) { foreach (var p in mat.properties) properties[p.Key] = p.Value; }
 	}
 

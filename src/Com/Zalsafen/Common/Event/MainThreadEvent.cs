@@ -1,6 +1,7 @@
 namespace Com.Zalsafen.Common.Event
 {
     using Com.Zalsafen.Common.Dto;
+    using Com.Zalsafen.Common.Tool;
 
     /// <summary>
     /// A queued callback together with its arguments. Each handler kind reads its own field: param,

@@ -7,10 +7,10 @@ using System.Threading;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Common.Tool.Log;
 using Com.Zalsafen.Common.Action;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Plat;
+using Com.Zalsafen.Common.Dto;
 
 namespace Com.Zalsafen.Common.Net
 {

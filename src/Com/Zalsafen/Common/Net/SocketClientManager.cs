@@ -11,9 +11,9 @@ using UnityEngine;
 using Com.Zalsafen.Common.JSON;
 using Sfs2X.Requests;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Common.Tool.Log;
 using Com.Zalsafen.Common.Action;
 using Com.Zalsafen.Common.Enum;
+using Com.Zalsafen.Common.Dto;
 using System.Timers;
 
 

@@ -6,7 +6,6 @@ using Com.Zalsafen.Common;
 using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Enum;
-using Com.Zalsafen.Common.Exception;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Manager;
 using Com.Zalsafen.Common.Platform;
@@ -102,6 +101,7 @@ namespace Com.Zalsafen.Common.Plat
                     assetPrefix = "editor";
                     break;
 
+                case RuntimePlatform.LinuxPlayer:
                 case RuntimePlatform.WindowsPlayer:
                     DebugTool.Log("[YxPlat.Init] WindowsPlayer. ");
                     rwPath = Application.dataPath + "/../" + yxClient.yxCfgData.nativeSaveFolder + "/";

@@ -1,4 +1,5 @@
 using Com.Zalsafen.Common.JSON;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
 
 namespace Com.Zalsafen.Game.Dto

@@ -2,6 +2,7 @@ using System;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.JSON;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
 
 namespace Com.Zalsafen.Game.Dto
@@ -29,7 +30,7 @@ namespace Com.Zalsafen.Game.Dto
                     // Coordinates are scaled by 100000 and rounded up, so 12.345678 becomes
                     // 1234568.
                     sendDto.Add("pos_x", Math.Ceiling(Global.i.locationInfo.latitude * 100000));
-                    sendDto.Add("pos_y", Math.Ceiling(Global.i.locationInfo.latitude * 100000));
+                    sendDto.Add("pos_y", Math.Ceiling(Global.i.locationInfo.longitude * 100000));
                     break;
                 case "2":
                 case "3":

@@ -2,12 +2,11 @@ using UnityEngine;
 using Com.Zalsafen.Common;
 using Com.Zalsafen.Game;
 using Com.Zalsafen.Common.JSON;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Manager;
-using Com.Zalsafen.Game.Logic.Task;
-using Com.Zalsafen.Game.Logic.Interaction;
 namespace Com.Zalsafen.Game.Dto
 {
     /// <summary>

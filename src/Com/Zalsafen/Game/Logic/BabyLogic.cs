@@ -1,4 +1,5 @@
 using UnityEngine;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Logic;
 using Com.Zalsafen.Game.Manager;
 

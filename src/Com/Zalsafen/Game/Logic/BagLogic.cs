@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Logic;
 using Com.Zalsafen.Common.Manager;
@@ -184,7 +185,7 @@ namespace Com.Zalsafen.Game.Logic
 
                         SickUI.Open(PetAICtrl.i.CurrPetAI);
 
-                        GameBridge.logicMgr.GetLogic<PetLogic>().SendSickSleep(tempDto);
+                        GameBridge.logicMgr.GetLogic<PetLogic>().SendSickSleep(dtoOpt);
 
                         // Coin and exp rewards are shown only when the reply carries pets_data.
                         // The menu and bag close first.

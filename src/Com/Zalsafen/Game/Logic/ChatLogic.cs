@@ -1,4 +1,5 @@
 using System.Threading;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Logic;
 using Com.Zalsafen.Common.Manager;
 using Com.Zalsafen.Common.Plat;

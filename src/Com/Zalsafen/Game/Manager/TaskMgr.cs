@@ -5,9 +5,6 @@ using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.JSON;
-using GameEngine.Core;
-using Message.Common.Constant;
-using Message.Manager.CustomType;
 #region 任务数据
 
 namespace Com.Zalsafen.Game.Manager
@@ -154,6 +151,158 @@ namespace Com.Zalsafen.Game.Manager
 			else
 				return false;
         }
+	}
+}
+
+#endregion
+
+#region 任务管理
+
+namespace Com.Zalsafen.Game.Manager
+{
+	/// <summary>
+	/// Tasks: holds the entries of xml/lan/&lt;lang&gt;/cfg_task and the player's task record.
+	/// </summary>
+	public class TaskMgr
+	{
+		private static TaskMgr _i;
+
+		public static TaskMgr i
+		{
+			get
+			{
+				if (_i == null)
+				{
+					_i = new TaskMgr();
+				}
+				return _i;
+			}
+		}
+
+		public TaskRecord taskRecord = new TaskRecord();
+
+		/// <summary>
+		/// A task came that the player has not looked at yet (MainUI marks the task button).
+		/// </summary>
+		public bool IsHaveNewTask;
+
+		/// <summary>
+		/// The tasks of cfg_task in their order, and by id.
+		/// </summary>
+		public List<TaskItem> taskItemList = new List<TaskItem>();
+		private Dictionary<int, TaskItem> taskItemDict = new Dictionary<int, TaskItem>();
+
+		/// <summary>
+		/// The text of xml/lan/&lt;lang&gt;/cfg_task: each entry (id, name, desc, icon, level,
+		/// action, action_target, target_num, action_id, guide, pre_id, reward) becomes a TaskItem,
+		/// its reward parsed by TaskItem.strReward, and the task record gets the task's progress, 0
+		/// for a task it does not hold yet. No text keeps the old entries.
+		/// </summary>
+		public string xml
+		{
+			set
+			{
+				if (CommonUtils.IsEmpty(value))
+				{
+					return;
+				}
+				taskItemList.Clear();
+				taskItemDict.Clear();
+				foreach (System.Xml.XmlNode node in Com.Zalsafen.Common.Factory.XMLFactory.GetChildNodes(value))
+				{
+					if (CommonUtils.IsEmpty(Attr(node, "id")))
+					{
+						continue;
+					}
+					TaskItem item = new TaskItem();
+					item.nTaskId = CommonUtils.ParseInt(Attr(node, "id"));
+					item.strTaskName = Attr(node, "name");
+					item.strTaskDesc = Attr(node, "desc");
+					item.strIcon = Attr(node, "icon");
+					item.nNeedLevel = CommonUtils.ParseInt(Attr(node, "level"));
+					item.nType = CommonUtils.ParseInt(Attr(node, "action"));
+					item.strActionTarget = Attr(node, "action_target");
+					item.nTargetNum = CommonUtils.ParseInt(Attr(node, "target_num"));
+					item.nActionID = CommonUtils.ParseInt(Attr(node, "action_id"));
+					item.nGuideNum = CommonUtils.ParseInt(Attr(node, "guide"));
+					item.preTaskId = CommonUtils.ParseInt(Attr(node, "pre_id"));
+					item.strReward = Attr(node, "reward");
+					taskItemList.Add(item);
+					taskItemDict[item.nTaskId] = item;
+
+					if (taskRecord.GetTaskData(item.nTaskId) == null)
+					{
+						TaskData data = new TaskData();
+						data.id = item.nTaskId;
+						taskRecord.dataList.Add(data);
+						taskRecord.dataDict[data.id] = data;
+					}
+				}
+				taskRecord.init = true;
+			}
+		}
+
+		private static string Attr(System.Xml.XmlNode node, string name)
+		{
+			System.Xml.XmlAttribute attr = node.Attributes == null ? null : node.Attributes[name];
+			return attr == null ? string.Empty : attr.Value;
+		}
+
+		public TaskItem GetTaskItem(int taskId)
+		{
+			TaskItem item;
+			taskItemDict.TryGetValue(taskId, out item);
+			return item;
+		}
+
+		/// <summary>
+		/// How often each task action was done in this session.
+		/// </summary>
+		public Dictionary<ETaskActionType, int> actionCountDict = new Dictionary<ETaskActionType, int>();
+
+		/// <summary>
+		/// The action was done num times (bAdd; otherwise its count is num): its count and the
+		/// progress of the tasks of that action (TaskItem.nType) go up, up to their target, for
+		/// the tasks of that target (TaskItem.strActionTarget; an empty target is any). A task
+		/// that reaches its target is new to the player (IsHaveNewTask). bWait: the action is a
+		/// care that ends now (WaitUpdateTaskProgress); it counts the same.
+		/// </summary>
+		public void UpdateTaskProgress(ETaskActionType actionType, int num = 1, bool bAdd = true, string strTarget = "", bool bWait = false)
+		{
+			int count;
+			actionCountDict.TryGetValue(actionType, out count);
+			actionCountDict[actionType] = bAdd ? count + num : num;
+			for (int i = 0; i < taskItemList.Count; i++)
+			{
+				TaskItem item = taskItemList[i];
+				if (item.nType != (int)actionType)
+				{
+					continue;
+				}
+				if (!CommonUtils.IsEmpty(strTarget) && !CommonUtils.IsEmpty(item.strActionTarget) && strTarget != item.strActionTarget)
+				{
+					continue;
+				}
+				TaskData data = taskRecord.GetTaskData(item.nTaskId);
+				if (data == null || data.nTaskProgress >= item.nTargetNum)
+				{
+					continue;
+				}
+				data.nTaskProgress = Mathf.Min(bAdd ? data.nTaskProgress + num : num, item.nTargetNum);
+				if (data.nTaskProgress >= item.nTargetNum)
+				{
+					IsHaveNewTask = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// UpdateTaskProgress at the end of a care (eating, drinking, bathing).
+		/// </summary>
+		public void WaitUpdateTaskProgress(ETaskActionType actionType, int num)
+		{
+			UpdateTaskProgress(actionType, num, true, string.Empty, true);
+		}
 	}
 }
 

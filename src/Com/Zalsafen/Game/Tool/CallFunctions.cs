@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Com.Zalsafen.Common;
 using Com.Zalsafen.Common.Action.Impl;
 using Com.Zalsafen.Common.Data;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Manager;
@@ -15,6 +16,7 @@ using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;
 using Sfs2X.Util;
 using UnityEngine;
+using Object = System.Object;
 
 namespace Com.Zalsafen.Game.Tool
 {

@@ -4,14 +4,10 @@ using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Event;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Plat;
-using Com.Zalsafen.Common.Protocol.Impl;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Enum;
-using Com.Zalsafen.Common.View.Impl;
-using Com.Zalsafen.Common.View.Impl.Utils;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Dto;
-using Com.Zalsafen.Game.Dto.Impl;
-using Com.Zalsafen.Game.View.Impl;
 using UnityEngine;
 
 namespace Com.Zalsafen.Common.Action.Impl

@@ -1,22 +1,17 @@
 using System;
 using System.Collections.Generic;
-using Com.Zalsafen.Client;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Event;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Logic;
-using Com.Zalsafen.Common.OperDesc;
 using Com.Zalsafen.Common.Plat;
-using Com.Zalsafen.Common.Protocol.Impl;
 using Com.Zalsafen.Common.Tool;
+using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Game.Dto;
-using Com.Zalsafen.Game.Dto.Impl;
 using Com.Zalsafen.Game.Tool;
-using SmartFox2X.Entities.Data;
 using UnityEngine;
-using Com.Zalsafen.Game.View.Impl;
 
 namespace Com.Zalsafen.Common.Action.Impl
 {

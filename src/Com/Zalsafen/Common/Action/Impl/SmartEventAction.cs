@@ -8,6 +8,7 @@ using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Action.Impl;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common;
+using Com.Zalsafen.Common.Dto;
 
 namespace Com.Zalsafen.Common.Action.Impl{
 	/// <summary>

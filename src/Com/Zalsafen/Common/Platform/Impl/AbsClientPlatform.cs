@@ -1,4 +1,3 @@
-using AssemblyCSharp;
 using UnityEngine;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.JSON;

@@ -8,7 +8,6 @@ using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Logic;
 using Com.Zalsafen.Common.Enum;
-using Com.Zalsafen.Game.Res;
 using Com.Zalsafen.Game.Tool;
 
 namespace Com.Zalsafen.Common.Platform.Impl

@@ -7,7 +7,6 @@ using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Dto.Impl;
 
-using Com.Zalsafen.Game.Res;
 using Com.Zalsafen.Game.Tool;
 
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Com.Zalsafen.Common.Enum;
-using Com.Zalsafen.Common.Config;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Dto.Impl;
@@ -10,7 +9,6 @@ using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Platform;
 using Com.Zalsafen.Common.Platform.Impl;
-using Com.Zalsafen.Game.Res;
 using Com.Zalsafen.Game.Tool;
 using UnityEngine;
 
@@ -33,7 +31,7 @@ namespace Com.Zalsafen.Common.Platform.Impl
 		public override void DoPay(NativePayParam param)
 		{
 			DebugTool.LogError("[AndroidNormalPlatform.DoPay]");
-			cachedPayParam = param;
+			payParam = param;
 			var nativeDto = YxPlat.yxClient.dtoMgr.GetDto<NativeDto>();
 			nativeDto.userId = CommonUtils.ParseInt(param.userid);
 			nativeDto.itemId = param.itemId;
@@ -64,9 +62,9 @@ namespace Com.Zalsafen.Common.Platform.Impl
 					{
 						nativeDto.productId = "0";
 					}
-					if (cachedPayParam != null)
+					if (payParam != null)
 					{
-						cachedPayParam.productId = nativeDto.productId;
+						payParam.productId = nativeDto.productId;
 					}
 					nativeDto.payType = "1";
 					YxPlat.CallNativeJSON("pay", nativeDto);
@@ -127,9 +125,9 @@ namespace Com.Zalsafen.Common.Platform.Impl
 						TipMgr.i.Alert(LocalLang.NOT_ALLLOW_SMS_DIANXIN_PAY);
 						break;
 					}
-					if (cachedPayParam != null)
+					if (payParam != null)
 					{
-						cachedPayParam.productId = nativeDto.productId;
+						payParam.productId = nativeDto.productId;
 					}
 					nativeDto.payType = "11";
 					YxPlat.CallNativeJSON("pay", nativeDto);
@@ -174,9 +172,9 @@ namespace Com.Zalsafen.Common.Platform.Impl
 						TipMgr.i.Alert(LocalLang.NOT_ALLLOW_SMS_UNICOM);
 						break;
 					}
-					if (cachedPayParam != null)
+					if (payParam != null)
 					{
-						cachedPayParam.productId = nativeDto.productId;
+						payParam.productId = nativeDto.productId;
 					}
 					nativeDto.payType = "12";
 					YxPlat.CallNativeJSON("pay", nativeDto);

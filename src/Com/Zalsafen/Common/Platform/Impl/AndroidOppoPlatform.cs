@@ -4,7 +4,6 @@ using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Common.JSON;
-using com.nubee.gameobjectstate;
 using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Platform;
 using Com.Zalsafen.Common.Enum;
@@ -14,6 +13,7 @@ using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Common.Platform.Impl.Client.Pingan;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Common.Logic;
+using Com.Zalsafen.Common.Dto;
 
 namespace Com.Zalsafen.Common.Platform.Impl
 {

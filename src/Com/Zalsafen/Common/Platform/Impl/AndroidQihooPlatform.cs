@@ -3,7 +3,6 @@ using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Common.JSON;
-using com.nubee.gameobjectstate;
 using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Platform;
 using Com.Zalsafen.Common.Enum;
@@ -12,6 +11,7 @@ using Com.Zalsafen.Game;
 using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Common.Logic;
+using Com.Zalsafen.Common.Dto;
 
 namespace Com.Zalsafen.Common.Platform.Impl
 {

@@ -42,7 +42,7 @@ namespace Com.Zalsafen.Common.Platform.Impl
         {
             DebugTool.LogError("[AndroidNormalPlatform.DoPay]");
             // The param is kept on the instance because the order reply arrives later.
-            this._PayParam = param; //做成全局的.
+            this.payParam = param; //做成全局的.
 
             PayDto dto = YxPlat.yxClient.dtoMgr.GetDto<PayDto>();
 

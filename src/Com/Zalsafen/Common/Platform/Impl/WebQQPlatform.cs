@@ -5,7 +5,6 @@ using Com.Zalsafen.Common.JSON;
 using UnityEngine;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Dto.Impl;
-using com.zalsafen.esports;
 using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Common.Logic;
 using Com.Zalsafen.Game.Tool;

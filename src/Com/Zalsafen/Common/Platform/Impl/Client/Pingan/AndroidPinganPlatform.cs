@@ -3,7 +3,6 @@ using Com.Zalsafen.Common.Tool;
 using UnityEngine;
 using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Common.JSON;
-using com.nubee.gameobjectstate;
 using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Platform;
 using Com.Zalsafen.Common.Plat;
@@ -45,7 +44,7 @@ namespace Com.Zalsafen.Common.Platform.Impl.Client.Pingan
 
         public override void DoPay(NativePayParam param)
         {
-            this._PayParam = param;
+            this.payParam = param;
             JSONObject json = CommonTool.GenJSONObject("pay", "7"
                 , "req_type", "3", "item_id", param.itemId, "plat_miei", string.Empty);
              

@@ -1,0 +1,6 @@
+/// <summary>
+/// The season of a piece of clothing (StdItem.mClothSeason).
+/// </summary>
+public enum ClothesSeason
+{
+}

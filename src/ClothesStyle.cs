@@ -1,0 +1,6 @@
+/// <summary>
+/// The style of a piece of clothing (StdItem.mClothStyle).
+/// </summary>
+public enum ClothesStyle
+{
+}

@@ -1,0 +1,4 @@
+namespace Com.Zalsafen.Common.Data
+{
+    public delegate void DownLoadCallBack(DownLoadData data);
+}

@@ -1,0 +1,4 @@
+namespace Com.Zalsafen.Common.Event
+{
+    public delegate void VoidIntDelegate(int param);
+}

@@ -1,0 +1,4 @@
+namespace Com.Zalsafen.Common.Tool
+{
+    public delegate void CallFunc(object param);
+}

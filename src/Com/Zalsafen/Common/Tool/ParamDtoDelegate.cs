@@ -1,0 +1,6 @@
+namespace Com.Zalsafen.Common.Tool
+{
+    using Com.Zalsafen.Common.Dto;
+
+    public delegate void ParamDtoDelegate(BaseDto dto);
+}

@@ -1,0 +1,12 @@
+using Com.Zalsafen.Common.Action;
+
+namespace Com.Zalsafen.Game.Action
+{
+    /// <summary>
+    /// Handles the replies of msg "charm" (Global.BindActions); the reply reaches the dto's
+    /// callbacks through AbstractBaseAction.
+    /// </summary>
+    public class CharmAction : AbstractBaseAction
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Com.Zalsafen.Common.Action;
+
+namespace Com.Zalsafen.Game.Action
+{
+    /// <summary>
+    /// Handles the replies of msg "find" (Global.BindActions); the reply reaches the dto's
+    /// callbacks through AbstractBaseAction.
+    /// </summary>
+    public class FindPwdAction : AbstractBaseAction
+    {
+    }
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// The magic mirror (a tap on the find coin of the mirror item in the player's own room, once
+/// confirmed): for now only what FindCoinCtrl calls.
+/// </summary>
+public class MagicalMirrorUI : YxBaseUI
+{
+    public static void OpenUI()
+    {
+        UIParent.AddUIToLayer<MagicalMirrorUI>(UILayerDef.MiddleLayer);
+    }
+
+    public void OnClickClose()
+    {
+        UIParent.RemoveUI<MagicalMirrorUI>();
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// The bag's sale state changed (BagItemAttr.onSaleChanged).
+/// </summary>
+public delegate void OnSaleChangedDelegate(bool isSale);

@@ -1,0 +1,6 @@
+/// <summary>
+/// How a placed item is set down (BagItem.displaceType).
+/// </summary>
+public enum PaintItemDisplaceType
+{
+}

@@ -1,0 +1,64 @@
+using System.Collections;
+using Com.Zalsafen.Game.Manager;
+using UnityEngine;
+
+/// <summary>
+/// A park facility the pet jumps on (facilityAI "ParkFacilityJumpAI" of xml/facilityCfg): the pet gets
+/// on top and bounces a few times, then gets down on its side.
+/// </summary>
+public class ParkFacilityJumpAI : ParkBaseAI
+{
+	private const int JUMPS = 3;
+	private const float JUMP_HEIGHT = 80f;
+	private const float JUMP_TIME = 0.5f;
+	private const float TOP = 50f;
+
+	public override void StartAI(Transform tar, SimpleCall callBack, object param)
+	{
+		userKey = param as string ?? tar.name;
+		this.callBack = callBack;
+		this.param = param;
+		StartCoroutine(Jump(tar));
+	}
+
+	private IEnumerator Jump(Transform tar)
+	{
+		Vector3 top = transform.position + Vector3.up * TOP;
+		for (int n = 0; n < JUMPS; n++)
+		{
+			for (float t = 0f; t < JUMP_TIME; t += Time.deltaTime)
+			{
+				tar.position = top + Vector3.up * (JUMP_HEIGHT * Mathf.Sin(Mathf.PI * t / JUMP_TIME));
+				yield return null;
+			}
+		}
+		tar.position = PreStartPosition(transform.position);
+		EndAI();
+	}
+
+	public override void EndAI()
+	{
+		userKey = null;
+		SimpleCall call = callBack;
+		callBack = null;
+		if (call != null)
+		{
+			call(param);
+		}
+	}
+
+	public override bool CanUse()
+	{
+		return userKey == null;
+	}
+
+	public override Vector3 PreStartPosition(Vector3 selfPos)
+	{
+		return selfPos + new Vector3(mLRRnd == LeftRightDef.Left ? -60f : 60f, 0f, 0f);
+	}
+
+	void OnClick()
+	{
+		ParkMgr.i.UseFacility(this);
+	}
+}

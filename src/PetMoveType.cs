@@ -1,0 +1,7 @@
+/// <summary>
+/// How a pet moves to its target (NNPetAI.DoMove).
+/// </summary>
+public enum PetMoveType
+{
+    Run,
+}

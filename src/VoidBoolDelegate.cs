@@ -1,0 +1,4 @@
+/// <summary>
+/// A change of a yes/no state (BagItem.UsedPropertyChanged).
+/// </summary>
+public delegate void VoidBoolDelegate(bool val);

@@ -1,0 +1,48 @@
+using System.IO;
+using Com.Zalsafen.Common.Manager;
+using Com.Zalsafen.Common.Plat;
+using Com.Zalsafen.Game.Tool;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 4, job 4: a named file under YxPlat.rwPath, and the strings of txt.xml.
+/// </summary>
+[Collection("Engine")]
+public class FileTests : System.IDisposable
+{
+    private readonly GameServer.Server server = GameServer.Server.Start(0);
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        TestHelpers.ForgetSoundPlayers();
+        server.Stop();
+    }
+
+    [Fact]
+    public void FileIsSavedUnderRwPathAndReadBackAndLangMgrReadsTxtXml()
+    {
+        TestHelpers.StartClient(server);
+        string path = YxPlat.rwPath + "file_test";
+        Assert.StartsWith(Application.dataPath + "/../petgame/zh_cn/1/", path);
+
+        FileMgr.i.AddFile("file_test", path);
+        FileMgr.i.Clear("file_test");
+        FileMgr.i.AddVal("file_test", "name", "Rex");
+        FileMgr.i.AddVal("file_test", "age", 3);
+        Assert.True(File.Exists(path + "_" + FileMgr.fileVer));
+
+        // Closed and opened again: the values come back from the file.
+        FileMgr.i.Remove("file_test");
+        FileMgr.i.AddFile("file_test", path);
+        Assert.Equal("Rex", FileMgr.i.GetVal<string>("file_test", "name"));
+        Assert.Equal(3, FileMgr.i.GetVal<int>("file_test", "age"));
+        Assert.Equal("none", FileMgr.i.GetVal<string>("file_test", "missing", "none"));
+        FileMgr.i.Remove("file_test");
+
+        Assert.Equal("提示", LangMgr.GetMsgContent("HINT"));
+        Assert.Equal("确定要退出游戏吗？", LocalLang.EXIT_GAME);
+        Assert.Equal(string.Empty, LangMgr.GetMsgContent("NO_SUCH_TEXT"));
+    }
+}

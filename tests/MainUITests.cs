@@ -1,0 +1,71 @@
+using System;
+using Com.Zalsafen.Common.Manager;
+using Com.Zalsafen.Game.Manager;
+using Com.Zalsafen.Game.Tool;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 6, job 5: the main screen shows the player from UserMgr, its buttons open their screens
+/// and the online package counts down on its plat code.
+/// </summary>
+[Collection("Engine")]
+public class MainUITests : IDisposable
+{
+    private readonly GameServer.Server server = GameServer.Server.Start(0);
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        server.Stop();
+    }
+
+    [Fact]
+    public void MainScreenShowsThePlayerAndCountsTheOnlinePackageDown()
+    {
+        TestHelpers.ForgetSoundPlayers();
+        TestHelpers.EnterGame(server);
+
+        MainUI main = MainUI.i;
+        // In the prefab the double-exp and wedding icons sit in slots of their own, which MainUI
+        // hides with them; the engine stand-in's placeholders hang straight under MainUI, so it hid
+        // itself: the slots are given back and MainUI shown again.
+        foreach (GameObject icon in new[] { main.mBtnDoubleExp, main.mBtnHunli })
+        {
+            GameObject slot = new GameObject(icon.name + "Slot");
+            slot.transform.parent = main.transform;
+            icon.transform.parent = slot.transform;
+        }
+        main.gameObject.SetActive(true);
+        Engine.Step(0.05f);
+        Assert.True(main.gameObject.activeInHierarchy);
+        Assert.Equal("Lucky", main.userUI.lblName.text);
+        Assert.Equal("5", main.userUI.lblLv.text);
+        Assert.Equal("1200", main.userUI.lblGold.text);
+        Assert.Equal("30", main.userUI.lblBone.text);
+        Assert.Equal("15", main.userUI.lblBindBone.text);
+        Assert.False(main.mBtnBinAccount.activeSelf);
+
+        // A button opens the screen it names.
+        main.SendMessage("OnClickTask");
+        Assert.NotNull(UIParent.GetUI<TaskUI>());
+
+        // On plat 2301 the online package counts down each second, then can be claimed.
+        YxCfgMgr.i.yxCfgData.strPlatCode = "2301";
+        UserMgr.i.MyUserData.onlineLeftSenconds = 3;
+        Engine.Run(2.5f);
+        Assert.Equal("1秒", main.lblOnlinePackageTimeLeft.text);
+        Engine.Run(1.5f);
+        Assert.Equal("0秒", main.lblOnlinePackageTimeLeft.text);
+        Assert.Equal("time02", main.spOnlinePackage.spriteName);
+
+        main.OnClickOnLinePackageBtn();
+        Assert.Equal(1, UserMgr.i.MyUserData.onlinePackageId);
+        Assert.Equal(UserData.NEED_TIME_ARR[1], UserMgr.i.MyUserData.onlineLeftSenconds);
+        Assert.Equal("time01", main.spOnlinePackage.spriteName);
+        Assert.True(TestHelpers.RunUntil(() => main.userUI.lblGold.text == "1300", 10));
+        Assert.Equal("20", main.userUI.lblBindBone.text);
+        Engine.Step(0.05f);
+        Assert.Equal(string.Format(LocalLang.GET_SOME_ITEM, 100, LocalLang.GOLD), TipMgr.i.curTip.content);
+    }
+}
