@@ -7,7 +7,13 @@
 //   - the shadow (Prefab/Shadow): a MeshRenderer; a footprint (Prefab/foot): a MeshRenderer and
 //     PetFootPrint;
 //   - the bars over a pet's head (Prefab/UI/SickUI, Prefab/UI/Birth): their screen's component;
-//   - the rows of the ranking's and the VIP screen's lists (PhbUI, VipUI).
+//   - the main screen's slots of its double-exp and wedding icons and its robots' buttons (MainUI), and
+//     the notes' bar's tween telling the bar when it ends (NoticeUI);
+//   - the rows of the lists of the ranking (and its tabs), the VIP screen and the news and message
+//     board (PhbUI, VipUI, NewsAndBoradUI);
+//   - the market's tabs and buttons (their colliders and sprites) and the rows of its lists
+//     (MarketUI), the family tree's watering effect (FamilyTreeUI) and the rows of the family
+//     storage's lists (FamilyProfileUI).
 // The engine drops these with the other blanks on Engine.Reset, so Build runs again after a reset.
 using System.Xml;
 using UnityEngine;
@@ -53,6 +59,76 @@ public static class Prefabs
         if (vip != null && vip.wrapContent.transform.childCount == 0)
             for (int n = 0; n < 3; n++)
                 Row<VipNormalUIItemAttr>(vip.wrapContent, n);
+        // The ranking's tabs: a toggle each, whose tab (1 level ... 5 beauty cup) goes to FreshTab.
+        if (phb != null && phb.btnTabs[0].GetComponent<Com.Zalsafen.Game.UI.YxTabButton>() == null)
+            for (int n = 0; n < 5; n++)
+            {
+                UIToggle toggle = phb.btnTabs[n].AddComponent<UIToggle>();
+                toggle.group = 7;
+                Com.Zalsafen.Game.UI.YxTabButton tab = phb.btnTabs[n].AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
+                tab.tabValue = (n + 1).ToString();
+                tab.onChange = new EventDelegate(phb, "FreshTab");
+            }
+        // The news and message board's lists (NewsAndBoradUI).
+        NewsAndBoradUI news = Screen<NewsAndBoradUI>();
+        if (news != null && news.boradWrap.transform.childCount == 0)
+            for (int n = 0; n < 3; n++)
+            {
+                Row<PublicNoticeItem>(news.noticeWrap, n);
+                Row<PublicNoticeItem>(news.newsWrap, n);
+                Row<MsgBoradItem>(news.boradWrap, n);
+            }
+
+        // The market (MarketUI's trade panel): the tabs and buttons whose collider or sprite it
+        // switches, and the rows of its lists (a page of listings, the player's listings and pets).
+        MarketUI market = Screen<MarketUI>();
+        if (market != null && market.tradeUI.wrapContent.transform.childCount == 0)
+        {
+            TradeUI trade = market.tradeUI;
+            foreach (GameObject go in new[] { trade.tabItems, trade.tabPets, trade.tabMyItems, trade.btnLeftPage, trade.btnRightPage, trade.btnConfirmAddItem })
+                Give<BoxCollider>(go);
+            foreach (GameObject go in new[] { trade.tabItems, trade.tabPets, trade.tabMyItems, trade.btnAddFood, trade.btnAddDress, trade.btnAddPaint, trade.btnAddStreetPaint, trade.btnAddPets })
+                Give<UISprite>(go);
+            for (int n = 0; n < TradeLogic.PAGE_SIZE; n++)
+                Row<TradeWrapItem>(trade.wrapContent, n);
+            for (int n = 0; n < TradeLogic.MAX_MY_ITEM_NUM; n++)
+                Row<TradeWrapItem>(trade.myWrapContent, n);
+            for (int n = 0; n < 3; n++)
+                Row<TradeWrapItem>(trade.myPetsWrapContent, n);
+        }
+
+        // The main screen (MainUI): the double-exp and wedding icons sit in slots of their own, which
+        // MainUI shows and hides with the icons; the robots' icons are buttons.
+        MainUI main = Screen<MainUI>();
+        if (main != null && main.mBtnDoubleExp.transform.parent == main.transform)
+        {
+            foreach (GameObject icon in new[] { main.mBtnDoubleExp, main.mBtnHunli })
+                icon.transform.parent = Part(main.transform, icon.name + "Slot", Vector3.zero).transform;
+            Give<UIButton>(main.mBtnWeiyang);
+            Give<UIButton>(main.mBtnShouhu);
+        }
+
+        // The notes' bar (NoticeUI): the end of its tween tells the bar (OnFinish).
+        NoticeUI notice = Screen<NoticeUI>();
+        if (notice != null && string.IsNullOrEmpty(notice.playTween.callWhenFinished))
+        {
+            notice.playTween.eventReceiver = notice.gameObject;
+            notice.playTween.callWhenFinished = "OnFinish";
+        }
+
+        // The family tree's watering effect (FamilyTreeUI): a sprite drawn at the tree's depth.
+        FamilyTreeUI tree = Screen<FamilyTreeUI>();
+        if (tree != null)
+            Give<UISprite>(tree.transform.Find("objWaterAnim").gameObject);
+
+        // The family's storage panel (FamilyProfileUI): rows of the stored and the carried pets.
+        FamilyProfileUI family = Screen<FamilyProfileUI>();
+        if (family != null && family.storageUI.storageWrapContent.transform.childCount == 0)
+            for (int n = 0; n < 3; n++)
+            {
+                Row<FamilyPetItem>(family.storageUI.storageWrapContent, n);
+                Row<FamilyPetItem>(family.storageUI.carryWrapContent, n);
+            }
     }
 
     /// <summary>The screen's component on its prefab asset.</summary>

@@ -26,7 +26,7 @@ public class GotoElementAttr : MonoBehaviour
     /// <summary>
     /// A tap on the slot's button: the player goes to its destination (House.GoTo).
     /// </summary>
-    void OnClick()
+    public void OnClick()
     {
         if (data != null)
         {

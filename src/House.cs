@@ -42,8 +42,6 @@ public class House : MonoBehaviour
     private const float CAMERA_Z = -600f;
 
     private Transform itemTier;
-    private RoomFG roomFG;
-    private YardDoorSrc yardDoor;
     private WallLampSrc wallLamp;
     private bool isWallLampOn;
 
@@ -82,9 +80,11 @@ public class House : MonoBehaviour
             cameraGo.AddComponent<HouseCamera>();
         }
 
-        lobbyFloor = SetFloor(lobbyFloor, "lobbyFloor", ROOM_SCOPE, ROOM_SCOPE[2]);
-        yardFloor1 = SetFloor(yardFloor1, "yardFloor1", YARD_SCOPE, YARD_SCOPE[2]);
-        yardFloor2 = SetFloor(yardFloor2, "yardFloor2", YARD_SCOPE, (YARD_SCOPE[2] + YARD_SCOPE[3]) / 2);
+        // The yard's floor is in two: the near half and the far half.
+        int yardMiddleZ = (YARD_SCOPE[2] + YARD_SCOPE[3]) / 2;
+        lobbyFloor = SetFloor(lobbyFloor, "lobbyFloor", ROOM_SCOPE, ROOM_SCOPE[2], ROOM_SCOPE[3]);
+        yardFloor1 = SetFloor(yardFloor1, "yardFloor1", YARD_SCOPE, YARD_SCOPE[2], yardMiddleZ);
+        yardFloor2 = SetFloor(yardFloor2, "yardFloor2", YARD_SCOPE, yardMiddleZ, YARD_SCOPE[3]);
 
         itemTier = new GameObject("Items").transform;
         itemTier.parent = transform;
@@ -94,14 +94,14 @@ public class House : MonoBehaviour
         GameObject fgGo = new GameObject("RoomFG");
         fgGo.transform.parent = transform;
         fgGo.AddComponent<ScreenRaycaster>();
-        roomFG = fgGo.AddComponent<RoomFG>();
+        fgGo.AddComponent<RoomFG>();
 
         // The yard door stands at the end of the lobby, on the way to the yard.
         GameObject doorGo = new GameObject("YardDoor");
         doorGo.transform.parent = transform;
         doorGo.transform.localPosition = new Vector3(ROOM_SCOPE[1], 80f, ROOM_SCOPE[3]);
         doorGo.AddComponent<BoxCollider>().size = new Vector3(80f, 160f, 10f);
-        yardDoor = doorGo.AddComponent<YardDoorSrc>();
+        doorGo.AddComponent<YardDoorSrc>();
 
         // The wall lamp is a button: a tap on it sends its OnTapLamp.
         GameObject lampGo = new GameObject("WallLamp");
@@ -118,7 +118,10 @@ public class House : MonoBehaviour
         PaintMgr.i.BuildPaintItems();
     }
 
-    private Transform SetFloor(Transform floor, string name, int[] scope, float z)
+    /// <summary>
+    /// A floor over the x of the scope, from zFrom to zTo, at height 0.
+    /// </summary>
+    private Transform SetFloor(Transform floor, string name, int[] scope, int zFrom, int zTo)
     {
         if (floor == null)
         {
@@ -126,13 +129,13 @@ public class House : MonoBehaviour
             floor.parent = transform;
         }
         floor.gameObject.tag = "floor";
-        floor.localPosition = new Vector3((scope[0] + scope[1]) / 2f, 0f, z);
+        floor.localPosition = new Vector3((scope[0] + scope[1]) / 2f, 0f, (zFrom + zTo) / 2f);
         BoxCollider box = floor.GetComponent<BoxCollider>();
         if (box == null)
         {
             box = floor.gameObject.AddComponent<BoxCollider>();
         }
-        box.size = new Vector3(scope[1] - scope[0], 1f, scope[3] - scope[2]);
+        box.size = new Vector3(scope[1] - scope[0], 1f, zTo - zFrom);
         return floor;
     }
 

@@ -132,6 +132,15 @@ public class Park : MonoBehaviour
         dogs[userId] = petAI;
         petAI.transform.parent = petTier;
         petAI.transform.localPosition = new Vector3(PARK_SCOPE[0] + 150f * dogs.Count, 0f, 0f);
+        // A pet is tapped in the park (ParkFG finds it by its tag under the finger): its model is
+        // tagged and takes rays; a blank model gets a box of a pet's size.
+        petAI.gameObject.tag = "dog";
+        if (petAI.GetComponent<Collider>() == null)
+        {
+            BoxCollider box = petAI.gameObject.AddComponent<BoxCollider>();
+            box.size = new Vector3(40f, 40f, 40f);
+            box.center = new Vector3(0f, 20f, 0f);
+        }
         return petAI;
     }
 

@@ -33,10 +33,9 @@ public class FamilyTests : IDisposable
     {
         TestHelpers.EnterGame(server);
         FamilyProfileUI.OpenUI();
-        Assert.True(TestHelpers.RunUntil(() => FamilyMgr.i.GetMyFamilyInfoData() != null, 5));
         profile = FamilyProfileUI.i;
+        Assert.True(TestHelpers.RunUntil(() => profile.lbName.text == "快乐一家", 5));
         info = FamilyMgr.i.GetMyFamilyInfoData();
-        Assert.Equal("快乐一家", profile.lbName.text);
     }
 
     /// <summary>

@@ -27,9 +27,12 @@ public class LoginTests : IDisposable
     /// </summary>
     private LoginUI OpenLoginUI()
     {
-        TestHelpers.ForgetSoundPlayers();
         TestHelpers.StartClient(server);
         YxCfgMgr.i.yxCfgData.findPwdServer = server.Url;
+        // Tips an earlier game left waiting are passed over.
+        while (Tip() != null)
+        {
+        }
         return UIParent.GetUI<LoginUI>();
     }
 

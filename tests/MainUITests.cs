@@ -23,21 +23,9 @@ public class MainUITests : IDisposable
     [Fact]
     public void MainScreenShowsThePlayerAndCountsTheOnlinePackageDown()
     {
-        TestHelpers.ForgetSoundPlayers();
         TestHelpers.EnterGame(server);
 
         MainUI main = MainUI.i;
-        // In the prefab the double-exp and wedding icons sit in slots of their own, which MainUI
-        // hides with them; the engine stand-in's placeholders hang straight under MainUI, so it hid
-        // itself: the slots are given back and MainUI shown again.
-        foreach (GameObject icon in new[] { main.mBtnDoubleExp, main.mBtnHunli })
-        {
-            GameObject slot = new GameObject(icon.name + "Slot");
-            slot.transform.parent = main.transform;
-            icon.transform.parent = slot.transform;
-        }
-        main.gameObject.SetActive(true);
-        Engine.Step(0.05f);
         Assert.True(main.gameObject.activeInHierarchy);
         Assert.Equal("Lucky", main.userUI.lblName.text);
         Assert.Equal("5", main.userUI.lblLv.text);

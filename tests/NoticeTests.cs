@@ -19,15 +19,11 @@ public class NoticeTests : IDisposable
     [Fact]
     public void NotesAppearAndGo()
     {
-        TestHelpers.ForgetSoundPlayers();
         TestHelpers.StartGlobal(server);
         NoticeUI.GenerateUI();
         NoticeUI.GenerateUI();
         NoticeUI ui = UIParent.GetUI<NoticeUI>();
         Assert.Single(UnityEngine.Object.FindObjectsOfType<NoticeUI>());
-        // What the prefab wires: the end of the bar's tween tells the bar.
-        ui.playTween.eventReceiver = ui.gameObject;
-        ui.playTween.callWhenFinished = "OnFinish";
 
         NoticeUI.INote("first");
         NoticeUI.INote("second");

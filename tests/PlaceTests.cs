@@ -26,6 +26,13 @@ public class PlaceTests : IDisposable
 
     public void Dispose()
     {
+        // The tips still waiting (the coins picked up...) go with this game.
+        do
+        {
+            TipMgr.i.curTip = null;
+            TipMgr.i.Update();
+        }
+        while (TipMgr.i.curTip != null);
         Engine.Reset();
         server.Stop();
     }
@@ -158,14 +165,14 @@ public class PlaceTests : IDisposable
     {
         TestHelpers.EnterGame(server);
 
-        // The main screen's goto menu: the street, and from there the park.
+        // The main screen's goto menu (its buttons' OnClick): the street, and from there the park.
         MainUI.i.OnClickGoTo();
         GotoElementAttr toStreet = MainUI.i.GetComponentsInChildren<GotoElementAttr>(true).First(a => a.Data != null && a.Data.location == Location.Street);
-        toStreet.SendMessage("OnClick");
+        toStreet.OnClick();
         Assert.Equal(Location.Street, GlobalParameters.CurLocation);
         MainUI.i.OnClickGoTo();
         GotoElementAttr toPark = MainUI.i.GetComponentsInChildren<GotoElementAttr>(true).First(a => a.Data != null && a.Data.location == Location.Park);
-        toPark.SendMessage("OnClick");
+        toPark.OnClick();
         Assert.True(TestHelpers.RunUntil(() => Park.ins != null && GlobalParameters.CurLocation == Location.Park, 10));
         Park park = Park.ins;
 
@@ -180,14 +187,11 @@ public class PlaceTests : IDisposable
 
         // Another player's pet: a tap shows the player and opens the interaction with it.
         UserData other = new UserData { userId = 10002, m_NickName = "Tom" };
-        GameObject dog = new GameObject("dog_10002");
-        dog.tag = "dog";
-        dog.AddComponent<BoxCollider>().size = Vector3.one * 40f;
-        NNPetAI otherPet = dog.AddComponent<NNPetAI>();
-        otherPet.mPetData = new PetData { userId = 10002 };
-        park.AddPlayer(other, otherPet);
+        PetData otherData = new PetData();
+        otherData.Parse(new Hashtable { { "pets_id", 20101 }, { "user_id", 10002 }, { "pets_type", 1 }, { "pets_name", "VG9t" } });
+        NNPetAI otherPet = park.AddPlayer(other, PetFactory.GeneratePetByData(otherData).GetComponent<NNPetAI>());
         Engine.Step(0.05f);
-        FingerGestures.Tap(dog);
+        FingerGestures.Tap(otherPet.gameObject);
         Assert.Equal("Tom", UIParent.GetUI<ParkUserPropUI>().UserData.m_NickName);
         InterUI inter = UIParent.GetUI<InterUI>();
         Assert.NotNull(inter);

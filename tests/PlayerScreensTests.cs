@@ -25,6 +25,9 @@ public class PlayerScreensTests : IDisposable
     /// </summary>
     private readonly List<string> handled = new List<string>();
 
+    private readonly bool music = AudioFactory.m_bMusicPlay;
+    private readonly bool sound = AudioFactory.m_bSoundPlay;
+
     public PlayerScreensTests()
     {
         Application.logMessageReceived += OnLog;
@@ -34,6 +37,12 @@ public class PlayerScreensTests : IDisposable
     {
         Application.logMessageReceived -= OnLog;
         Engine.Reset();
+        // The statics the tests change, as the start left them.
+        LoadUI.isSwitchAccount = false;
+        BaseData.showAD = 0;
+        TestHelpers.ForgetSoundPlayers();
+        AudioFactory.m_bMusicPlay = music;
+        AudioFactory.m_bSoundPlay = sound;
         server.Stop();
     }
 
@@ -171,18 +180,17 @@ public class PlayerScreensTests : IDisposable
         Application.logMessageReceived -= onUrl;
         Assert.Equal(new[] { YxCfgMgr.i.yxCfgData.aboutURL, YxCfgMgr.i.yxCfgData.faqURL }, opened);
 
-        // Switching account: with the account saved by the login it is cleared and the game goes
-        // back to the login screen.
+        // Switching account: with the account saved by the login it is cleared, the next loading
+        // is a switch, and the game leaves for the "Preload" level (Global.GC).
         ui.OnClickSwitchAccount();
-        Assert.NotNull(WaitTip(LocalLang.CANCEL_CURRENT_USER));
-        TipMgr.i.OnClickOK();
-        Assert.True(TestHelpers.RunUntil(() => UIParent.GetUI<LoginUI>() != null, 15));
+        Assert.True(TestHelpers.AnswerTip(LocalLang.CANCEL_CURRENT_USER));
+        Assert.True(TestHelpers.RunUntil(() => Application.loadedLevelName == "Preload", 5));
         string account, pwd;
         LoadMgr.i.TryGetAccount(out account, out pwd);
         Assert.True(string.IsNullOrEmpty(account));
+        Assert.True(LoadUI.isSwitchAccount);
 
         // With no account saved, the switch asks to bind one first.
-        TestHelpers.PointAt(server);
         SettingUI.OpenUI();
         Engine.Step(0.05f);
         UIParent.GetUI<SettingUI>().OnClickOk(null);

@@ -65,6 +65,7 @@ public static class TestHelpers
         YxCfgMgr.i.yxCfgData.loginServer = server.Url;
         YxCfgMgr.i.yxCfgData.payServer = server.Url;
         YxCfgMgr.i.yxCfgData.downServer = server.Url;
+        YxCfgMgr.i.yxCfgData.findPwdServer = server.Url;
     }
 
     /// <summary>

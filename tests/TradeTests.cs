@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
@@ -39,9 +41,18 @@ public class TradeTests : IDisposable
         Assert.True(TestHelpers.RunUntil(() => logic.GetMyCurrentItemNum() == 1, 5));
     }
 
+    /// <summary>
+    /// The note is shown, or waits its turn behind the one shown (NoticeUI shows one at a time).
+    /// </summary>
     private bool Noted(string text)
     {
-        return TestHelpers.RunUntil(() => UIParent.GetUI<NoticeUI>() != null && UIParent.GetUI<NoticeUI>().labText.text == text, 5);
+        FieldInfo queue = typeof(NoticeUI).GetField("noticeQue", BindingFlags.NonPublic | BindingFlags.Instance);
+        return TestHelpers.RunUntil(() =>
+        {
+            NoticeUI notice = UIParent.GetUI<NoticeUI>();
+            return notice != null && (notice.labText.text == text
+                || ((IEnumerable)queue.GetValue(notice)).Cast<NoticeUI.NoticeParam>().Any(x => x.desc == text));
+        }, 5);
     }
 
     [Fact]
@@ -113,7 +124,7 @@ public class TradeTests : IDisposable
         Assert.True(ui.chooseTypePanel.activeSelf);
         ui.OnBtnClick(ui.btnChoosePet);
         Assert.True(Noted(LocalLang.TRADE.TRADE_SUCC_OFF_ITEM));
-        Assert.Equal(mine - 1, ui.myWrapContent.ItemList.Count);
+        Assert.Equal(mine - 1, logic.GetMyCurrentItemNum());
         Assert.NotNull(BagMgr.i.GetItemByKey("20100001_32"));
     }
 
