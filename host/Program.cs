@@ -81,6 +81,9 @@ public static class Program
             case "input":
                 object field = Field(Screen(words[1]), words[2]);
                 string text = Rest(line, 3);
+                // A button object carrying its toggle (a tab) is set through the toggle.
+                if (field is GameObject && ((GameObject)field).GetComponent<UIToggle>() != null)
+                    field = ((GameObject)field).GetComponent<UIToggle>();
                 if (field is UIToggle)
                     ((UIToggle)field).value = bool.Parse(text);
                 else

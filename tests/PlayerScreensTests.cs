@@ -258,7 +258,7 @@ public class PlayerScreensTests : IDisposable
         PhbItem row = (PhbItem)ui.wrapContent.mChildren[0];
 
         // Level ranking (type 1).
-        ui.FreshTab(new TabParam(null, "1"));
+        ui.btnTabs[0].GetComponent<UIToggle>().value = true;
         Assert.True(TestHelpers.RunUntil(() => ui.myBank.text != string.Empty, 5));
         PhbRecord record = PhbMgr.i.GetRecord(1);
         Assert.Equal(new[] { "Momo", "Nana", "Lucky" }, record.datas.Select(d => d.nickName));
@@ -283,7 +283,7 @@ public class PlayerScreensTests : IDisposable
         ui = UIParent.GetUI<PhbUI>();
         Engine.Step(0.05f);
         row = (PhbItem)ui.wrapContent.mChildren[0];
-        ui.FreshTab(new TabParam(null, "2"));
+        ui.btnTabs[1].GetComponent<UIToggle>().value = true;
         Assert.True(TestHelpers.RunUntil(() => ui.myBank.text != string.Empty, 5));
         Assert.Equal("9000", row.labs[3].text);
         row.OnClickSendGift();
@@ -309,9 +309,14 @@ public class PlayerScreensTests : IDisposable
         Assert.Equal("【Momo】今晚八点公园放烟花", notice.Content);
         Assert.Equal("【Momo】领养了一只新宠物", ((PublicNoticeData)ui.newsWrap.ItemList[0]).Content);
 
-        // A message opens with its sender and text.
+        PublicNoticeItem noticeRow = (PublicNoticeItem)ui.noticeWrap.mChildren[0];
+        Assert.Equal("【Momo】今晚八点公园放烟花", noticeRow.lbContent.text);
+
+        // A message opens from its row with its sender and text.
         MsgBoradData msg = (MsgBoradData)ui.boradWrap.ItemList[0];
-        ui.OpenMsgView(msg);
+        MsgBoradItem msgRow = (MsgBoradItem)ui.boradWrap.mChildren[0];
+        Assert.Equal("Kiki", msgRow.lbName.text);
+        msgRow.OnClickItem();
         MsgViewDialog dialog = ui.msgViewDialog;
         Assert.True(dialog.gameObject.activeSelf);
         Assert.Equal("Kiki", dialog.lbName.text);
