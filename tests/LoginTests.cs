@@ -1,6 +1,5 @@
 using System;
 using Com.Zalsafen.Common.Dto;
-using Com.Zalsafen.Common.Manager;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
@@ -28,7 +27,6 @@ public class LoginTests : IDisposable
     private LoginUI OpenLoginUI()
     {
         TestHelpers.StartClient(server);
-        YxCfgMgr.i.yxCfgData.findPwdServer = server.Url;
         // Tips an earlier game left waiting are passed over.
         while (Tip() != null)
         {

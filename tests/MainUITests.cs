@@ -37,6 +37,9 @@ public class MainUITests : IDisposable
         Assert.Equal("31_1", main.mBtnWeiyang.GetComponent<UIButton>().normalSprite);
         Assert.Equal("30_1", main.mBtnShouhu.GetComponent<UIButton>().normalSprite);
         Assert.False(main.mBtnHunli.transform.parent.gameObject.activeSelf);
+        // Entering the game showed the gift package and the online package the player has.
+        Assert.True(main.btnPackage.activeSelf);
+        Assert.True(main.btnOnlinePackage.activeSelf);
 
         // A button opens the screen it names.
         main.SendMessage("OnClickTask");

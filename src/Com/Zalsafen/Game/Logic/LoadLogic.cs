@@ -122,11 +122,16 @@ namespace Com.Zalsafen.Game.Logic
         }
 
         /// <summary>
-        /// The loading is over: the player is in the game.
+        /// The loading is over: the player is in the game, and the main screen shows the gift and
+        /// online packages the player has (MainUI.EnterGame).
         /// </summary>
         public void EnterGame()
         {
             client.IsEnterGame = true;
+            if (MainUI.i != null)
+            {
+                MainUI.i.EnterGame();
+            }
         }
 
         private void Send(string msg, string cmd, ParamDtoDelegate callback, LoadProgress progress)
