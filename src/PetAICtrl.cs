@@ -18,17 +18,20 @@ public class PetAICtrl : MonoBehaviour
     /// <summary>
     /// The pet the player acts on now; none until a pet is chosen.
     /// </summary>
+    [System.NonSerialized]
     public NNPetAI CurrPetAI;
 
     /// <summary>
     /// The player's own pet in the scene (the one that plays ball); none when the player has none
     /// here.
     /// </summary>
+    [System.NonSerialized]
     public NNPetAI MyPetAI;
 
     /// <summary>
     /// The other player's pet the player deals with (tapped in the park); none till then.
     /// </summary>
+    [System.NonSerialized]
     public NNPetAI OtherPetAI;
 
     /// <summary>
@@ -107,6 +110,7 @@ public class PetAICtrl : MonoBehaviour
             }
         }
         CurrPetAI = null;
+        MyPetAI = null;
     }
 
     /// <summary>
@@ -190,6 +194,7 @@ public class PetAICtrl : MonoBehaviour
         {
             GenPetAtSittingRoom(petData);
         }
+        MyPetAI = CurrPetAI;
     }
 
     /// <summary>

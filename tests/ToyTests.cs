@@ -38,23 +38,8 @@ public class ToyTests : IDisposable
     /// </summary>
     private NNPetAI EnterHouse()
     {
-        TestHelpers.StartGlobal(server);
-        Assert.True(TestHelpers.RunUntil(() => UIParent.GetUI<LoginUI>() != null, 10));
-        LoginUI login = UIParent.GetUI<LoginUI>();
-        login.OnClickBtnExist();
-        login.inputAccount.value = "u10001";
-        login.inputPWD.value = "p10001";
-        login.OnClickBtnLogin();
-        Assert.True(TestHelpers.RunUntil(() => MainUI.i != null && GameBridge.yxClient.IsEnterGame, 15));
-        if (House.i == null)
-        {
-            House.OpenScene();
-        }
-        if (PetAICtrl.i.CurrPetAI == null)
-        {
-            PetAICtrl.i.GenPetAtMySittingRoom(UserMgr.i.MyUserData);
-        }
-        Assert.True(TestHelpers.RunUntil(() => PetAICtrl.i.CurrPetAI != null, 5));
+        TestHelpers.EnterGame(server);
+        Assert.True(TestHelpers.RunUntil(() => House.i != null && PetAICtrl.i.CurrPetAI != null, 5));
         return PetAICtrl.i.CurrPetAI;
     }
 
