@@ -2,18 +2,21 @@
 // project's prefab assets are not here, and a missing prefab loads as a blank one): it puts on the blank
 // prefab assets what the game reads from them.
 //   - a pet's model (Fbx/Dog_new/Prefab/pets/<prefab of cfg_pettype>): NNPetAI, BasePetScript and
-//     PetModelCtrl on the root; the body "skin" with its parts (arm, leg, head... and the type's fur),
-//     each with a SkinnedMeshRenderer; the paw bones the footprints start from;
+//     PetModelCtrl on the root, tagged "dog" with a collider, and its head "HeadCube" so too; the body
+//     "skin" with its parts (arm, leg, head... and the type's fur), each with a SkinnedMeshRenderer;
+//     the paw bones the footprints start from;
 //   - the shadow (Prefab/Shadow): a MeshRenderer; a footprint (Prefab/foot): a MeshRenderer and
 //     PetFootPrint;
 //   - the bars over a pet's head (Prefab/UI/SickUI, Prefab/UI/Birth): their screen's component;
-//   - the main screen's slots of its double-exp and wedding icons and its robots' buttons (MainUI), and
-//     the notes' bar's tween telling the bar when it ends (NoticeUI);
+//   - the main screen's slots of its double-exp and wedding icons, its robots' buttons and the
+//     player's anchor "UserAncher" (MainUI), and the notes' bar's tween telling the bar when it ends
+//     (NoticeUI);
 //   - the rows of the lists of the ranking (and its tabs), the VIP screen and the news and message
 //     board (PhbUI, VipUI, NewsAndBoradUI);
 //   - the market's tabs and buttons (their colliders and sprites) and the rows of its lists
 //     (MarketUI), the family tree's watering effect (FamilyTreeUI) and the rows of the family
-//     storage's lists (FamilyProfileUI).
+//     storage's lists (FamilyProfileUI);
+//   - the achievements' tabs and rows (AchievementUI) and the activities' rows (SummerActivityUI).
 // The engine drops these with the other blanks on Engine.Reset, so Build runs again after a reset.
 using System.Xml;
 using UnityEngine;
@@ -80,7 +83,8 @@ public static class Prefabs
             }
 
         // The market (MarketUI's trade panel): the tabs and buttons whose collider or sprite it
-        // switches, and the rows of its lists (a page of listings, the player's listings and pets).
+        // switches, and the rows of its lists (a page of listings, the player's listings and pets),
+        // each list in the panel that shows it.
         MarketUI market = Screen<MarketUI>();
         if (market != null && market.tradeUI.wrapContent.transform.childCount == 0)
         {
@@ -89,6 +93,9 @@ public static class Prefabs
                 Give<BoxCollider>(go);
             foreach (GameObject go in new[] { trade.tabItems, trade.tabPets, trade.tabMyItems, trade.btnAddFood, trade.btnAddDress, trade.btnAddPaint, trade.btnAddStreetPaint, trade.btnAddPets })
                 Give<UISprite>(go);
+            trade.wrapContent.transform.parent = trade.tradeItemList.transform;
+            trade.myWrapContent.transform.parent = trade.myTradeItemList.transform;
+            trade.myPetsWrapContent.transform.parent = trade.myPetsList.transform;
             for (int n = 0; n < TradeLogic.PAGE_SIZE; n++)
                 Row<TradeWrapItem>(trade.wrapContent, n);
             for (int n = 0; n < TradeLogic.MAX_MY_ITEM_NUM; n++)
@@ -106,6 +113,8 @@ public static class Prefabs
                 icon.transform.parent = Part(main.transform, icon.name + "Slot", Vector3.zero).transform;
             Give<UIButton>(main.mBtnWeiyang);
             Give<UIButton>(main.mBtnShouhu);
+            // The player's anchor that picked experience flies to (PickedExp).
+            Part(main.objUserUI.transform, "UserAncher", Vector3.zero);
         }
 
         // The notes' bar (NoticeUI): the end of its tween tells the bar (OnFinish).
@@ -129,6 +138,42 @@ public static class Prefabs
                 Row<FamilyPetItem>(family.storageUI.storageWrapContent, n);
                 Row<FamilyPetItem>(family.storageUI.carryWrapContent, n);
             }
+
+        // The achievements (AchievementUI): its tabs carry their type (1, 2...), a toggle's change
+        // going to FreshItemList; rows of its list.
+        AchievementUI achieve = Screen<AchievementUI>();
+        if (achieve != null && achieve.tabs[0].GetComponent<Com.Zalsafen.Game.UI.YxTabButton>() == null)
+        {
+            for (int n = 0; n < achieve.tabs.Length; n++)
+            {
+                achieve.tabs[n].AddComponent<UIToggle>().group = 8;
+                Com.Zalsafen.Game.UI.YxTabButton tab = achieve.tabs[n].AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
+                tab.tabValue = (n + 1).ToString();
+                tab.onChange = new EventDelegate(achieve, "FreshItemList");
+            }
+            for (int n = 0; n < 3; n++)
+                Row<AchievementUIWrapItemAttr>((Com.Zalsafen.Common.UI.YxUIWrapContent)typeof(AchievementUI).GetField("itemWrap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(achieve), n);
+        }
+
+        // The activities (SummerActivityUI): its sign-in, buy, recharge and exchange pages in the
+        // contents of their tabs, the buy list in a clipping panel; rows of its lists, their buttons
+        // with colliders.
+        SummerActivityUI summer = Screen<SummerActivityUI>();
+        if (summer != null && summer.registerContent.transform.childCount == 0)
+        {
+            summer.registerContent.transform.parent = summer.tabArray[1].tabContent.transform;
+            summer.buyContent.transform.parent = Part(summer.tabArray[2].tabContent.transform, "buyPanel", Vector3.zero).transform;
+            summer.rechargeContent.transform.parent = summer.tabArray[3].tabContent.transform;
+            foreach (CommonActivityExchangeItem item in summer.exchangeArray)
+                item.transform.parent = summer.tabArray[4].tabContent.transform;
+            Give<UIPanel>(summer.buyContent.transform.parent.gameObject);
+            for (int n = 0; n < 3; n++)
+            {
+                Give<BoxCollider>(Row<CommonActivityRegisterItem>(summer.registerContent, n).btnReceive.gameObject);
+                Give<BoxCollider>(Row<CommonActivityRechargeItem>(summer.rechargeContent, n).btnReceive.gameObject);
+                Give<BoxCollider>(Row<CommonActivityBuyItem>(summer.buyContent, n).btn.gameObject);
+            }
+        }
     }
 
     /// <summary>The screen's component on its prefab asset.</summary>
@@ -153,6 +198,15 @@ public static class Prefabs
         pet.AddComponent<NNPetAI>();
         pet.AddComponent<BasePetScript>();
         pet.AddComponent<PetModelCtrl>();
+        // The model takes rays and hits as a pet ("dog": ParkFG, PickedExp, Cooky), and so does its
+        // head (HeadCube: what a ball is headed with, Ball).
+        pet.tag = "dog";
+        BoxCollider body = pet.AddComponent<BoxCollider>();
+        body.size = new Vector3(40f, 40f, 40f);
+        body.center = new Vector3(0f, 20f, 0f);
+        GameObject head = Part(pet.transform, "HeadCube", new Vector3(0f, 20f, 0f));
+        head.tag = "dog";
+        head.AddComponent<BoxCollider>();
         Transform skin = Part(pet.transform, "skin", Vector3.zero).transform;
         foreach (string name in BodyParts)
             Give<SkinnedMeshRenderer>(Part(skin, name, Vector3.zero));

@@ -154,7 +154,8 @@ public class BagUI : YxBaseUI
     }
 
     /// <summary>
-    /// A cell was chosen: its item shows in the detail panel.
+    /// A cell was chosen: its item shows in the detail panel; while the market picks goods to sell
+    /// (isSaleState), it is the goods of the listing being made.
     /// </summary>
     public void OnClickGoodsItem(GameObject cell)
     {
@@ -179,6 +180,12 @@ public class BagUI : YxBaseUI
         selAttr.Selected = true;
         selItem = attr.mData;
         ShowDetail();
+        if (isSaleState)
+        {
+            TradeData data = new TradeData();
+            data.item = selItem;
+            TradeUI.i.SetSoldItem(data);
+        }
     }
 
     private void ShowDetail()
@@ -242,6 +249,18 @@ public class BagUI : YxBaseUI
         {
             case ItemTypes.CONSUMABLES:
             case ItemTypes.ITEM:
+                if (IsPutOut(selItem))
+                {
+                    // A pot, a wash or a toy is put out in the room in front of the camera
+                    // (ItemFactory); the bag and the menu close to show it.
+                    Vector3 pos = GlobalParameters.Instance.ActCamera.localPosition;
+                    pos.y = GlobalParameters.CurFloorPositionY;
+                    pos.z = (House.i.ActScope[2] + House.i.ActScope[3]) / 2;
+                    ItemFactory.CreateItem(selItem, pos, (tf, param) => { }, null);
+                    UIParent.GetUI<MenuUI>().MenuClose();
+                    OnClickClose(null);
+                    break;
+                }
                 bagLogic.UseDisposableBagItem(selItem, pet);
                 break;
             case ItemTypes.PET:
@@ -255,8 +274,23 @@ public class BagUI : YxBaseUI
             case ItemTypes.FIXTURES:
                 selItem.location = GlobalParameters.CurLocation;
                 bagLogic.SubmitPlace(new List<BagItem> { selItem });
+                if (PaintMgr.i.GetPaintItemTransform(selItem) == null)
+                {
+                    PaintMgr.i.AddPaintItem(selItem);
+                }
                 break;
         }
+    }
+
+    /// <summary>
+    /// The consumables that have an object of their own in the room (ItemFactory's food and water
+    /// pots, wash, ball and frisbee).
+    /// </summary>
+    private static bool IsPutOut(BagItem item)
+    {
+        ConsumablesSubs sub = (ConsumablesSubs)item.Sub;
+        return item.Type == (int)ItemTypes.CONSUMABLES && (sub == ConsumablesSubs.Food || sub == ConsumablesSubs.Water
+            || sub == ConsumablesSubs.Wash || sub == ConsumablesSubs.COLLECTIBLE_BALL || sub == ConsumablesSubs.COLLECTIBLE_FRISBEE);
     }
 
     /// <summary>

@@ -64,6 +64,23 @@ public class MenuUI : YxBaseUI
         NewsAndBoradUI.OpenUI();
     }
 
+    /// <summary>
+    /// The menu's bag button: the bag (BagUI), the menu staying open under it.
+    /// </summary>
+    public void OnClickBag()
+    {
+        BagUI.OpenUI(BagUITypeDef.FEED);
+    }
+
+    /// <summary>
+    /// The menu's family button: the family's screen (FamilyProfileUI).
+    /// </summary>
+    public void OnClickFamily()
+    {
+        MenuClose();
+        FamilyProfileUI.OpenUI();
+    }
+
     public void ChangeMainSpriteToMain()
     {
         GameTool.InitBtnSprName(mainBtnTf.gameObject, "main");

@@ -1107,6 +1107,7 @@ public class TradeUI : YxBaseUI
             LayerTool.SetLayer(UIParent.GetUI<BagUI>().gameObject, "MiddleLayer");
             UIParent.GetUI<BagUI>().HideBtnRecycle(true);
             UIParent.GetUI<BagUI>().HideBtnShop(true);
+            UIParent.GetUI<BagUI>().isSaleState = true;
             myPetsList.SetActive(false);
         }
         else

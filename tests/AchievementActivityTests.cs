@@ -52,17 +52,6 @@ public class AchievementActivityTests : IDisposable
         // The loading screen asked for the player's achievements (achieve, cmd "1").
         Assert.Equal(10, AchievementMgr.i.GetAchieveData(101).nProgress);
 
-        // The screen's prefab: its tabs carry their type, its list holds the rows.
-        AchievementUI proto = Prefab<AchievementUI>();
-        for (int t = 0; t < proto.tabs.Length; t++)
-        {
-            proto.tabs[t].AddComponent<UIToggle>();
-            proto.tabs[t].AddComponent<YxTabButton>().tabValue = (t + 1).ToString();
-        }
-        Rows<AchievementUIWrapItemAttr>(Field<YxUIWrapContent>(proto, "itemWrap"));
-
-        // At home (the home scene is not written, so nothing else says so).
-        UserMgr.i.curVisitUserId = UserMgr.i.MyUserId;
         Com.Zalsafen.Game.Data.AchievementData loaded = AchievementMgr.i.GetAchieveData(101);
         Call(main, "OnClickAchievement");
         AchievementUI ui = UIParent.GetUI<AchievementUI>();
@@ -76,12 +65,13 @@ public class AchievementActivityTests : IDisposable
         Assert.False(rows[2].gameObject.activeSelf);
         Assert.Equal("已完成成就 :   2/3", ui.label_AchievementCount.text);
 
-        ui.FreshItemList(new TabParam(ui.tabs[1], "2"));
+        // The second tab's toggle (its YxTabButton sends FreshItemList).
+        ui.tabs[1].GetComponent<UIToggle>().value = true;
         Assert.Equal("爱干净", Field<UILabel>(rows[0], "Lable_AchievementName").text);
         Assert.Equal("已领取", Field<UILabel>(rows[0], "Lable_AchievementProgress").text);
 
         // A tap on the finished one takes its reward (achieve, cmd "3"); one not finished sends nothing.
-        ui.FreshItemList(new TabParam(ui.tabs[0], "1"));
+        ui.tabs[0].GetComponent<UIToggle>().value = true;
         Call(rows[1], "OnClickItem");
         Call(rows[0], "OnClickItem");
         Assert.Equal("已领取", Field<UILabel>(rows[0], "Lable_AchievementProgress").text);
@@ -183,19 +173,6 @@ public class AchievementActivityTests : IDisposable
         ui.exchangeItems[1].OnExchange();
         AnswerTip("活动点不足", true);
 
-        // Buy: a package asking more recharge than made is refused; the hat is bought (cmd "8").
-        CommonActivityBuyItem buy = Row<CommonActivityBuyItem>();
-        buy.btn.gameObject.AddComponent<BoxCollider>();
-        List<CommonActivityData> packages = CommonActivityMgr.i.GetActivityDataListByType((int)ActivityType.BUY);
-        buy.SetData(packages[1], 1);
-        buy.OnClickBtn();
-        AnswerTip("活动期间充值满1000骨头才能购买", true);
-        buy.SetData(packages[0], 0);
-        buy.OnClickBtn();
-        AnswerTip("确定花费20骨头购买小红帽吗？", true);
-        Assert.True(TestHelpers.RunUntil(() => BagMgr.i.GetItemByItemIdIdx("10100001", 13) != null, 10));
-        Assert.Equal(10, UserMgr.i.MyUserData.moneyData.Bone);
-        Assert.True(TestHelpers.RunUntil(() => Noted("购买成功"), 5));
     }
 
     [Fact]
@@ -205,11 +182,6 @@ public class AchievementActivityTests : IDisposable
         // The activity began a day and a half ago: today is its second day.
         DateTime start = BaseData.nowServerDateTime.AddDays(-1.5);
         BaseData.actStartTime = CommonUtils.GetFormatDate(start, "yyyy-MM-dd HH:mm:ss");
-        SummerActivityUI proto = Prefab<SummerActivityUI>();
-        foreach (CommonActivityRegisterItem row in Rows<CommonActivityRegisterItem>(proto.registerContent))
-            row.btnReceive.gameObject.AddComponent<BoxCollider>();
-        foreach (CommonActivityRechargeItem row in Rows<CommonActivityRechargeItem>(proto.rechargeContent))
-            row.btnReceive.gameObject.AddComponent<BoxCollider>();
 
         // Its first page asks for the activities and the player's progress (activity, cmd "1").
         CommonActivityMgr.i.actPoints = 0;
@@ -227,6 +199,17 @@ public class AchievementActivityTests : IDisposable
         days[1].OnClickBtn();
         Assert.True(TestHelpers.RunUntil(() => days[1].textReceived.gameObject.activeSelf, 10));
         Assert.True(Noted("签到成功"));
+
+        // Buy: a package asking more recharge than made is refused; the hat is bought (cmd "8").
+        ui.tabArray[2].OnTabClick();
+        List<CommonActivityBuyItem> packages = ui.buyContent.mChildren.Cast<CommonActivityBuyItem>().ToList();
+        packages[1].OnClickBtn();
+        AnswerTip("活动期间充值满1000骨头才能购买", true);
+        packages[0].OnClickBtn();
+        AnswerTip("确定花费20骨头购买小红帽吗？", true);
+        Assert.True(TestHelpers.RunUntil(() => BagMgr.i.GetItemByItemIdIdx("10100001", 13) != null, 10));
+        Assert.Equal(10, UserMgr.i.MyUserData.moneyData.Bone);
+        Assert.True(TestHelpers.RunUntil(() => Noted("购买成功"), 5));
 
         // Recharge: the reward at 100 is reached by 300 and received (cmd "4").
         ui.tabArray[3].OnTabClick();

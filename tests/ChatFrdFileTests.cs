@@ -7,6 +7,7 @@ using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Manager;
 using Com.Zalsafen.Common.Plat;
+using Com.Zalsafen.Game.Data;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Logic;
 using Com.Zalsafen.Game.Manager;
@@ -118,15 +119,19 @@ public class ChatFrdFileTests : IDisposable
         Assert.True(FrdMgr.i.ContainsBlack(10009));
         Assert.False(FrdMgr.i.ContainsFrd(10009));
 
-        // Adding a friend: once the server has, the player is in the list.
-        FrdMgr.i.SendAdd(10005);
-        Assert.True(TestHelpers.RunUntil(() => FrdMgr.i.ContainsFrd(10005), 10));
-
-        // Visiting a friend: the friend's record comes back and they are the player visited.
-        Assert.True(UserMgr.i.CanVisitAndHint(10002));
-        UserMgr.i.VisitByUserId(10002);
+        // Adding a message's writer (the message board's dialog): once the server has, they are
+        // in the list; then the writer is visited from the same dialog (the stand-in server answers
+        // each visit with its one visited record, the friend Momo's).
+        UIParent.GetUI<MenuUI>().OnClickNews();
+        Assert.True(TestHelpers.RunUntil(() => NewsAndBoradUI.i.boradWrap.ItemList.Count == 2, 5));
+        NewsAndBoradUI.i.OpenMsgView((MsgBoradData)NewsAndBoradUI.i.boradWrap.ItemList[0]);
+        MsgViewDialog dialog = NewsAndBoradUI.i.msgViewDialog;
+        dialog.OnClickAddFrd();
+        Assert.True(TestHelpers.RunUntil(() => FrdMgr.i.ContainsFrd(10004), 10));
+        dialog.OnVisit();
         Assert.True(TestHelpers.RunUntil(() => UserMgr.i.curVisitUserId == 10002, 10));
         Assert.Equal("Momo", UserMgr.i.VisitData.m_NickName);
+        Assert.Null(UIParent.GetUI<NewsAndBoradUI>());
 
         // The platform tells the last location; the friends nearby request sends it.
         object boxed = new LocationInfo();
@@ -151,12 +156,23 @@ public class ChatFrdFileTests : IDisposable
     {
         TestHelpers.EnterGame(server);
 
+        // A new head image from the profile: the native picker answers with the picture, which is
+        // uploaded (user cmd "8"); the head's version goes up.
+        UserData me = UserMgr.i.MyUserData;
+        int ver = me.m_nHeadImgVer;
+        MainUI.i.userUI.OnClickHead();
+        Engine.Step(0.05f);
+        UIParent.GetUI<SelfInfoUI>().OnClickModifyHead();
+        Directory.CreateDirectory(YxPlat.rwPath);
+        File.WriteAllBytes(YxPlat.rwPath + "head.jpg", new byte[] { 1, 2, 3 });
+        GameObject.Find("Global").SendMessage("NativeCallBack", "{\"method\":\"getPhoto\",\"param\":\"" + YxPlat.rwPath + "head.jpg\"}");
+        Assert.True(TestHelpers.RunUntil(() => me.m_nHeadImgVer == ver + 1, 10));
+
         // A photo for the sofa: the native picker answers with the picture it wrote, which is
         // uploaded (FileDto "file" cmd "3"); the sofa then shows the new version's picture.
         BagItem sofa = BagMgr.i.GetItemByKey("40300001_4");
         PaintItemSrc paint = new GameObject("sofa").AddComponent<PaintItemSrc>();
         paint.SetData(sofa);
-        Directory.CreateDirectory(YxPlat.rwPath);
         string picked = YxPlat.rwPath + "picked.jpg";
         File.WriteAllBytes(picked, new byte[] { 1, 2, 3, 4 });
         paint.GetPhoto();

@@ -32,7 +32,7 @@ public class FamilyTests : IDisposable
     private void OpenFamily()
     {
         TestHelpers.EnterGame(server);
-        FamilyProfileUI.OpenUI();
+        UIParent.GetUI<MenuUI>().OnClickFamily();
         profile = FamilyProfileUI.i;
         Assert.True(TestHelpers.RunUntil(() => profile.lbName.text == "快乐一家", 5));
         info = FamilyMgr.i.GetMyFamilyInfoData();

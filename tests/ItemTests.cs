@@ -74,7 +74,7 @@ public class ItemTests : IDisposable
         TestHelpers.EnterGame(server);
 
         List<BagItem> bag = BagMgr.i.MyBag;
-        Assert.Equal(5, bag.Count);
+        Assert.Equal(8, bag.Count);
         BagItem food = BagMgr.i.GetItemByKey("20100001_1");
         Assert.Equal("食物盘", food.std.name);
         Assert.Equal(3, food.num);
@@ -112,13 +112,13 @@ public class ItemTests : IDisposable
         PetData pet = UserMgr.i.MyUserData.GetAllMyPetDatas(false, false).First(p => p.m_PetId == 20001);
         UserMgr.i.MyUserData.CurSelPetData = pet;
 
-        // The feed tab: its items with their counts and icons, then empty cells up to the tab's 20
-        // cells and the last cell that enlarges the bag.
-        BagUI.OpenUI(BagUITypeDef.FEED);
+        // The bag opens from the menu on the feed tab: its items with their counts and icons, then
+        // empty cells up to the tab's 20 cells and the last cell that enlarges the bag.
+        UIParent.GetUI<MenuUI>().OnClickBag();
         Engine.Step(0.05f);
         BagUI bag = BagUI.i;
         List<BagItemAttr> cells = ItemCells(bag);
-        Assert.Equal(new[] { "20100001", "20800001", "60500001" }, cells.Select(c => c.mData.sId).OrderBy(id => id));
+        Assert.Equal(new[] { "20100001", "20400001", "20600001", "20800001", "60500001" }, cells.Select(c => c.mData.sId).OrderBy(id => id));
         Assert.Equal(21, bag.wrapContent.ItemList.Count);
         BagItemAttr food = cells.First(c => c.mData.sId == "20100001");
         UILabel count = (UILabel)typeof(BagItemAttr).GetField("itemNum", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(food);
@@ -126,13 +126,13 @@ public class ItemTests : IDisposable
         Assert.True(TestHelpers.RunUntil(() => ((UITexture)typeof(BagItemAttr).GetField("goodsTexture", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(food)).mainTexture != null, 5));
 
         // Choosing a cell shows its item.
-        bag.OnClickGoodsItem(food.gameObject);
+        food.OnClickItem();
         Assert.Equal("食物盘", bag.lblName.text);
         Assert.Equal("3", bag.lblNum.text);
 
         // A xiaoyaopan pill used on the pet fills its care values.
         BagItemAttr pill = cells.First(c => c.mData.sId == "20800001");
-        bag.OnClickGoodsItem(pill.gameObject);
+        pill.OnClickItem();
         bag.OnClickUse();
         Assert.True(TestHelpers.RunUntil(() => pet.m_eat.mValue == PetGrowMgr.i.GetDataByLv(pet.level).m_nEatMax, 5));
         Assert.Equal(100, pet.m_health.mValue);
@@ -151,7 +151,7 @@ public class ItemTests : IDisposable
         // Clothes put on the pet come back worn.
         bag.OnClickTab(bag.btnDress);
         BagItem cloth = BagMgr.i.GetItemByKey("10100001_3");
-        bag.OnClickGoodsItem(ItemCells(bag).First(c => c.mData == cloth).gameObject);
+        ItemCells(bag).First(c => c.mData == cloth).OnClickItem();
         bag.OnClickUse();
         Assert.True(TestHelpers.RunUntil(() => BagMgr.i.GetItemByKey("10100001_3").petsId == pet.m_PetId, 5));
         Assert.True(BagMgr.i.GetItemByKey("10100001_3").IsUsed);
@@ -159,7 +159,7 @@ public class ItemTests : IDisposable
         // The sofa's time ran out: it is marked so, and repaired for its price.
         bag.OnClickTab(bag.btnPaint);
         BagItem sofa = BagMgr.i.GetItemByKey("40300001_4");
-        bag.OnClickGoodsItem(ItemCells(bag).First(c => c.mData == sofa).gameObject);
+        ItemCells(bag).First(c => c.mData == sofa).OnClickItem();
         Assert.Equal(LocalLang.ITEM_EXPIRED, bag.lblExpire.text);
         UserMgr.i.MyUserData.moneyData.Gold = 2000;
         bag.OnClickRepair();
@@ -175,6 +175,7 @@ public class ItemTests : IDisposable
         bag.OnClickDelete();
         Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_DELETE_ITEM, "木沙发")));
         Assert.True(TestHelpers.RunUntil(() => BagMgr.i.GetItemByKey("40300001_4") == null, 5));
+        Assert.DoesNotContain(ItemCells(bag), c => c.mData == sofa);
     }
 
     [Fact]
@@ -184,8 +185,8 @@ public class ItemTests : IDisposable
         MoneyData money = UserMgr.i.MyUserData.moneyData;
         Assert.Equal(1200, money.Gold);
 
-        // The shop opens on its first tab.
-        ShopUI.OpenUI(0, 0, 0);
+        // The shop opens from the main screen on its first tab.
+        typeof(MainUI).GetMethod("OnClickShop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(MainUI.i, null);
         Engine.Step(0.05f);
         ShopUI shop = ShopUI.i;
         Assert.NotNull(shop);
@@ -237,20 +238,26 @@ public class ItemTests : IDisposable
     {
         TestHelpers.EnterGame(server);
 
-        // The food pot of the bag, a water pot and a shampoo: each gets its model with the
-        // component of its kind, its name (id and index) and its place under the items' tier.
+        // The food pot of the bag is put out in the room from the bag, and the bag and menu close;
+        // a water pot and a shampoo: each gets its model with the component of its kind, its name
+        // (id and index) and its place under the items' tier.
         List<Transform> built = new List<Transform>();
         BagItem food = BagMgr.i.GetItemByKey("20100001_1");
+        UIParent.GetUI<MenuUI>().OnClickBag();
+        Engine.Step(0.05f);
+        ItemCells(BagUI.i).First(c => c.mData == food).OnClickItem();
+        BagUI.i.OnClickUse();
+        Assert.True(TestHelpers.RunUntil(() => GlobalParameters.Instance.itemTier.Find("20100001_1") != null && BagUI.i == null, 5));
+        built.Add(GlobalParameters.Instance.itemTier.Find("20100001_1"));
         BagItem water = BagMgr.i.ParseBagItem(new System.Collections.Hashtable { { "item_id", "20200001" }, { "idx", 7 }, { "num", 1 } }, UserMgr.i.strMyUserId);
         BagItem wash = BagMgr.i.ParseBagItem(new System.Collections.Hashtable { { "item_id", "20300001" }, { "idx", 8 }, { "num", 1 } }, UserMgr.i.strMyUserId);
-        ItemFactory.CreateItem(food, new Vector3(10, 0, 20), (tf, param) => built.Add(tf), null);
         ItemFactory.CreateItem(water, new Vector3(30, 0, 20), (tf, param) => built.Add(tf), null);
         ItemFactory.CreateItem(wash, new Vector3(50, 0, 20), (tf, param) => built.Add(tf), null);
         Assert.True(TestHelpers.RunUntil(() => built.Count == 3, 5));
         Transform pot = built.First(tf => tf.name == "20100001_1");
         Assert.Same(food, pot.GetComponent<FoodPot>().mData);
         Assert.Same(GlobalParameters.Instance.itemTier, pot.parent);
-        Assert.Equal(new Vector3(10, 0, 20), pot.localPosition);
+        Assert.Equal(GlobalParameters.Instance.ActCamera.localPosition.x, pot.localPosition.x);
         Assert.NotNull(pot.GetComponent<Collider>());
         Assert.NotNull(built.First(tf => tf.name == "20200001_7").GetComponent<WaterPot>());
         Assert.NotNull(built.First(tf => tf.name == "20300001_8").GetComponent<WashItem>());

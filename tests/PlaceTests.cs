@@ -54,8 +54,8 @@ public class PlaceTests : IDisposable
     public void DecoratingMovesTurnsCommitsAndPutsBackAndAGrownItemIsHarvested()
     {
         TestHelpers.EnterGame(server);
-        Assert.NotNull(House.i);
-        PaintItemSrc paint = PlaceInLobby("40d00001", 6, new Vector3(0f, 0f, 50f));
+        // The item the bag reply has placed in the lobby stands in the house.
+        PaintItemSrc paint = GameObject.Find("House/Items/40d00001_6").GetComponent<PaintItemSrc>();
 
         // Decorating: the bag on its paint tab, then a tap on the placed item opens the editor.
         BagUI.OpenUI(BagUITypeDef.PAINT);

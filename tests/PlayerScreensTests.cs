@@ -180,11 +180,13 @@ public class PlayerScreensTests : IDisposable
         Application.logMessageReceived -= onUrl;
         Assert.Equal(new[] { YxCfgMgr.i.yxCfgData.aboutURL, YxCfgMgr.i.yxCfgData.faqURL }, opened);
 
-        // Switching account: with the account saved by the login it is cleared, the next loading
-        // is a switch, and the game leaves for the "Preload" level (Global.GC).
+        // Switching account: with the account saved by the login it is cleared, the game starts
+        // again through the "Preload" level (Global.GC) and the login screen opens.
         ui.OnClickSwitchAccount();
         Assert.True(TestHelpers.AnswerTip(LocalLang.CANCEL_CURRENT_USER));
-        Assert.True(TestHelpers.RunUntil(() => Application.loadedLevelName == "Preload", 5));
+        Assert.True(TestHelpers.RunUntil(() => UIParent.GetUI<LoginUI>() != null, 10));
+        Assert.Equal("Preload", Application.loadedLevelName);
+        Assert.Null(UIParent.GetUI<MainUI>());
         string account, pwd;
         LoadMgr.i.TryGetAccount(out account, out pwd);
         Assert.True(string.IsNullOrEmpty(account));
@@ -332,11 +334,8 @@ public class PlayerScreensTests : IDisposable
         ui.OnClickSendLeaveMsg();
         Assert.True(TestHelpers.RunUntil(() => Handled("msg_board/2"), 5));
 
-        // Add friend, block, delete.
+        // Block, delete (adding the writer as a friend: ChatFrdFileTests).
         ui.OpenMsgView(msg);
-        dialog.OnClickAddFrd();
-        Assert.False(dialog.btnAddFrd.activeSelf);
-        Assert.True(TestHelpers.RunUntil(() => Handled("frd/2"), 5));
         dialog.OnBlacked();
         Assert.True(TestHelpers.RunUntil(() => FrdMgr.i.ContainsBlack(10004), 5));
         Assert.True(TestHelpers.RunUntil(() => ui.boradWrap.ItemList.Count == 2, 5));
@@ -350,13 +349,13 @@ public class PlayerScreensTests : IDisposable
     public void AdIntroductionAndTextAreaOpenWithTheirTextsAndClose()
     {
         TestHelpers.ForgetSoundPlayers();
-        TestHelpers.EnterGame(server);
-
-        // The ad: its picture is downloaded, then the screen opens.
+        // Entering the game with the ad on (a handshake's show_ad), after three days of logins:
+        // its picture is downloaded, then the screen opens.
         BaseData.showAD = 1;
         BaseData.adIMGURL = server.Url + "ad/ad.png";
         BaseData.adDwonURL = "";
-        ADUI.OpenUI(true);
+        TestHelpers.EnterGame(server);
+        BaseData.showAD = 0;
         Assert.True(TestHelpers.RunUntil(() => UIParent.GetUI<ADUI>() != null, 5));
         Engine.Step(0.05f);
         ADUI ad = UIParent.GetUI<ADUI>();
@@ -378,9 +377,8 @@ public class PlayerScreensTests : IDisposable
         Engine.Step(0.05f);
         Assert.Null(UIParent.GetUI<IntroduceUI>());
 
-        // The text area: the update notes; ticking "never" keeps it closed for this version.
-        CommonTextAreaUI.OpenUI();
-        Engine.Step(0.05f);
+        // The text area, opened on entering: the update notes; ticking "never" keeps it closed for
+        // this version.
         CommonTextAreaUI area = UIParent.GetUI<CommonTextAreaUI>();
         Assert.Equal(LocalLang.UPDATE_CONTENT_TITLE, area.label_Title.text);
         Assert.Equal(LocalLang.UPDATE_CONTENT.Split('\n'), area.textList.paragraphs);

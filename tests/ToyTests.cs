@@ -61,19 +61,17 @@ public class ToyTests : IDisposable
     }
 
     /// <summary>
-    /// A toy of the bag placed in the house through ItemFactory; one frame runs its Start.
+    /// A toy of the bag put out in the house from the bag, opened from the menu; a frame runs its
+    /// Start.
     /// </summary>
-    private static T CreateToy<T>(string itemId, int idx, Vector3 pos) where T : ItemBase
+    private static T CreateToy<T>(string itemId) where T : ItemBase
     {
-        Hashtable table = new Hashtable();
-        table["item_id"] = itemId;
-        table["idx"] = idx;
-        table["num"] = 100;
-        BagItem item = BagMgr.i.ParseBagItem(table, UserMgr.i.strMyUserId);
+        UIParent.GetUI<MenuUI>().OnClickBag();
+        Engine.Step(0.05f);
+        BagUI.i.wrapContent.GetComponentsInChildren<BagItemAttr>(true).First(c => c.mData != null && c.mData.sId == itemId).OnClickItem();
+        BagUI.i.OnClickUse();
         Transform made = null;
-        ItemFactory.CreateItem(item, pos, (tf, param) => made = tf, null);
-        Assert.NotNull(made);
-        Assert.Same(GlobalParameters.Instance.itemTier, made.parent);
+        Assert.True(TestHelpers.RunUntil(() => (made = GlobalParameters.Instance.itemTier.Cast<Transform>().FirstOrDefault(tf => tf.name.StartsWith(itemId + "_"))) != null, 5));
         Engine.Step(0.05f);
         return made.GetComponent<T>();
     }
@@ -106,7 +104,7 @@ public class ToyTests : IDisposable
 
         // The ball, dragged by the finger, follows it; let go, the pet is sent after it and
         // reaches it.
-        Ball ball = CreateToy<Ball>("20400001", 11, new Vector3(100, 0, 0));
+        Ball ball = CreateToy<Ball>("20400001");
         Vector3 before = ball.transform.position;
         FingerGestures.Drag(ball.gameObject, new Vector2(60, 0));
         Assert.NotEqual(before, ball.transform.position);
@@ -149,7 +147,7 @@ public class ToyTests : IDisposable
 
         // The frisbee, thrown by a drag, flies; the pet runs under it and catches it, brings it
         // back to the middle of the screen and drops it there.
-        Frisbee frisbee = CreateToy<Frisbee>("20600001", 12, new Vector3(0, 0, 0));
+        Frisbee frisbee = CreateToy<Frisbee>("20600001");
         int frisbees = ActionCount(ETaskActionType.E_CATCH_FRISBEE);
         FingerGestures.Drag(frisbee.gameObject, new Vector2(80, 40));
         Assert.Equal("follow_frisbee", pet.curPetAIParam.curPlayBehavior.name);
@@ -202,8 +200,6 @@ public class ToyTests : IDisposable
     {
         NNPetAI pet = EnterHouse();
         PropManager props = GameHelper.GetPropManager();
-        // The main screen's prefab holds the player's anchor that experience flies to.
-        new GameObject("UserAncher").transform.parent = MainUI.i.objUserUI.transform;
 
         // Coins: tapped, they fly to the gold and are the player's.
         MoneyData money = UserMgr.i.MyUserData.moneyData;

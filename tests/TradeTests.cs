@@ -100,10 +100,10 @@ public class TradeTests : IDisposable
         Assert.Equal(string.Format(LocalLang.TRADE.TRADE_TIME_LIMIT, 24), ui.lblTime.text);
         ui.OnAddPanelBtnClick(ui.btnLeftTime);
 
-        // The bag's food chosen (as the bag does), for 30 bones.
-        TradeData sold = new TradeData();
-        sold.item = BagMgr.i.GetItemByKey("20100001_1");
-        ui.SetSoldItem(sold);
+        // The food chosen in the bag that the add panel opened, for 30 bones.
+        Engine.Step(0.05f);
+        BagItem food = BagMgr.i.GetItemByKey("20100001_1");
+        BagUI.i.wrapContent.GetComponentsInChildren<BagItemAttr>().First(c => c.mData == food).OnClickItem();
         Assert.Equal("食物盘", ui.lblItemName.text);
         ui.priceInput.value = "1";
         ui.OnAddPanelBtnClick(ui.btnConfirmAddItem);
@@ -111,7 +111,7 @@ public class TradeTests : IDisposable
         ui.priceInput.value = "30";
         ui.OnAddPanelBtnClick(ui.btnChooseBone);
         ui.OnAddPanelBtnClick(ui.btnConfirmAddItem);
-        Assert.Equal(2, sold.item.num);
+        Assert.Equal(2, food.num);
         Assert.True(Noted(LocalLang.TRADE.TRADE_SUCC_ADD_ITEM));
         Assert.Equal(2, logic.GetMyCurrentItemNum());
         Assert.False(logic.IfCanUseCoin());

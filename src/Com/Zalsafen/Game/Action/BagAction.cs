@@ -1,6 +1,7 @@
 using Com.Zalsafen.Common.Action;
 using System.Collections;
 using Com.Zalsafen.Common.Dto;
+using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Manager;
 
@@ -15,8 +16,8 @@ namespace Com.Zalsafen.Game.Action
         /// <summary>
         /// A player's bag (cmd "1": "bag_data" the whole bag, the player's own with "cell_cnt",
         /// the cells of each bag tab); clothes changed (cmd "4": the entries of the items worn
-        /// anew); items deleted (cmd "3"); an item used (cmd "5": one fewer of it, and "bag_data"
-        /// the items it gave).
+        /// anew); items deleted (cmd "3": the open bag shows the rest); an item used (cmd "5": one
+        /// fewer of it, and "bag_data" the items it gave).
         /// </summary>
         public override void DoSuccess(BaseDto dto)
         {
@@ -45,6 +46,7 @@ namespace Com.Zalsafen.Game.Action
                             BagMgr.i.DeleteItem(item);
                         }
                     }
+                    BagUI.FreshUI(GlobalParameters.CurLocation);
                     break;
                 case "4":
                     BagMgr.i.ParseDataAndAddItem(dto.GetRecd<Hashtable>("bag_data"), myUserId, false, false, true);

@@ -123,7 +123,8 @@ namespace Com.Zalsafen.Game.Logic
 
         /// <summary>
         /// The loading is over: the player is in the game, and the main screen shows the gift and
-        /// online packages the player has (MainUI.EnterGame).
+        /// online packages the player has (MainUI.EnterGame); the version's notes and the advert
+        /// show as they decide (CommonTextAreaUI, ADUI).
         /// </summary>
         public void EnterGame()
         {
@@ -132,6 +133,8 @@ namespace Com.Zalsafen.Game.Logic
             {
                 MainUI.i.EnterGame();
             }
+            CommonTextAreaUI.OpenUI();
+            ADUI.OpenUI();
         }
 
         private void Send(string msg, string cmd, ParamDtoDelegate callback, LoadProgress progress)

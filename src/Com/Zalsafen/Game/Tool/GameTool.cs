@@ -18,6 +18,11 @@ namespace Com.Zalsafen.Game.Tool
         public static void LoadLevel(string name)
         {
             SceneManager.LoadScene(name);
+            // Level scenes are not written: the screen the Preload level holds is opened here.
+            if (name == "Preload")
+            {
+                UIParent.AddUIToLayer<PreLoadUI>(UILayerDef.TopLayer);
+            }
         }
 
         /// <summary>
