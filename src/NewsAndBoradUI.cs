@@ -88,22 +88,10 @@ public class NewsAndBoradUI : YxBaseUI
     /// </summary>
     void FreshNotices(BaseDto dto)
     {
-        if (!dto.IsSuccess)
+        if (dto.IsSuccess)
         {
-            return;
+            noticeWrap.ItemList = Rows(dto, "gg_list", false);
         }
-        List<YxWrapItemData> lst = new List<YxWrapItemData>();
-        ArrayList list = dto.GetRecd<ArrayList>("gg_list");
-        if (list != null)
-        {
-            foreach (object row in list)
-            {
-                PublicNoticeData data = new PublicNoticeData();
-                data.Parse(row as Hashtable);
-                lst.Add(data);
-            }
-        }
-        noticeWrap.ItemList = lst;
     }
     #endregion
 
@@ -123,22 +111,37 @@ public class NewsAndBoradUI : YxBaseUI
     /// </summary>
     void FreshNews(BaseDto dto)
     {
-        if (!dto.IsSuccess)
+        if (dto.IsSuccess)
         {
-            return;
+            newsWrap.ItemList = Rows(dto, "msg_list", false);
         }
+    }
+
+    /// <summary>
+    /// The rows of the reply's list key: notices (PublicNoticeData), or the board's messages
+    /// (MsgBoradData).
+    /// </summary>
+    static List<YxWrapItemData> Rows(BaseDto dto, string key, bool isBorad)
+    {
         List<YxWrapItemData> lst = new List<YxWrapItemData>();
-        ArrayList list = dto.GetRecd<ArrayList>("msg_list");
+        ArrayList list = dto.GetRecd<ArrayList>(key);
         if (list != null)
         {
             foreach (object row in list)
             {
+                if (isBorad)
+                {
+                    MsgBoradData msg = new MsgBoradData();
+                    msg.Parse(row as Hashtable);
+                    lst.Add(msg);
+                    continue;
+                }
                 PublicNoticeData data = new PublicNoticeData();
                 data.Parse(row as Hashtable);
                 lst.Add(data);
             }
         }
-        newsWrap.ItemList = lst;
+        return lst;
     }
     #endregion
 
@@ -159,22 +162,10 @@ public class NewsAndBoradUI : YxBaseUI
     /// </summary>
     void FreshBorad(BaseDto dto)
     {
-        if (!dto.IsSuccess)
+        if (dto.IsSuccess)
         {
-            return;
+            boradWrap.ItemList = Rows(dto, "msg_board_list", true);
         }
-        List<YxWrapItemData> lst = new List<YxWrapItemData>();
-        ArrayList list = dto.GetRecd<ArrayList>("msg_board_list");
-        if (list != null)
-        {
-            foreach (object row in list)
-            {
-                MsgBoradData data = new MsgBoradData();
-                data.Parse(row as Hashtable);
-                lst.Add(data);
-            }
-        }
-        boradWrap.ItemList = lst;
     }
 
     /// <summary>

@@ -1,23 +1,19 @@
 using System.Collections;
-using Com.Zalsafen.Game.Manager;
 using UnityEngine;
 
 /// <summary>
 /// A park facility the pet jumps on (facilityAI "ParkFacilityJumpAI" of xml/facilityCfg): the pet gets
 /// on top and bounces a few times, then gets down on its side.
 /// </summary>
-public class ParkFacilityJumpAI : ParkBaseAI
+public class ParkFacilityJumpAI : ParkFacilityAI
 {
 	private const int JUMPS = 3;
 	private const float JUMP_HEIGHT = 80f;
 	private const float JUMP_TIME = 0.5f;
 	private const float TOP = 50f;
 
-	public override void StartAI(Transform tar, SimpleCall callBack, object param)
+	protected override void Use(Transform tar)
 	{
-		userKey = param as string ?? tar.name;
-		this.callBack = callBack;
-		this.param = param;
 		StartCoroutine(Jump(tar));
 	}
 
@@ -36,29 +32,8 @@ public class ParkFacilityJumpAI : ParkBaseAI
 		EndAI();
 	}
 
-	public override void EndAI()
-	{
-		userKey = null;
-		SimpleCall call = callBack;
-		callBack = null;
-		if (call != null)
-		{
-			call(param);
-		}
-	}
-
-	public override bool CanUse()
-	{
-		return userKey == null;
-	}
-
 	public override Vector3 PreStartPosition(Vector3 selfPos)
 	{
 		return selfPos + new Vector3(mLRRnd == LeftRightDef.Left ? -60f : 60f, 0f, 0f);
-	}
-
-	void OnClick()
-	{
-		ParkMgr.i.UseFacility(this);
 	}
 }

@@ -1,21 +1,17 @@
 using System.Collections;
-using Com.Zalsafen.Game.Manager;
 using UnityEngine;
 
 /// <summary>
 /// A hoop in the park (facilityAI "ParkFacilityJumpQuanquanAI" of xml/facilityCfg): the pet jumps
 /// through it from its side to the other.
 /// </summary>
-public class ParkFacilityJumpQuanquanAI : ParkBaseAI
+public class ParkFacilityJumpQuanquanAI : ParkFacilityAI
 {
 	private const float JUMP_HEIGHT = 60f;
 	private const float JUMP_TIME = 0.8f;
 
-	public override void StartAI(Transform tar, SimpleCall callBack, object param)
+	protected override void Use(Transform tar)
 	{
-		userKey = param as string ?? tar.name;
-		this.callBack = callBack;
-		this.param = param;
 		StartCoroutine(JumpThrough(tar));
 	}
 
@@ -34,29 +30,8 @@ public class ParkFacilityJumpQuanquanAI : ParkBaseAI
 		EndAI();
 	}
 
-	public override void EndAI()
-	{
-		userKey = null;
-		SimpleCall call = callBack;
-		callBack = null;
-		if (call != null)
-		{
-			call(param);
-		}
-	}
-
-	public override bool CanUse()
-	{
-		return userKey == null;
-	}
-
 	public override Vector3 PreStartPosition(Vector3 selfPos)
 	{
 		return selfPos + new Vector3(mLRRnd == LeftRightDef.Left ? -80f : 80f, 0f, 0f);
-	}
-
-	void OnClick()
-	{
-		ParkMgr.i.UseFacility(this);
 	}
 }

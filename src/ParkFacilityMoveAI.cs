@@ -1,5 +1,4 @@
 using System.Collections;
-using Com.Zalsafen.Game.Manager;
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +6,7 @@ using UnityEngine;
 /// xml/facilityCfg, ParkFacilityCfg): the pet gets on, the facility goes along its mover's curve once
 /// (ParkBazierMover), and at the end the pet gets off where it got on.
 /// </summary>
-public class ParkFacilityMoveAI : ParkBaseAI
+public class ParkFacilityMoveAI : ParkFacilityAI
 {
 	private const int TRACK_POINTS = 6;
 	private const float TRACK_RADIUS = 150f;
@@ -57,11 +56,8 @@ public class ParkFacilityMoveAI : ParkBaseAI
 		get { return mover; }
 	}
 
-	public override void StartAI(Transform tar, SimpleCall callBack, object param)
+	protected override void Use(Transform tar)
 	{
-		userKey = param as string ?? tar.name;
-		this.callBack = callBack;
-		this.param = param;
 		petTf = tar;
 		petParent = tar.parent;
 		tar.position = PreStartPosition(transform.position);
@@ -88,18 +84,7 @@ public class ParkFacilityMoveAI : ParkBaseAI
 			petTf.position = PreStartPosition(startPos);
 			petTf = null;
 		}
-		userKey = null;
-		SimpleCall call = callBack;
-		callBack = null;
-		if (call != null)
-		{
-			call(param);
-		}
-	}
-
-	public override bool CanUse()
-	{
-		return userKey == null;
+		base.EndAI();
 	}
 
 	/// <summary>
@@ -108,10 +93,5 @@ public class ParkFacilityMoveAI : ParkBaseAI
 	public override Vector3 PreStartPosition(Vector3 selfPos)
 	{
 		return selfPos + new Vector3(mLRRnd == LeftRightDef.Left ? -30f : 30f, 20f, 0f);
-	}
-
-	void OnClick()
-	{
-		ParkMgr.i.UseFacility(this);
 	}
 }

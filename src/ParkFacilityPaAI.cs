@@ -1,22 +1,18 @@
 using System.Collections;
-using Com.Zalsafen.Game.Manager;
 using UnityEngine;
 
 /// <summary>
 /// A park facility the pet climbs (facilityAI "ParkFacilityPaAI" of xml/facilityCfg): the pet climbs
 /// to its top and slides down on its side.
 /// </summary>
-public class ParkFacilityPaAI : ParkBaseAI
+public class ParkFacilityPaAI : ParkFacilityAI
 {
 	private const float HEIGHT = 100f;
 	private const float CLIMB_TIME = 1f;
 	private const float SLIDE_TIME = 0.5f;
 
-	public override void StartAI(Transform tar, SimpleCall callBack, object param)
+	protected override void Use(Transform tar)
 	{
-		userKey = param as string ?? tar.name;
-		this.callBack = callBack;
-		this.param = param;
 		StartCoroutine(Climb(tar));
 	}
 
@@ -39,29 +35,8 @@ public class ParkFacilityPaAI : ParkBaseAI
 		EndAI();
 	}
 
-	public override void EndAI()
-	{
-		userKey = null;
-		SimpleCall call = callBack;
-		callBack = null;
-		if (call != null)
-		{
-			call(param);
-		}
-	}
-
-	public override bool CanUse()
-	{
-		return userKey == null;
-	}
-
 	public override Vector3 PreStartPosition(Vector3 selfPos)
 	{
 		return selfPos + new Vector3(mLRRnd == LeftRightDef.Left ? -70f : 70f, 0f, 0f);
-	}
-
-	void OnClick()
-	{
-		ParkMgr.i.UseFacility(this);
 	}
 }

@@ -1,12 +1,11 @@
 using System.Collections;
-using Com.Zalsafen.Game.Manager;
 using UnityEngine;
 
 /// <summary>
 /// A rocking park facility (facilityAI "ParkFacilityYouyouAI" of xml/facilityCfg): the pet sits on it
 /// and it rocks to and fro a while, then the pet gets down on its side.
 /// </summary>
-public class ParkFacilityYouyouAI : ParkBaseAI
+public class ParkFacilityYouyouAI : ParkFacilityAI
 {
 	private const float ANGLE = 15f;
 	private const float ROCK_TIME = 2f;
@@ -15,11 +14,8 @@ public class ParkFacilityYouyouAI : ParkBaseAI
 	private Transform petTf;
 	private Transform petParent;
 
-	public override void StartAI(Transform tar, SimpleCall callBack, object param)
+	protected override void Use(Transform tar)
 	{
-		userKey = param as string ?? tar.name;
-		this.callBack = callBack;
-		this.param = param;
 		petTf = tar;
 		petParent = tar.parent;
 		tar.position = transform.position + Vector3.up * 30f;
@@ -47,27 +43,11 @@ public class ParkFacilityYouyouAI : ParkBaseAI
 			petTf.position = PreStartPosition(transform.position);
 			petTf = null;
 		}
-		userKey = null;
-		SimpleCall call = callBack;
-		callBack = null;
-		if (call != null)
-		{
-			call(param);
-		}
-	}
-
-	public override bool CanUse()
-	{
-		return userKey == null;
+		base.EndAI();
 	}
 
 	public override Vector3 PreStartPosition(Vector3 selfPos)
 	{
 		return selfPos + new Vector3(mLRRnd == LeftRightDef.Left ? -60f : 60f, 0f, 0f);
-	}
-
-	void OnClick()
-	{
-		ParkMgr.i.UseFacility(this);
 	}
 }
