@@ -12,7 +12,7 @@
 //     player's anchor "UserAncher" (MainUI), and the notes' bar's tween telling the bar when it ends
 //     (NoticeUI);
 //   - the rows of the lists of the ranking (and its tabs), the VIP screen and the news and message
-//     board (PhbUI, VipUI, NewsAndBoradUI);
+//     board (PhbUI, VipUI, NewsAndBoradUI), and the profile's head button's collider (SelfInfoUI);
 //   - the market's tabs and buttons (their colliders and sprites) and the rows of its lists
 //     (MarketUI), the family tree's watering effect (FamilyTreeUI) and the rows of the family
 //     storage's lists (FamilyProfileUI);
@@ -62,6 +62,10 @@ public static class Prefabs
         if (vip != null && vip.wrapContent.transform.childCount == 0)
             for (int n = 0; n < 3; n++)
                 Row<VipNormalUIItemAttr>(vip.wrapContent, n);
+        // The profile's head button (SelfInfoUI), which it switches by its collider.
+        SelfInfoUI self = Screen<SelfInfoUI>();
+        if (self != null)
+            Give<BoxCollider>(self.objModifyHead);
         // The ranking's tabs: a toggle each, whose tab (1 level ... 5 beauty cup) goes to FreshTab.
         if (phb != null && phb.btnTabs[0].GetComponent<Com.Zalsafen.Game.UI.YxTabButton>() == null)
             for (int n = 0; n < 5; n++)
