@@ -99,12 +99,13 @@ public class PetTests : IDisposable
         Assert.NotNull(ai.GetComponent<PetModelCtrl>().mTfShadow.GetComponent<Renderer>());
         Assert.Equal(20, pet.m_eat.mValue);
 
-        // A food pot near the pet: at its next check the hungry pet walks there and eats, 20 a
-        // second, until it is full.
-        GameObject potGo = new GameObject("foodPot");
-        potGo.transform.position = ai.transform.position + new Vector3(2, 0, 0);
-        FoodPot pot = potGo.AddComponent<FoodPot>();
-        pot.mData = new BagItem { sId = "20100001", std = new StdItem { attributeType = AttributeType.Hanger, addAttributeValue = 20 } };
+        // The bag's food pot put out in the room: at its next check the hungry pet walks there and
+        // eats, 20 a second (cfg_item), until it is full.
+        UIParent.GetUI<MenuUI>().OnClickBag();
+        Engine.Step(0.05f);
+        BagUI.i.wrapContent.GetComponentsInChildren<BagItemAttr>(true).First(c => c.mData != null && c.mData.sId == "20100001").OnClickItem();
+        BagUI.i.OnClickUse();
+        Assert.True(TestHelpers.RunUntil(() => UnityEngine.Object.FindObjectsOfType<FoodPot>().Length == 1, 5));
         ai.CheckState();
         Assert.True(TestHelpers.RunUntil(() => pet.m_eat.mValue == pet.m_eat.mMax && ai.basePetScript.carePet == null, 20));
         Assert.Equal(1, TaskMgr.i.actionCountDict[ETaskActionType.E_FEED_MEAL]);

@@ -146,6 +146,10 @@ namespace Com.Zalsafen.Game.Manager
                         // level: the family level the family shop sells it from (FamilyShopItem).
                         item.level = int.Parse(Attr(node, "level", "0"));
                         item.productId = Attr(node, "product_id", string.Empty);
+                        // attr_type, attr_value: the care values a pot or wash raises (AttributeType),
+                        // and by how much a second.
+                        item.attributeType = (AttributeType)int.Parse(Attr(node, "attr_type", "0"));
+                        item.addAttributeValue = int.Parse(Attr(node, "attr_value", "0"));
                         // paint_find: a placed item searched for coins; paint_height: how high it is.
                         item.paintCanFind = Attr(node, "paint_find", "0") == "1";
                         item.paintHeight = float.Parse(Attr(node, "paint_height", "0"), System.Globalization.CultureInfo.InvariantCulture);
