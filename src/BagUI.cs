@@ -249,10 +249,12 @@ public class BagUI : YxBaseUI
         {
             case ItemTypes.CONSUMABLES:
             case ItemTypes.ITEM:
-                if (IsPutOut(selItem))
+                System.Type putOut = ItemFactory.GetCompnentType(selItem);
+                if (putOut != null && putOut != typeof(ItemBase))
                 {
-                    // A pot, a wash or a toy is put out in the room in front of the camera
-                    // (ItemFactory); the bag and the menu close to show it.
+                    // A pot, a wash or a toy (what ItemFactory gives a component of its own) is
+                    // put out in the room in front of the camera; the bag and the menu close to
+                    // show it.
                     Vector3 pos = GlobalParameters.Instance.ActCamera.localPosition;
                     pos.y = GlobalParameters.CurFloorPositionY;
                     pos.z = (House.i.ActScope[2] + House.i.ActScope[3]) / 2;
@@ -280,17 +282,6 @@ public class BagUI : YxBaseUI
                 }
                 break;
         }
-    }
-
-    /// <summary>
-    /// The consumables that have an object of their own in the room (ItemFactory's food and water
-    /// pots, wash, ball and frisbee).
-    /// </summary>
-    private static bool IsPutOut(BagItem item)
-    {
-        ConsumablesSubs sub = (ConsumablesSubs)item.Sub;
-        return item.Type == (int)ItemTypes.CONSUMABLES && (sub == ConsumablesSubs.Food || sub == ConsumablesSubs.Water
-            || sub == ConsumablesSubs.Wash || sub == ConsumablesSubs.COLLECTIBLE_BALL || sub == ConsumablesSubs.COLLECTIBLE_FRISBEE);
     }
 
     /// <summary>

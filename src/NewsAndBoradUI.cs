@@ -90,7 +90,7 @@ public class NewsAndBoradUI : YxBaseUI
     {
         if (dto.IsSuccess)
         {
-            noticeWrap.ItemList = Rows(dto, "gg_list", false);
+            noticeWrap.ItemList = Rows<PublicNoticeData>(dto, "gg_list", (data, row) => data.Parse(row));
         }
     }
     #endregion
@@ -113,15 +113,14 @@ public class NewsAndBoradUI : YxBaseUI
     {
         if (dto.IsSuccess)
         {
-            newsWrap.ItemList = Rows(dto, "msg_list", false);
+            newsWrap.ItemList = Rows<PublicNoticeData>(dto, "msg_list", (data, row) => data.Parse(row));
         }
     }
 
     /// <summary>
-    /// The rows of the reply's list key: notices (PublicNoticeData), or the board's messages
-    /// (MsgBoradData).
+    /// The rows of the reply's list key, each a T filled by parse.
     /// </summary>
-    static List<YxWrapItemData> Rows(BaseDto dto, string key, bool isBorad)
+    static List<YxWrapItemData> Rows<T>(BaseDto dto, string key, System.Action<T, Hashtable> parse) where T : YxWrapItemData, new()
     {
         List<YxWrapItemData> lst = new List<YxWrapItemData>();
         ArrayList list = dto.GetRecd<ArrayList>(key);
@@ -129,15 +128,8 @@ public class NewsAndBoradUI : YxBaseUI
         {
             foreach (object row in list)
             {
-                if (isBorad)
-                {
-                    MsgBoradData msg = new MsgBoradData();
-                    msg.Parse(row as Hashtable);
-                    lst.Add(msg);
-                    continue;
-                }
-                PublicNoticeData data = new PublicNoticeData();
-                data.Parse(row as Hashtable);
+                T data = new T();
+                parse(data, row as Hashtable);
                 lst.Add(data);
             }
         }
@@ -164,7 +156,7 @@ public class NewsAndBoradUI : YxBaseUI
     {
         if (dto.IsSuccess)
         {
-            boradWrap.ItemList = Rows(dto, "msg_board_list", true);
+            boradWrap.ItemList = Rows<MsgBoradData>(dto, "msg_board_list", (data, row) => data.Parse(row));
         }
     }
 
