@@ -37,12 +37,8 @@ namespace Com.Zalsafen.Common.Manager
                 {
                     return;
                 }
-                foreach (XmlNode node in XMLFactory.GetChildNodes(value))
+                foreach (XmlNode node in XMLFactory.Elements(XMLFactory.GetChildNodes(value)))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     string val = node.InnerText.Trim();
                     switch (node.Name)
                     {

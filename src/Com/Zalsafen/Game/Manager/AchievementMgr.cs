@@ -67,24 +67,18 @@ namespace Com.Zalsafen.Game.Manager
                         continue;
                     }
                     AchievementItem item = new AchievementItem();
-                    item.nID = CommonUtils.ParseInt(node.Attributes["id"].Value);
-                    item.strType = Attr(node, "type");
-                    item.strName = Attr(node, "name");
-                    item.strDesc = Attr(node, "desc");
-                    item.actionType = (ETaskActionType)CommonUtils.ParseInt(Attr(node, "action"));
-                    item.nTargetNum = CommonUtils.ParseInt(Attr(node, "target"));
-                    item.strRewardId = Attr(node, "reward_id");
-                    item.strRewardNum = Attr(node, "reward_num");
+                    item.nID = XMLFactory.IntAttr(node, "id");
+                    item.strType = XMLFactory.Attr(node, "type");
+                    item.strName = XMLFactory.Attr(node, "name");
+                    item.strDesc = XMLFactory.Attr(node, "desc");
+                    item.actionType = (ETaskActionType)XMLFactory.IntAttr(node, "action");
+                    item.nTargetNum = XMLFactory.IntAttr(node, "target");
+                    item.strRewardId = XMLFactory.Attr(node, "reward_id");
+                    item.strRewardNum = XMLFactory.Attr(node, "reward_num");
                     itemList.Add(item);
                     itemDict[item.nID] = item;
                 }
             }
-        }
-
-        private static string Attr(XmlNode node, string name)
-        {
-            XmlAttribute attr = node.Attributes[name];
-            return attr == null ? string.Empty : attr.Value;
         }
 
         /// <summary>

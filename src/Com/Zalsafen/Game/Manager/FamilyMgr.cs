@@ -59,21 +59,21 @@ namespace Com.Zalsafen.Game.Manager
             {
                 levelNodes = XMLFactory.GetChildNodes(value);
                 levels.Clear();
-                foreach (XmlNode node in Elements(levelNodes))
+                foreach (XmlNode node in XMLFactory.Elements(levelNodes))
                 {
                     FamilyLevel level = new FamilyLevel();
-                    level.id = Int(node, "id");
-                    level.name = Attr(node, "name");
-                    level.total_num = Int(node, "total_num");
-                    level.leader = Int(node, "leader");
-                    level.sub_leader = Int(node, "sub_leader");
-                    level.mem_one = Int(node, "mem_one");
-                    level.mem_two = Int(node, "mem_two");
-                    level.mem_three = Int(node, "mem_three");
-                    level.mem_normal = Int(node, "mem_normal");
-                    level.money = Int(node, "money");
-                    level.liveness = Int(node, "liveness");
-                    level.Top = Int(node, "top");
+                    level.id = XMLFactory.IntAttr(node, "id");
+                    level.name = XMLFactory.Attr(node, "name");
+                    level.total_num = XMLFactory.IntAttr(node, "total_num");
+                    level.leader = XMLFactory.IntAttr(node, "leader");
+                    level.sub_leader = XMLFactory.IntAttr(node, "sub_leader");
+                    level.mem_one = XMLFactory.IntAttr(node, "mem_one");
+                    level.mem_two = XMLFactory.IntAttr(node, "mem_two");
+                    level.mem_three = XMLFactory.IntAttr(node, "mem_three");
+                    level.mem_normal = XMLFactory.IntAttr(node, "mem_normal");
+                    level.money = XMLFactory.IntAttr(node, "money");
+                    level.liveness = XMLFactory.IntAttr(node, "liveness");
+                    level.Top = XMLFactory.IntAttr(node, "top");
                     levels[level.id] = level;
                 }
             }
@@ -90,16 +90,16 @@ namespace Com.Zalsafen.Game.Manager
             {
                 positionNodes = XMLFactory.GetChildNodes(value);
                 positions.Clear();
-                foreach (XmlNode node in Elements(positionNodes))
+                foreach (XmlNode node in XMLFactory.Elements(positionNodes))
                 {
                     FamilyPosition position = new FamilyPosition();
-                    position.id = Int(node, "id");
-                    position.name = Attr(node, "name");
+                    position.id = XMLFactory.IntAttr(node, "id");
+                    position.name = XMLFactory.Attr(node, "name");
                     position.initName = position.name;
-                    position.limit_level = Int(node, "limit_level");
-                    position.limit_liveness = Int(node, "limit_liveness");
-                    position.limit_donate_money = Int(node, "limit_donate_money");
-                    position.limit_num = Int(node, "limit_num");
+                    position.limit_level = XMLFactory.IntAttr(node, "limit_level");
+                    position.limit_liveness = XMLFactory.IntAttr(node, "limit_liveness");
+                    position.limit_donate_money = XMLFactory.IntAttr(node, "limit_donate_money");
+                    position.limit_num = XMLFactory.IntAttr(node, "limit_num");
                     positions[position.id] = position;
                 }
             }
@@ -116,16 +116,16 @@ namespace Com.Zalsafen.Game.Manager
             set
             {
                 powerNodes = XMLFactory.GetChildNodes(value);
-                foreach (XmlNode node in Elements(powerNodes))
+                foreach (XmlNode node in XMLFactory.Elements(powerNodes))
                 {
                     FamilyPower power = new FamilyPower();
-                    power.id = Int(node, "id");
-                    power.name = Attr(node, "name");
-                    power.limit_position = Int(node, "limit_position");
-                    power.limit_level = Int(node, "limit_level");
-                    power.limit_liveness = Int(node, "limit_liveness");
-                    power.donate_money = Int(node, "donate_money");
-                    power.limit_num = Int(node, "limit_num");
+                    power.id = XMLFactory.IntAttr(node, "id");
+                    power.name = XMLFactory.Attr(node, "name");
+                    power.limit_position = XMLFactory.IntAttr(node, "limit_position");
+                    power.limit_level = XMLFactory.IntAttr(node, "limit_level");
+                    power.limit_liveness = XMLFactory.IntAttr(node, "limit_liveness");
+                    power.donate_money = XMLFactory.IntAttr(node, "donate_money");
+                    power.limit_num = XMLFactory.IntAttr(node, "limit_num");
                     foreach (FamilyPosition position in positions.Values)
                     {
                         if (position.id >= power.limit_position)
@@ -148,15 +148,15 @@ namespace Com.Zalsafen.Game.Manager
             {
                 storageLevelNodes = XMLFactory.GetChildNodes(value);
                 storageLevels.Clear();
-                foreach (XmlNode node in Elements(storageLevelNodes))
+                foreach (XmlNode node in XMLFactory.Elements(storageLevelNodes))
                 {
                     FamilyStorageLevel level = new FamilyStorageLevel();
-                    level.id = Int(node, "id");
-                    level.name = Attr(node, "name");
-                    level.money = Int(node, "money");
-                    level.familyLv = Int(node, "family_lv");
-                    level.cellNum = Int(node, "cell_num");
-                    level.isTop = Int(node, "top") == 2;
+                    level.id = XMLFactory.IntAttr(node, "id");
+                    level.name = XMLFactory.Attr(node, "name");
+                    level.money = XMLFactory.IntAttr(node, "money");
+                    level.familyLv = XMLFactory.IntAttr(node, "family_lv");
+                    level.cellNum = XMLFactory.IntAttr(node, "cell_num");
+                    level.isTop = XMLFactory.IntAttr(node, "top") == 2;
                     storageLevels[level.id] = level;
                 }
             }
@@ -265,26 +265,5 @@ namespace Com.Zalsafen.Game.Manager
             requestData = familyDto.GetRecd<Hashtable>("request_data") ?? requestData;
         }
 
-        private static IEnumerable<XmlNode> Elements(XmlNodeList nodes)
-        {
-            foreach (XmlNode node in nodes)
-            {
-                if (node.NodeType == XmlNodeType.Element)
-                {
-                    yield return node;
-                }
-            }
-        }
-
-        private static string Attr(XmlNode node, string name)
-        {
-            XmlAttribute attr = node.Attributes[name];
-            return attr == null ? string.Empty : attr.Value;
-        }
-
-        private static int Int(XmlNode node, string name)
-        {
-            return CommonUtils.ParseInt(Attr(node, name));
-        }
     }
 }

@@ -92,16 +92,12 @@ namespace Com.Zalsafen.Game.Manager
             {
                 parsedItemDesNodes = itemDesNodes;
                 itemDess = new Dictionary<string, ItemDescription>();
-                foreach (XmlNode node in itemDesNodes)
+                foreach (XmlNode node in XMLFactory.Elements(itemDesNodes))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     ItemDescription des = new ItemDescription();
-                    des.sId = Attr(node, "item_id", string.Empty);
-                    des.name = Attr(node, "name", string.Empty);
-                    des.des = Attr(node, "des", string.Empty);
+                    des.sId = XMLFactory.Attr(node, "item_id", string.Empty);
+                    des.name = XMLFactory.Attr(node, "name", string.Empty);
+                    des.des = XMLFactory.Attr(node, "des", string.Empty);
                     itemDess[des.sId] = des;
                 }
             }
@@ -126,48 +122,44 @@ namespace Com.Zalsafen.Game.Manager
                 {
                     parsedItemNodes = itemNodes;
                     stdItems = new Dictionary<string, StdItem>();
-                    foreach (XmlNode node in itemNodes)
+                    foreach (XmlNode node in XMLFactory.Elements(itemNodes))
                     {
-                        if (node.NodeType != XmlNodeType.Element)
-                        {
-                            continue;
-                        }
                         StdItem item = new StdItem();
-                        item.sId = Attr(node, "item_id", string.Empty);
+                        item.sId = XMLFactory.Attr(node, "item_id", string.Empty);
                         item.nId = System.Convert.ToInt32(item.sId, 16);
                         item.std = item;
-                        item.iconId = Attr(node, "icon", item.sId);
-                        item.fbxId = Attr(node, "fbx", item.sId);
-                        item.maxAddNum = int.Parse(Attr(node, "max_add", "1"));
-                        item.buyAddNum = int.Parse(Attr(node, "buy_add", "1"));
-                        item.expire = int.Parse(Attr(node, "expire", "0"));
-                        item.isTradeable = Attr(node, "tradeable", "0") == "1";
-                        item.vip = int.Parse(Attr(node, "vip", "0"));
+                        item.iconId = XMLFactory.Attr(node, "icon", item.sId);
+                        item.fbxId = XMLFactory.Attr(node, "fbx", item.sId);
+                        item.maxAddNum = int.Parse(XMLFactory.Attr(node, "max_add", "1"));
+                        item.buyAddNum = int.Parse(XMLFactory.Attr(node, "buy_add", "1"));
+                        item.expire = int.Parse(XMLFactory.Attr(node, "expire", "0"));
+                        item.isTradeable = XMLFactory.Attr(node, "tradeable", "0") == "1";
+                        item.vip = int.Parse(XMLFactory.Attr(node, "vip", "0"));
                         // level: the family level the family shop sells it from (FamilyShopItem).
-                        item.level = int.Parse(Attr(node, "level", "0"));
-                        item.productId = Attr(node, "product_id", string.Empty);
+                        item.level = int.Parse(XMLFactory.Attr(node, "level", "0"));
+                        item.productId = XMLFactory.Attr(node, "product_id", string.Empty);
                         // attr_type, attr_value: the care values a pot or wash raises (AttributeType),
                         // and by how much a second.
-                        item.attributeType = (AttributeType)int.Parse(Attr(node, "attr_type", "0"));
-                        item.addAttributeValue = int.Parse(Attr(node, "attr_value", "0"));
+                        item.attributeType = (AttributeType)int.Parse(XMLFactory.Attr(node, "attr_type", "0"));
+                        item.addAttributeValue = int.Parse(XMLFactory.Attr(node, "attr_value", "0"));
                         // paint_find: a placed item searched for coins; paint_height: how high it is.
-                        item.paintCanFind = Attr(node, "paint_find", "0") == "1";
-                        item.paintHeight = float.Parse(Attr(node, "paint_height", "0"), System.Globalization.CultureInfo.InvariantCulture);
+                        item.paintCanFind = XMLFactory.Attr(node, "paint_find", "0") == "1";
+                        item.paintHeight = float.Parse(XMLFactory.Attr(node, "paint_height", "0"), System.Globalization.CultureInfo.InvariantCulture);
                         // shop: the shop tab and sub tab it is sold on ("type_sub"); bag: the bag
                         // tabs it shows on ("type_sub,type_sub"), type as BagUITypeDef.
-                        string shop = Attr(node, "shop", string.Empty);
+                        string shop = XMLFactory.Attr(node, "shop", string.Empty);
                         if (shop.Length > 0)
                         {
                             string[] typeSub = shop.Split('_');
                             item.shopTypeSub = new TypeSub(int.Parse(typeSub[0]), int.Parse(typeSub[1]));
                         }
                         item.bagTypeSub = new List<TypeSub>();
-                        foreach (string bag in Attr(node, "bag", string.Empty).Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+                        foreach (string bag in XMLFactory.Attr(node, "bag", string.Empty).Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
                         {
                             string[] typeSub = bag.Split('_');
                             item.bagTypeSub.Add(new TypeSub(int.Parse(typeSub[0]), int.Parse(typeSub[1])));
                         }
-                        string required = Attr(node, "required", string.Empty);
+                        string required = XMLFactory.Attr(node, "required", string.Empty);
                         if (required.Length > 0)
                         {
                             item.requiredItem = required.Split('_');
@@ -179,10 +171,5 @@ namespace Com.Zalsafen.Game.Manager
             }
         }
 
-        private static string Attr(XmlNode node, string name, string dftVal)
-        {
-            XmlAttribute attr = node.Attributes[name];
-            return attr == null ? dftVal : attr.Value;
-        }
     }
 }

@@ -40,12 +40,6 @@ namespace Com.Zalsafen.Game.Manager
         public List<ChargeAwardsProp> chargeAwardsList = new List<ChargeAwardsProp>();
         public List<SuperInviteAwardsProp> superInviteAwardsList = new List<SuperInviteAwardsProp>();
 
-        private static string Attr(XmlNode node, string name)
-        {
-            XmlAttribute attr = node.Attributes == null ? null : node.Attributes[name];
-            return attr == null ? string.Empty : attr.Value;
-        }
-
         /// <summary>
         /// The text of xml/cfg_login_awards; its entries are kept as parsed.
         /// </summary>
@@ -83,15 +77,15 @@ namespace Com.Zalsafen.Game.Manager
                 chargeAwardsList.Clear();
                 foreach (XmlNode node in XMLFactory.GetChildNodes(value))
                 {
-                    if (CommonUtils.IsEmpty(Attr(node, "id")))
+                    if (CommonUtils.IsEmpty(XMLFactory.Attr(node, "id")))
                     {
                         continue;
                     }
                     ChargeAwardsProp prop = new ChargeAwardsProp();
-                    prop.id = CommonUtils.ParseInt(Attr(node, "id"));
-                    prop.name = Attr(node, "name");
-                    prop.nCredit = CommonUtils.ParseInt(Attr(node, "credit"));
-                    foreach (string award in Attr(node, "awards").Split(','))
+                    prop.id = XMLFactory.IntAttr(node, "id");
+                    prop.name = XMLFactory.Attr(node, "name");
+                    prop.nCredit = XMLFactory.IntAttr(node, "credit");
+                    foreach (string award in XMLFactory.Attr(node, "awards").Split(','))
                     {
                         string[] idNum = award.Split('_');
                         if (idNum.Length == 2)
@@ -134,16 +128,16 @@ namespace Com.Zalsafen.Game.Manager
                 superInviteAwardsList.Clear();
                 foreach (XmlNode node in XMLFactory.GetChildNodes(value))
                 {
-                    if (CommonUtils.IsEmpty(Attr(node, "id")))
+                    if (CommonUtils.IsEmpty(XMLFactory.Attr(node, "id")))
                     {
                         continue;
                     }
                     SuperInviteAwardsProp prop = new SuperInviteAwardsProp();
-                    prop.id = CommonUtils.ParseInt(Attr(node, "id"));
-                    prop.item_id = Attr(node, "item_id");
-                    prop.num = CommonUtils.ParseInt(Attr(node, "num"));
-                    prop.level = CommonUtils.ParseInt(Attr(node, "level"));
-                    prop.minMatchNum = CommonUtils.ParseInt(Attr(node, "min_match_num"));
+                    prop.id = XMLFactory.IntAttr(node, "id");
+                    prop.item_id = XMLFactory.Attr(node, "item_id");
+                    prop.num = XMLFactory.IntAttr(node, "num");
+                    prop.level = XMLFactory.IntAttr(node, "level");
+                    prop.minMatchNum = XMLFactory.IntAttr(node, "min_match_num");
                     superInviteAwardsList.Add(prop);
                 }
             }

@@ -199,7 +199,7 @@ namespace Com.Zalsafen.Game.Manager
                 }
                 ParkInterProp prop = new ParkInterProp();
                 prop.id = id;
-                prop.cost = CommonUtils.ParseInt(node.Attributes["cost"] == null ? null : node.Attributes["cost"].Value);
+                prop.cost = XMLFactory.IntAttr(node, "cost");
                 return prop;
             }
             return null;

@@ -41,27 +41,17 @@ namespace Com.Zalsafen.Game.Manager
             {
                 growNodes = XMLFactory.GetChildNodes(value);
                 growList.Clear();
-                foreach (XmlNode node in growNodes)
+                foreach (XmlNode node in XMLFactory.Elements(growNodes))
                 {
-                    if (node.Attributes == null)
-                    {
-                        continue;
-                    }
                     PetGrowData data = new PetGrowData();
-                    data.m_nLv = CommonUtils.ParseInt(Attr(node, "lv"));
-                    data.m_nEatMax = CommonUtils.ParseInt(Attr(node, "eat_max"));
-                    data.m_nDrinkMax = CommonUtils.ParseInt(Attr(node, "drink_max"));
-                    data.m_nCleanMax = CommonUtils.ParseInt(Attr(node, "clean_max"));
-                    data.m_nEmotionMax = CommonUtils.ParseInt(Attr(node, "emotion_max"));
+                    data.m_nLv = XMLFactory.IntAttr(node, "lv");
+                    data.m_nEatMax = XMLFactory.IntAttr(node, "eat_max");
+                    data.m_nDrinkMax = XMLFactory.IntAttr(node, "drink_max");
+                    data.m_nCleanMax = XMLFactory.IntAttr(node, "clean_max");
+                    data.m_nEmotionMax = XMLFactory.IntAttr(node, "emotion_max");
                     growList.Add(data);
                 }
             }
-        }
-
-        private static string Attr(XmlNode node, string name)
-        {
-            XmlAttribute attr = node.Attributes[name];
-            return attr == null ? null : attr.Value;
         }
 
         /// <summary>

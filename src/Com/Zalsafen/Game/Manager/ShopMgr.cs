@@ -61,25 +61,21 @@ namespace Com.Zalsafen.Game.Manager
                 {
                     parsedShopNodes = shopNodes;
                     shopItems = new List<ShopItem>();
-                    foreach (XmlNode node in shopNodes)
+                    foreach (XmlNode node in XMLFactory.Elements(shopNodes))
                     {
-                        if (node.NodeType != XmlNodeType.Element)
-                        {
-                            continue;
-                        }
                         ShopItem item = new ShopItem();
-                        item.sId = Attr(node, "item_id", string.Empty);
-                        item.currencyType = (CurrencyType)int.Parse(Attr(node, "currency", "1"));
-                        item.strPrice = Attr(node, "price", "0");
+                        item.sId = XMLFactory.Attr(node, "item_id", string.Empty);
+                        item.currencyType = (CurrencyType)int.Parse(XMLFactory.Attr(node, "currency", "1"));
+                        item.strPrice = XMLFactory.Attr(node, "price", "0");
                         item.price = float.Parse(item.strPrice, CultureInfo.InvariantCulture);
-                        item.hot = int.Parse(Attr(node, "hot", "0"));
-                        item.vipOff = int.Parse(Attr(node, "vip_off", "0"));
-                        item.saleType = (ShopItemSaleType)int.Parse(Attr(node, "sale_type", "0"));
-                        item.maxSaleCount = int.Parse(Attr(node, "max_sale", "0"));
-                        item.saleStartTime = CommonUtils.DateParse(Attr(node, "sale_start", string.Empty));
-                        item.saleEndTime = CommonUtils.DateParse(Attr(node, "sale_end", string.Empty));
-                        item.actType = int.Parse(Attr(node, "act_type", "0"));
-                        item.isSale = Attr(node, "is_sale", "1") == "1";
+                        item.hot = int.Parse(XMLFactory.Attr(node, "hot", "0"));
+                        item.vipOff = int.Parse(XMLFactory.Attr(node, "vip_off", "0"));
+                        item.saleType = (ShopItemSaleType)int.Parse(XMLFactory.Attr(node, "sale_type", "0"));
+                        item.maxSaleCount = int.Parse(XMLFactory.Attr(node, "max_sale", "0"));
+                        item.saleStartTime = CommonUtils.DateParse(XMLFactory.Attr(node, "sale_start", string.Empty));
+                        item.saleEndTime = CommonUtils.DateParse(XMLFactory.Attr(node, "sale_end", string.Empty));
+                        item.actType = int.Parse(XMLFactory.Attr(node, "act_type", "0"));
+                        item.isSale = XMLFactory.Attr(node, "is_sale", "1") == "1";
                         shopItems.Add(item);
                     }
                 }
@@ -112,10 +108,5 @@ namespace Com.Zalsafen.Game.Manager
             isAutoUse = true;
         }
 
-        private static string Attr(XmlNode node, string name, string dftVal)
-        {
-            XmlAttribute attr = node.Attributes[name];
-            return attr == null ? dftVal : attr.Value;
-        }
     }
 }

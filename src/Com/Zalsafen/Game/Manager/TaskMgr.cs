@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Com.Zalsafen.Game.Data;
+using Com.Zalsafen.Common.Factory;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Common.JSON;
@@ -210,23 +211,23 @@ namespace Com.Zalsafen.Game.Manager
 				taskItemDict.Clear();
 				foreach (System.Xml.XmlNode node in Com.Zalsafen.Common.Factory.XMLFactory.GetChildNodes(value))
 				{
-					if (CommonUtils.IsEmpty(Attr(node, "id")))
+					if (CommonUtils.IsEmpty(XMLFactory.Attr(node, "id")))
 					{
 						continue;
 					}
 					TaskItem item = new TaskItem();
-					item.nTaskId = CommonUtils.ParseInt(Attr(node, "id"));
-					item.strTaskName = Attr(node, "name");
-					item.strTaskDesc = Attr(node, "desc");
-					item.strIcon = Attr(node, "icon");
-					item.nNeedLevel = CommonUtils.ParseInt(Attr(node, "level"));
-					item.nType = CommonUtils.ParseInt(Attr(node, "action"));
-					item.strActionTarget = Attr(node, "action_target");
-					item.nTargetNum = CommonUtils.ParseInt(Attr(node, "target_num"));
-					item.nActionID = CommonUtils.ParseInt(Attr(node, "action_id"));
-					item.nGuideNum = CommonUtils.ParseInt(Attr(node, "guide"));
-					item.preTaskId = CommonUtils.ParseInt(Attr(node, "pre_id"));
-					item.strReward = Attr(node, "reward");
+					item.nTaskId = XMLFactory.IntAttr(node, "id");
+					item.strTaskName = XMLFactory.Attr(node, "name");
+					item.strTaskDesc = XMLFactory.Attr(node, "desc");
+					item.strIcon = XMLFactory.Attr(node, "icon");
+					item.nNeedLevel = XMLFactory.IntAttr(node, "level");
+					item.nType = XMLFactory.IntAttr(node, "action");
+					item.strActionTarget = XMLFactory.Attr(node, "action_target");
+					item.nTargetNum = XMLFactory.IntAttr(node, "target_num");
+					item.nActionID = XMLFactory.IntAttr(node, "action_id");
+					item.nGuideNum = XMLFactory.IntAttr(node, "guide");
+					item.preTaskId = XMLFactory.IntAttr(node, "pre_id");
+					item.strReward = XMLFactory.Attr(node, "reward");
 					taskItemList.Add(item);
 					taskItemDict[item.nTaskId] = item;
 
@@ -240,12 +241,6 @@ namespace Com.Zalsafen.Game.Manager
 				}
 				taskRecord.init = true;
 			}
-		}
-
-		private static string Attr(System.Xml.XmlNode node, string name)
-		{
-			System.Xml.XmlAttribute attr = node.Attributes == null ? null : node.Attributes[name];
-			return attr == null ? string.Empty : attr.Value;
 		}
 
 		public TaskItem GetTaskItem(int taskId)

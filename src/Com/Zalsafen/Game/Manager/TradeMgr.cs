@@ -23,12 +23,8 @@ namespace Com.Zalsafen.Game.Manager
             {
                 feeNodes = XMLFactory.GetChildNodes(value);
                 feeDatas = new List<TradeFeeData>();
-                foreach (XmlNode node in feeNodes)
+                foreach (XmlNode node in XMLFactory.Elements(feeNodes))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     TradeFeeData data = new TradeFeeData();
                     data.id = int.Parse(node.Attributes["id"].Value);
                     data.time = int.Parse(node.Attributes["time"].Value);

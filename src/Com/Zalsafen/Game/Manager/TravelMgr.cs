@@ -178,21 +178,10 @@ namespace Com.Zalsafen.Game.Manager
             TravelNoticeUI.OpenUI(cfg);
         }
 
-        private static string Attr(XmlNode node, string name)
-        {
-            XmlAttribute attr = node.Attributes[name];
-            return attr == null ? string.Empty : attr.Value;
-        }
-
-        private static int IntAttr(XmlNode node, string name)
-        {
-            return CommonUtils.ParseInt(Attr(node, name));
-        }
-
         private static float FloatAttr(XmlNode node, string name)
         {
             float val;
-            float.TryParse(Attr(node, name), NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+            float.TryParse(XMLFactory.Attr(node, name), NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             return val;
         }
 
@@ -201,7 +190,7 @@ namespace Com.Zalsafen.Game.Manager
         /// </summary>
         private static Vector3 VectorAttr(XmlNode node, string name, Vector3 dftVal)
         {
-            string[] parts = Attr(node, name).Split(',');
+            string[] parts = XMLFactory.Attr(node, name).Split(',');
             if (parts.Length != 3)
             {
                 return dftVal;
@@ -222,12 +211,9 @@ namespace Com.Zalsafen.Game.Manager
             {
                 mapPositionNodes = XMLFactory.GetChildNodes(value);
                 mapPositions.Clear();
-                foreach (XmlNode node in mapPositionNodes)
+                foreach (XmlNode node in XMLFactory.Elements(mapPositionNodes))
                 {
-                    if (node.NodeType == XmlNodeType.Element)
-                    {
-                        mapPositions[IntAttr(node, "map_id")] = new Vector3(FloatAttr(node, "x"), FloatAttr(node, "y"), FloatAttr(node, "z"));
-                    }
+                    mapPositions[XMLFactory.IntAttr(node, "map_id")] = new Vector3(FloatAttr(node, "x"), FloatAttr(node, "y"), FloatAttr(node, "z"));
                 }
             }
         }
@@ -241,12 +227,9 @@ namespace Com.Zalsafen.Game.Manager
             {
                 countryNodes = XMLFactory.GetChildNodes(value);
                 countryNames.Clear();
-                foreach (XmlNode node in countryNodes)
+                foreach (XmlNode node in XMLFactory.Elements(countryNodes))
                 {
-                    if (node.NodeType == XmlNodeType.Element)
-                    {
-                        countryNames[IntAttr(node, "map_id")] = Attr(node, "name");
-                    }
+                    countryNames[XMLFactory.IntAttr(node, "map_id")] = XMLFactory.Attr(node, "name");
                 }
             }
         }
@@ -260,18 +243,14 @@ namespace Com.Zalsafen.Game.Manager
             {
                 travelItemNodes = XMLFactory.GetChildNodes(value);
                 goods.Clear();
-                foreach (XmlNode node in travelItemNodes)
+                foreach (XmlNode node in XMLFactory.Elements(travelItemNodes))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     TravelGoodsItem item = new TravelGoodsItem();
-                    item.strId = Attr(node, "item_id");
-                    item.nPrice = IntAttr(node, "price");
-                    item.nCurrencyType = IntAttr(node, "currency");
-                    item.nType = IntAttr(node, "type");
-                    item.nMapId = IntAttr(node, "map_id");
+                    item.strId = XMLFactory.Attr(node, "item_id");
+                    item.nPrice = XMLFactory.IntAttr(node, "price");
+                    item.nCurrencyType = XMLFactory.IntAttr(node, "currency");
+                    item.nType = XMLFactory.IntAttr(node, "type");
+                    item.nMapId = XMLFactory.IntAttr(node, "map_id");
                     item.nDiscount = node.Attributes["discount"] == null ? 1f : FloatAttr(node, "discount");
                     item.InitStdItem();
                     goods.Add(item);
@@ -288,18 +267,14 @@ namespace Com.Zalsafen.Game.Manager
             {
                 scenePaintNodes = XMLFactory.GetChildNodes(value);
                 scenePaints.Clear();
-                foreach (XmlNode node in scenePaintNodes)
+                foreach (XmlNode node in XMLFactory.Elements(scenePaintNodes))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     TravelScenePaintItemData data = new TravelScenePaintItemData();
-                    data.nodeType = Attr(node, "node_type");
-                    data.textureName = Attr(node, "texture");
-                    data.folderName = Attr(node, "folder");
-                    data.depth = IntAttr(node, "depth");
-                    data.mapId = IntAttr(node, "map_id");
+                    data.nodeType = XMLFactory.Attr(node, "node_type");
+                    data.textureName = XMLFactory.Attr(node, "texture");
+                    data.folderName = XMLFactory.Attr(node, "folder");
+                    data.depth = XMLFactory.IntAttr(node, "depth");
+                    data.mapId = XMLFactory.IntAttr(node, "map_id");
                     data.vPos = VectorAttr(node, "pos", Vector3.zero);
                     data.vScale = VectorAttr(node, "scale", Vector3.one);
                     scenePaints.Add(data);
@@ -316,16 +291,12 @@ namespace Com.Zalsafen.Game.Manager
             {
                 travelCombineItemNodes = XMLFactory.GetChildNodes(value);
                 combineItems.Clear();
-                foreach (XmlNode node in travelCombineItemNodes)
+                foreach (XmlNode node in XMLFactory.Elements(travelCombineItemNodes))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
-                    string itemId = Attr(node, "item_id");
+                    string itemId = XMLFactory.Attr(node, "item_id");
                     TravelCombineItemStd need = new TravelCombineItemStd();
-                    need.strItemId = Attr(node, "need_item_id");
-                    need.nNeedCount = IntAttr(node, "need_count");
+                    need.strItemId = XMLFactory.Attr(node, "need_item_id");
+                    need.nNeedCount = XMLFactory.IntAttr(node, "need_count");
                     if (!combineItems.ContainsKey(itemId))
                     {
                         combineItems[itemId] = new List<TravelCombineItemStd>();
@@ -344,20 +315,16 @@ namespace Com.Zalsafen.Game.Manager
             {
                 travelMarkEventNodes = XMLFactory.GetChildNodes(value);
                 markEvents.Clear();
-                foreach (XmlNode node in travelMarkEventNodes)
+                foreach (XmlNode node in XMLFactory.Elements(travelMarkEventNodes))
                 {
-                    if (node.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     TravelMarkEventItemCfg cfg = new TravelMarkEventItemCfg();
-                    cfg.map_id = IntAttr(node, "map_id");
-                    cfg.eventId = IntAttr(node, "event_id");
-                    cfg.rareType = IntAttr(node, "rare_type");
-                    cfg.noticeType = IntAttr(node, "notice_type");
-                    cfg.resultType = IntAttr(node, "result_type");
-                    cfg.payNum = IntAttr(node, "pay_num");
-                    cfg.strNotice = Attr(node, "notice");
+                    cfg.map_id = XMLFactory.IntAttr(node, "map_id");
+                    cfg.eventId = XMLFactory.IntAttr(node, "event_id");
+                    cfg.rareType = XMLFactory.IntAttr(node, "rare_type");
+                    cfg.noticeType = XMLFactory.IntAttr(node, "notice_type");
+                    cfg.resultType = XMLFactory.IntAttr(node, "result_type");
+                    cfg.payNum = XMLFactory.IntAttr(node, "pay_num");
+                    cfg.strNotice = XMLFactory.Attr(node, "notice");
                     markEvents[cfg.map_id] = cfg;
                 }
             }
