@@ -1,7 +1,8 @@
 // The plain stand-in of the game's HTTP server: listens on 127.0.0.1 only. Each request (a JSON body,
 // a form with the JSON in its "data" field, a GET query, or a multipart file upload) is answered with
 // a JSON object: the request's fields echoed back, "ret_val" "0" (success), then the fields that
-// replies.json holds for the request's "msg" and then for its "msg/cmd". It keeps no other state.
+// replies.json holds for the request's "msg" and then for its "msg/cmd". It keeps no other state. A
+// time written "{now}" or "{now+seconds}" / "{now-seconds}" there is made when the reply is, around today.
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -203,8 +204,33 @@ namespace GameServer
 			}
 			foreach (var entry in source)
 			{
-				target[entry.Key] = entry.Value == null ? null : entry.Value.DeepClone();
+				target[entry.Key] = entry.Value == null ? null : Now(entry.Value.DeepClone());
 			}
+		}
+
+		/// <summary>The node with each "{now±seconds}" in it made a time ("yyyy-MM-dd HH:mm:ss") from now.</summary>
+		private static JsonNode Now(JsonNode node)
+		{
+			if (node is JsonObject obj)
+			{
+				foreach (string key in new System.Collections.Generic.List<string>(System.Linq.Enumerable.Select(obj, e => e.Key)))
+				{
+					obj[key] = obj[key] == null ? null : Now(obj[key].DeepClone());
+				}
+			}
+			else if (node is JsonArray array)
+			{
+				for (int n = 0; n < array.Count; n++)
+				{
+					array[n] = array[n] == null ? null : Now(array[n].DeepClone());
+				}
+			}
+			else if (node.GetValueKind() == System.Text.Json.JsonValueKind.String && Text(node).StartsWith("{now") && Text(node).EndsWith("}"))
+			{
+				string offset = Text(node).Substring(4).TrimEnd('}');
+				return DateTime.Now.AddSeconds(offset.Length == 0 ? 0 : double.Parse(offset)).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+			}
+			return node;
 		}
 
 		private static string Text(JsonNode node)
