@@ -361,6 +361,7 @@ public class Global : YxBaseUI
         GameBridge.yxClient.AddEventListener(YxEventType.HANDSHAKE, CallFunctions.HandShake);
         GameBridge.yxClient.AddEventListener(YxEventType.HANDSHAKE_NET, CallFunctions.HandShakeNative);
         GameBridge.yxClient.AddEventListener(YxEventType.UPDATEVER, CallFunctions.UpdateVer);
+        GameBridge.yxClient.AddEventListener(YxEventType.HANDSHAKE_SUCC, CallFunctions.HandShakeSucc);
         GameBridge.yxClient.AddEventListener(YxEventType.UPDATEVERMUST, CallFunctions.UpdateVerMust);
         GameBridge.yxClient.AddEventListener(YxEventType.STOPSERVER, CallFunctions.StopServer);
         GameBridge.yxClient.AddEventListener(YxEventType.LOGIN_ANOTHER, CallFunctions.LoginAnother);

@@ -241,6 +241,17 @@ namespace Com.Zalsafen.Game.Tool
             GameBridge.yxClient.DispatchEvent(YxEventType.HANDSHAKE_SUCC, param);
         }
 
+        /// <summary>
+        /// The optional update declined: the start carries on as after a handshake of the same
+        /// version.
+        /// </summary>
+        public static void HandShakeSucc(Object param)
+        {
+            BaseDto dto = param as BaseDto;
+            dto.uiCallbackParam = new Object[] { LoadProgress.HAND_SHAKE };
+            dto.ExecuteUICallback();
+        }
+
         private static void ClickUpdateVer(Object param)
         {
             String url = param as String;
