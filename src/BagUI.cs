@@ -82,6 +82,20 @@ public class BagUI : YxBaseUI
         {
             return;
         }
+        BagMgr.BagGridNumberChanged += OnBagGridNumberChanged;
+        FreshList();
+    }
+
+    void OnDestroy()
+    {
+        BagMgr.BagGridNumberChanged -= OnBagGridNumberChanged;
+    }
+
+    /// <summary>
+    /// Cells were bought or a card used (BagLogic): the tab shows its new number of cells.
+    /// </summary>
+    private void OnBagGridNumberChanged(int count)
+    {
         FreshList();
     }
 
