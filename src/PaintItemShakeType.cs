@@ -4,4 +4,8 @@
 public enum PaintItemShakeType
 {
     None,
+    /// <summary>
+    /// A tap swings it, less each swing, until it rests (ItemManager.ShakeItem).
+    /// </summary>
+    SlowDown,
 }

@@ -145,6 +145,8 @@ namespace Com.Zalsafen.Game.Manager
                         // paint_find: a placed item searched for coins; paint_height: how high it is.
                         item.paintCanFind = XMLFactory.Attr(node, "paint_find", "0") == "1";
                         item.paintHeight = float.Parse(XMLFactory.Attr(node, "paint_height", "0"), System.Globalization.CultureInfo.InvariantCulture);
+                        // shake: how a tap shakes it when placed (PaintItemShakeType), none when absent.
+                        item.shakeType = (PaintItemShakeType)int.Parse(XMLFactory.Attr(node, "shake", "0"));
                         // shop: the shop tab and sub tab it is sold on ("type_sub"); bag: the bag
                         // tabs it shows on ("type_sub,type_sub"), type as BagUITypeDef.
                         string shop = XMLFactory.Attr(node, "shop", string.Empty);
