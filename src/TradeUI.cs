@@ -823,10 +823,14 @@ public class TradeUI : YxBaseUI
             panelAddItem.SetActive(false);
             SetShadow(1);
 
-            LayerTool.SetLayer(UIParent.GetUI<BagUI>().gameObject, "FullScreenLayer");
-            UIParent.GetUI<BagUI>().HideBtnRecycle(false);
-            UIParent.GetUI<BagUI>().HideBtnShop(false);
-            UIParent.GetUI<BagUI>().OnClickClose(null);
+            // A pet is picked with no bag open (OnBagUI(btnAddPets) closed it).
+            if (UIParent.GetUI<BagUI>() != null)
+            {
+                LayerTool.SetLayer(UIParent.GetUI<BagUI>().gameObject, "FullScreenLayer");
+                UIParent.GetUI<BagUI>().HideBtnRecycle(false);
+                UIParent.GetUI<BagUI>().HideBtnShop(false);
+                UIParent.GetUI<BagUI>().OnClickClose(null);
+            }
         }
 
         else if (obj == btnConfirmAddItem)
