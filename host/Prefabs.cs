@@ -13,6 +13,7 @@
 //     (NoticeUI);
 //   - the rows of the lists of the ranking (and its tabs), the VIP screen and the news and message
 //     board (PhbUI, VipUI, NewsAndBoradUI), and the profile's head button's collider (SelfInfoUI);
+//   - the rows of the gift screen's gifts (GiftUI), and the friends list's tabs and rows (FrdListUI);
 //   - the market's tabs and buttons (their colliders and sprites) and the rows of its lists
 //     (MarketUI), the family tree's watering effect (FamilyTreeUI) and the rows of the family
 //     storage's lists (FamilyProfileUI);
@@ -85,6 +86,28 @@ public static class Prefabs
                 Row<PublicNoticeItem>(news.newsWrap, n);
                 Row<MsgBoradItem>(news.boradWrap, n);
             }
+
+        // The gift screen's list (GiftUI): rows of the gifts of cfg_gift.
+        GiftUI gift = Screen<GiftUI>();
+        if (gift != null && gift.giftWrap.transform.childCount == 0)
+            for (int n = 0; n < 4; n++)
+                Row<GiftItem>(gift.giftWrap, n);
+        // The friends list (FrdListUI): its tabs (the friends, cmd 1; the players nearby, cmd 6),
+        // a toggle each going to FreshTab; rows of its list.
+        FrdListUI frd = Screen<FrdListUI>();
+        if (frd != null && frd.frdWrap.transform.childCount == 0)
+        {
+            string[] cmds = { "1", "6" };
+            for (int n = 0; n < cmds.Length; n++)
+            {
+                frd.mBtnTab[n].AddComponent<UIToggle>().group = 19;
+                Com.Zalsafen.Game.UI.YxTabButton tab = frd.mBtnTab[n].AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
+                tab.tabValue = cmds[n];
+                tab.onChange = new EventDelegate(frd, "FreshTab");
+            }
+            for (int n = 0; n < 3; n++)
+                Row<FrdItem>(frd.frdWrap, n);
+        }
 
         // The market (MarketUI's trade panel): the tabs and buttons whose collider or sprite it
         // switches, and the rows of its lists (a page of listings, the player's listings and pets),

@@ -72,6 +72,7 @@ public class StreetUI : YxBaseUI
     {
         base.GC();
         UIParent.RemoveUI<StreetUI>();
+        UIParent.RemoveUI<FrdListUI>();
         if (SportChooseUI.i != null)
         {
             UIParent.RemoveUI<SportChooseUI>();

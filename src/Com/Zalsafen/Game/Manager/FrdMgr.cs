@@ -9,8 +9,8 @@ using Com.Zalsafen.Game.Tool;
 namespace Com.Zalsafen.Game.Manager
 {
     /// <summary>
-    /// The player's friends: their user ids, sent with the minute ping to learn who is online, and
-    /// the players the player has blacklisted. FrdAction hands the replies of its requests (FrdDto)
+    /// The player's friends: their records (the friends list's rows) and user ids, sent with the
+    /// minute ping to learn who is online, and the players the player has blacklisted. FrdAction hands the replies of its requests (FrdDto)
     /// here.
     /// </summary>
     public class FrdMgr
@@ -45,6 +45,16 @@ namespace Com.Zalsafen.Game.Manager
         }
 
         /// <summary>
+        /// The friends' records (nick name, level...) of the friend list's reply.
+        /// </summary>
+        private List<UserData> frdList = new List<UserData>();
+
+        public List<UserData> GetFrdList()
+        {
+            return frdList;
+        }
+
+        /// <summary>
         /// The friend list has come from the server once.
         /// </summary>
         private bool loaded;
@@ -74,7 +84,45 @@ namespace Com.Zalsafen.Game.Manager
             blackUserIdList.Clear();
             ParseUserIds(dto.GetRecd<ArrayList>("frd_list"), frdUserIdList);
             ParseUserIds(dto.GetRecd<ArrayList>("black_list"), blackUserIdList);
+            frdList = ParseUsers(dto.GetRecd<ArrayList>("frd_list"));
             loaded = true;
+            FrdListUI ui = UIParent.GetUI<FrdListUI>();
+            if (ui != null)
+            {
+                ui.FreshFrdList();
+            }
+        }
+
+        /// <summary>
+        /// The records of a reply's list of users (its tables).
+        /// </summary>
+        public static List<UserData> ParseUsers(ArrayList list)
+        {
+            List<UserData> users = new List<UserData>();
+            if (list != null)
+            {
+                foreach (object item in list)
+                {
+                    if (item is Hashtable)
+                    {
+                        users.Add(UserMgr.i.ParseUserData((Hashtable)item, false));
+                    }
+                }
+            }
+            return users;
+        }
+
+        /// <summary>
+        /// Asks for the players near the last location the platform told (frd, cmd "6"); the reply
+        /// goes to callback.
+        /// </summary>
+        public void LoadNearData(ParamDtoDelegate callback)
+        {
+            FrdDto dto = GameBridge.dtoMgr.GetDto<FrdDto>();
+            dto.msg = "frd";
+            dto.cmd = "6";
+            dto.uiCallback = callback;
+            GameBridge.yxClient.SendHTTP(dto);
         }
 
         private void ParseUserIds(ArrayList list, List<int> ids)
@@ -102,17 +150,19 @@ namespace Com.Zalsafen.Game.Manager
             if (userId != 0 && !frdUserIdList.Contains(userId))
             {
                 frdUserIdList.Add(userId);
+                // The list asks again for the friends' records when it next opens.
+                loaded = false;
             }
         }
 
         /// <summary>
         /// Keeps the friends' user ids in the player's friend file (CallFunctions.InitFiles: "frd")
-        /// when the friends list closes.
+        /// when the friends list closes; the file stays open for the next time (FileMgr keeps a
+        /// closed file as it is, so a second write to it would fail).
         /// </summary>
         public void SaveFrdToFile()
         {
             FileMgr.i.AddVal("frd", "frd_user_id", string.Join(",", frdUserIdList));
-            FileMgr.i.Close("frd");
         }
 
         public bool ContainsFrd(int userId)

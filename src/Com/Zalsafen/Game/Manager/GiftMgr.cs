@@ -26,7 +26,10 @@ namespace Com.Zalsafen.Game.Manager
             }
         }
 
-        private XmlNodeList giftNodes;
+        /// <summary>
+        /// The gifts that can be sent (GiftUI): the item ids of xml/cfg_gift's entries, in order.
+        /// </summary>
+        public List<string> giftItemIds = new List<string>();
 
         /// <summary>
         /// The text of xml/cfg_gift; its entries are kept as parsed.
@@ -35,7 +38,11 @@ namespace Com.Zalsafen.Game.Manager
         {
             set
             {
-                giftNodes = XMLFactory.GetChildNodes(value);
+                giftItemIds.Clear();
+                foreach (XmlNode node in XMLFactory.Elements(XMLFactory.GetChildNodes(value)))
+                {
+                    giftItemIds.Add(XMLFactory.Attr(node, "item_id"));
+                }
             }
         }
 

@@ -429,6 +429,41 @@ namespace Com.Zalsafen.Game.Tool
             get { return LangMgr.GetMsgContent("SEND_GIFT"); }
         }
 
+        public static string SEND_GIFT_SUCC
+        {
+            get { return LangMgr.GetMsgContent("SEND_GIFT_SUCC"); }
+        }
+
+        public static string CHOOSE_GIFT
+        {
+            get { return LangMgr.GetMsgContent("CHOOSE_GIFT"); }
+        }
+
+        public static string BIND_ACCOUNT
+        {
+            get { return LangMgr.GetMsgContent("BIND_ACCOUNT"); }
+        }
+
+        public static string BIND_SUCC
+        {
+            get { return LangMgr.GetMsgContent("BIND_SUCC"); }
+        }
+
+        public static string EMAIL
+        {
+            get { return LangMgr.GetMsgContent("EMAIL"); }
+        }
+
+        public static string FRD_LIST
+        {
+            get { return LangMgr.GetMsgContent("FRD_LIST"); }
+        }
+
+        public static string FRD_NEAR
+        {
+            get { return LangMgr.GetMsgContent("FRD_NEAR"); }
+        }
+
         public static string AD_DETAIL
         {
             get { return LangMgr.GetMsgContent("AD_DETAIL"); }
