@@ -178,6 +178,16 @@ public static class Prefabs
                 Give<BoxCollider>(Row<CommonActivityBuyItem>(summer.buyContent, n).btn.gameObject);
             }
         }
+
+        // The rows of the tasks' and the pet storage's lists (TaskUI, StorageUI).
+        TaskUI task = Screen<TaskUI>();
+        if (task != null && task.wrapContent.transform.childCount == 0)
+            for (int n = 0; n < 5; n++)
+                Row<TaskWrapItem>(task.wrapContent, n);
+        StorageUI storage = Screen<StorageUI>();
+        if (storage != null && storage.wrapContent.transform.childCount == 0)
+            for (int n = 0; n < 5; n++)
+                Row<StorageWrapItem>(storage.wrapContent, n);
     }
 
     /// <summary>The screen's component on its prefab asset.</summary>

@@ -127,8 +127,8 @@ namespace Com.Zalsafen.Common.Net
         }
 
         /// <summary>
-        /// Uploads the file as the form field paramName; the answer goes into the dto's reply and
-        /// then to its callbacks.
+        /// Uploads the file as the form field paramName; the answer goes into the dto's reply and,
+        /// when it is a success, on to its callbacks.
         /// </summary>
         public void UploadFileThread(string url, string paramName, string file, string contentType, BaseDto dto)
         {
@@ -154,8 +154,12 @@ namespace Com.Zalsafen.Common.Net
                 {
                     dto.resposeJSON.ParseRecdJosn(data.resp);
                 }
-                dto.ExecuteNetResponseCallback();
-                dto.ExecuteUICallback();
+                // A file unread or a failed upload has no reply of success.
+                if (dto.IsSuccess)
+                {
+                    dto.ExecuteNetResponseCallback();
+                    dto.ExecuteUICallback();
+                }
             });
         }
 
