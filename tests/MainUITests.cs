@@ -33,9 +33,10 @@ public class MainUITests : IDisposable
         Assert.Equal("30", main.userUI.lblBone.text);
         Assert.Equal("15", main.userUI.lblBindBone.text);
         Assert.False(main.mBtnBinAccount.activeSelf);
-        // No buff or robot is on: the robots show their off sprites, the wedding slot is hidden.
+        // No buff or care robot is on, the guard robot is (the stand-in's user record): the robots
+        // show their sprites, the wedding slot is hidden.
         Assert.Equal("31_1", main.mBtnWeiyang.GetComponent<UIButton>().normalSprite);
-        Assert.Equal("30_1", main.mBtnShouhu.GetComponent<UIButton>().normalSprite);
+        Assert.Equal("30", main.mBtnShouhu.GetComponent<UIButton>().normalSprite);
         Assert.False(main.mBtnHunli.transform.parent.gameObject.activeSelf);
         // Entering the game showed the gift package and the online package the player has.
         Assert.True(main.btnPackage.activeSelf);

@@ -21,6 +21,9 @@ public class TaskRobotStorageTests : IDisposable
     public void Dispose()
     {
         Engine.Reset();
+        // TaskMgr outlives a test: no progress or count of this one is left for the next.
+        TaskMgr.i.taskRecord.dataList.ForEach(d => d.nTaskProgress = 0);
+        TaskMgr.i.actionCountDict.Clear();
         BaseData.showAD = 0;
         TestHelpers.ForgetSoundPlayers();
         server.Stop();
@@ -38,7 +41,7 @@ public class TaskRobotStorageTests : IDisposable
     public void TasksShowProgressAndRewardsAndTheNextTaskOnceTheOneBeforeIsDone()
     {
         TestHelpers.EnterGame(server);
-        // The task record is TaskMgr's, which outlives a test: from no progress.
+        // From no progress (TaskMgr outlives the tests before).
         TaskMgr.i.taskRecord.dataList.ForEach(d => d.nTaskProgress = 0);
         MainUI.i.SendMessage("OnClickTask");
         Engine.Step(0.05f);
