@@ -145,6 +145,20 @@ public class Park : MonoBehaviour
     }
 
     /// <summary>
+    /// The player of that user id leaves the park: its pet goes.
+    /// </summary>
+    public void RemovePlayer(string userId)
+    {
+        NNPetAI petAI = GetUserDogAi(userId);
+        users.Remove(userId);
+        dogs.Remove(userId);
+        if (petAI != null)
+        {
+            Destroy(petAI.gameObject);
+        }
+    }
+
+    /// <summary>
     /// The player of that user id in the park, null when not there.
     /// </summary>
     public UserData GetUserData(string userId)

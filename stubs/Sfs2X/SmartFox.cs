@@ -88,9 +88,14 @@ namespace Sfs2X
 			}
 		}
 
-		/// <summary>Delivers the events queued before this call, in order; the client state follows each one.</summary>
+		/// <summary>Delivers the events queued before this call (and those the server has come to), in order; the
+		/// client state follows each one.</summary>
 		public void ProcessEvents()
 		{
+			foreach (BaseEvent evt in server.Due())
+			{
+				Enqueue(evt);
+			}
 			BaseEvent[] due;
 			lock (events)
 			{

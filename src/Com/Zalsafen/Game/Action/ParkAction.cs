@@ -1,4 +1,7 @@
+using System.Collections;
 using Com.Zalsafen.Common.Action;
+using Com.Zalsafen.Common.Dto;
+using Com.Zalsafen.Game.Manager;
 
 namespace Com.Zalsafen.Game.Action
 {
@@ -8,5 +11,30 @@ namespace Com.Zalsafen.Game.Action
     /// </summary>
     public class ParkAction : AbstractBaseAction
     {
+        /// <summary>
+        /// What the park's room tells (socket): other players in the room (cmd "2", "users": their
+        /// records with their pets) are in the park with their pets; a player who left the room (cmd
+        /// "3", "user_id") leaves the park.
+        /// </summary>
+        public override void DoSuccess(BaseDto dto)
+        {
+            base.DoSuccess(dto);
+            switch (dto.cmd)
+            {
+                case "2":
+                    ArrayList users = dto.GetRecd<ArrayList>("users");
+                    if (users != null)
+                    {
+                        foreach (object user in users)
+                        {
+                            ParkMgr.i.AddOtherPlayer(user as Hashtable);
+                        }
+                    }
+                    break;
+                case "3":
+                    ParkMgr.i.RemovePlayer(dto.GetRecd<int>("user_id"));
+                    break;
+            }
+        }
     }
 }

@@ -74,18 +74,55 @@ namespace Com.Zalsafen.Game.Manager
         public void OnEnterPark(Park park)
         {
             busyUserIds.Clear();
-            UserData myData = UserMgr.i.MyUserData;
-            PetData petData = myData.CurSelPetData;
-            if (petData == null)
+            NNPetAI petAI = AddPlayer(park, UserMgr.i.MyUserData);
+            if (petAI != null)
+            {
+                PetAICtrl.i.MyPetAI = petAI;
+            }
+        }
+
+        /// <summary>
+        /// The player is in the park with the pet chosen (the first one of another player's record),
+        /// built as at home; its AI, or null when the player has no pet.
+        /// </summary>
+        private NNPetAI AddPlayer(Park park, UserData userData)
+        {
+            PetData petData = userData.CurSelPetData;
+            GameObject go = petData == null ? null : PetFactory.GeneratePetByData(petData);
+            NNPetAI petAI = go == null ? null : go.GetComponent<NNPetAI>();
+            return petAI == null ? null : park.AddPlayer(userData, petAI);
+        }
+
+        /// <summary>
+        /// Another player of the park's room (its record, from ParkAction) is in the park: its pet
+        /// runs in from the park's side to its place.
+        /// </summary>
+        public void AddOtherPlayer(System.Collections.Hashtable userTable)
+        {
+            UserData userData = userTable == null ? null : UserMgr.i.ParseUserData(userTable, false);
+            if (Park.ins == null || userData == null || userData.userId == UserMgr.i.MyUserId
+                || Park.ins.GetUserData(userData.strUserId) != null)
             {
                 return;
             }
-            GameObject go = PetFactory.GeneratePetByData(petData);
-            NNPetAI petAI = go == null ? null : go.GetComponent<NNPetAI>();
+            NNPetAI petAI = AddPlayer(Park.ins, userData);
             if (petAI != null)
             {
-                park.AddPlayer(myData, petAI);
-                PetAICtrl.i.MyPetAI = petAI;
+                petAI.SetTarget(petAI.transform.position);
+                petAI.transform.position += new Vector3(-300f, 0f, 0f);
+                petAI.DoMove(PetMoveType.Run, null);
+            }
+        }
+
+        /// <summary>
+        /// The player has left the park's room: the player and its pet are no longer in the park.
+        /// </summary>
+        public void RemovePlayer(int userId)
+        {
+            busyUserIds.Remove(userId);
+            if (Park.ins != null)
+            {
+                Park.ins.RemovePlayer(userId.ToString());
             }
         }
 
