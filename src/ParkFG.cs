@@ -194,6 +194,8 @@ public class ParkFG : YxBaseFG
 			}
 			else
 			{
+				// The other player's pet the player deals with (the busy check's log reads it).
+				PetAICtrl.i.OtherPetAI = petAI;
 				//打开玩家信息
 				UserData userData = Park.ins.GetUserData(petAI.mPetData.userId.ToString());
 				ParkUserPropUI.OpenUI(userData);

@@ -1,6 +1,8 @@
 using Com.Zalsafen.Common.Action;
 using Com.Zalsafen.Common.Dto;
+using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
+using Com.Zalsafen.Game.Tool;
 
 namespace Com.Zalsafen.Game.Action
 {
@@ -11,7 +13,9 @@ namespace Com.Zalsafen.Game.Action
     public class InterAction : AbstractBaseAction
     {
         /// <summary>
-        /// A birth (cmd "15"): the mother of pets_id is no longer pregnant.
+        /// A birth (cmd "15"): the mother of pets_id is no longer pregnant. An interaction of
+        /// cfg_inter between pets_id and t_pets_id (InterUI): the mood of both changes by the
+        /// reply's val, and the interaction's tip tells it, with the other pet and the words sent.
         /// </summary>
         public override void DoSuccess(BaseDto dto)
         {
@@ -25,6 +29,17 @@ namespace Com.Zalsafen.Game.Action
                     mother.babyTime = 0;
                 }
             }
+            InterItem inter = InterMgr.i.GetInter(dto.cmd);
+            PetData pet = PetDataMgr.i.GetPetData(dto.GetRecd<int>("pets_id"));
+            PetData tPet = PetDataMgr.i.GetPetData(dto.GetRecd<int>("t_pets_id"));
+            if (inter == null || pet == null || tPet == null)
+            {
+                return;
+            }
+            int val = dto.GetRecd<int>("val");
+            pet.m_emotion.mValue += val;
+            tPet.m_emotion.mValue += val;
+            TipMgr.i.Alert(string.Format(inter.tip, tPet.m_NickName, dto.GetRecd<string>("content").Base64Decode(), val));
         }
     }
 }

@@ -9,6 +9,16 @@ namespace Com.Zalsafen.Game.Logic
     public class InterLogic : ABaseLogic
     {
         /// <summary>
+        /// The interaction of dto.cmd between the two pets (dto.interData): a pat ("3"), a question
+        /// with words ("7").
+        /// </summary>
+        public void Inter(InterDto dto)
+        {
+            dto.msg = "inter";
+            SendHTTPRequest(dto);
+        }
+
+        /// <summary>
         /// Asks the other player for a baby of the two pets (dto.interData), with who chooses the
         /// first puppy (dto.babyState).
         /// </summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml;
 using Com.Zalsafen.Common.Factory;
 
@@ -21,8 +22,6 @@ namespace Com.Zalsafen.Game.Manager
                 return _i;
             }
         }
-
-        private XmlNodeList interNodes;
 
         /// <summary>
         /// The names of the intimacy levels between two players, by level (0 up); a friend who
@@ -50,8 +49,49 @@ namespace Com.Zalsafen.Game.Manager
         {
             set
             {
-                interNodes = XMLFactory.GetChildNodes(value);
+                inters.Clear();
+                foreach (XmlNode node in XMLFactory.Elements(XMLFactory.GetChildNodes(value)))
+                {
+                    InterItem item = new InterItem();
+                    item.id = XMLFactory.IntAttr(node, "id");
+                    item.cmd = XMLFactory.Attr(node, "cmd");
+                    item.name = XMLFactory.Attr(node, "name");
+                    item.tip = XMLFactory.Attr(node, "tip");
+                    inters.Add(item);
+                }
             }
         }
+
+        private List<InterItem> inters = new List<InterItem>();
+
+        /// <summary>
+        /// The interactions the player's pet can ask another pet for (InterUI), in the order of
+        /// cfg_inter.
+        /// </summary>
+        public List<InterItem> Inters
+        {
+            get { return inters; }
+        }
+
+        /// <summary>
+        /// The interaction sent as that cmd of msg "inter", null when cfg_inter has none.
+        /// </summary>
+        public InterItem GetInter(string cmd)
+        {
+            return inters.Find(item => item.cmd == cmd);
+        }
+    }
+
+    /// <summary>
+    /// An interaction of cfg_inter: its id, the cmd of msg "inter" it is sent as (InterDto), its
+    /// name, and the tip its reply shows ({0} the other pet, {1} the words sent, {2} the value the
+    /// pets' mood changes by).
+    /// </summary>
+    public class InterItem
+    {
+        public int id;
+        public string cmd;
+        public string name;
+        public string tip;
     }
 }

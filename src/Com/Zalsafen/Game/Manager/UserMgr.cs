@@ -58,7 +58,8 @@ namespace Com.Zalsafen.Game.Manager
 
         /// <summary>
         /// The player whose home is visited (0: none, the player is at home) and that player's
-        /// record, from the visit's reply (UserAction).
+        /// record, from the visit's reply (UserAction); in the park, the record of the player whose
+        /// pet a baby is asked of (InterUI, RequestBabyUI).
         /// </summary>
         public int curVisitUserId;
         public UserData VisitData;
