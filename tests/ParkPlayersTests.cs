@@ -131,6 +131,8 @@ public class ParkPlayersTests : IDisposable
         Assert.Equal("Momo", baby.labOtherCode.text);
         baby.OnClickSend();
         Assert.False(baby.gameObject.activeSelf);
-        Assert.True(TestHelpers.AnswerTip("已向球球请求生宝宝"));
+        InterData asked = (InterData)typeof(RequestBabyUI).GetField("interData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(baby);
+        Assert.Same(momoPet.mPetData, asked.tPetData);
+        Assert.Equal(2, asked.baby);
     }
 }

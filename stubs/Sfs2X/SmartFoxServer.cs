@@ -120,8 +120,7 @@ namespace Sfs2X
 			{
 				ISFSObject resident = residents.GetSFSObject(n);
 				ISFSObject userData = resident.GetSFSObject("user_data");
-				string id = userData.GetInt("user_id").ToString();
-				if (id == userId)
+				if (userData.GetInt("user_id").ToString() == userId)
 				{
 					continue;
 				}
@@ -131,16 +130,17 @@ namespace Sfs2X
 					SFSObject left = new SFSObject();
 					left.PutUtfString("cmd", "3");
 					left.PutInt("user_id", userData.GetInt("user_id"));
-					leaving.Add(new KeyValuePair<DateTime, BaseEvent>(DateTime.UtcNow.AddSeconds(resident.GetInt("stay")), Park(left, room)));
+					leaving.Add(new KeyValuePair<DateTime, BaseEvent>(DateTime.UtcNow.AddSeconds(resident.GetInt("stay")), ParkEvent(left, room)));
 				}
 			}
 			SFSObject came = new SFSObject();
 			came.PutUtfString("cmd", "2");
 			came.PutSFSArray("users", users);
-			return new List<BaseEvent> { new SFSEvent(SFSEvent.ROOM_JOIN, new Hashtable { { "room", room } }), Park(came, room) };
+			return new List<BaseEvent> { new SFSEvent(SFSEvent.ROOM_JOIN, new Hashtable { { "room", room } }), ParkEvent(came, room) };
 		}
 
-		private static BaseEvent Park(SFSObject data, Room room)
+		/// <summary>What the room extension tells of the park's players.</summary>
+		private static BaseEvent ParkEvent(SFSObject data, Room room)
 		{
 			data.PutUtfString("ret_val", "0");
 			return new SFSEvent(SFSEvent.EXTENSION_RESPONSE, new Hashtable { { "cmd", "park" }, { "params", data }, { "room", room } });

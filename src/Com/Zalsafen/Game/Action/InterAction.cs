@@ -15,7 +15,8 @@ namespace Com.Zalsafen.Game.Action
         /// <summary>
         /// A birth (cmd "15"): the mother of pets_id is no longer pregnant. An interaction of
         /// cfg_inter between pets_id and t_pets_id (InterUI): the mood of both changes by the
-        /// reply's val, and the interaction's tip tells it, with the other pet and the words sent.
+        /// reply's val, and the interaction's tip (if it has one) tells it, with the other pet and the
+        /// words sent.
         /// </summary>
         public override void DoSuccess(BaseDto dto)
         {
@@ -39,7 +40,10 @@ namespace Com.Zalsafen.Game.Action
             int val = dto.GetRecd<int>("val");
             pet.m_emotion.mValue += val;
             tPet.m_emotion.mValue += val;
-            TipMgr.i.Alert(string.Format(inter.tip, tPet.m_NickName, dto.GetRecd<string>("content").Base64Decode(), val));
+            if (inter.tip.Length > 0)
+            {
+                TipMgr.i.Alert(string.Format(inter.tip, tPet.m_NickName, dto.GetRecd<string>("content").Base64Decode(), val));
+            }
         }
     }
 }

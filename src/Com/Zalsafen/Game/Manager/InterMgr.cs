@@ -84,8 +84,8 @@ namespace Com.Zalsafen.Game.Manager
 
     /// <summary>
     /// An interaction of cfg_inter: its id, the cmd of msg "inter" it is sent as (InterDto), its
-    /// name, and the tip its reply shows ({0} the other pet, {1} the words sent, {2} the value the
-    /// pets' mood changes by).
+    /// name, and the tip its reply shows, empty for none ({0} the other pet, {1} the words sent,
+    /// {2} the value the pets' mood changes by).
     /// </summary>
     public class InterItem
     {

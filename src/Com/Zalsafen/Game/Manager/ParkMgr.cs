@@ -82,8 +82,8 @@ namespace Com.Zalsafen.Game.Manager
         }
 
         /// <summary>
-        /// The player is in the park with the pet chosen (the first one of another player's record),
-        /// built as at home; its AI, or null when the player has no pet.
+        /// A player is in the park with the pet chosen (another player's: the first of its record),
+        /// built as at home; the pet's AI, or null when the player has none.
         /// </summary>
         private NNPetAI AddPlayer(Park park, UserData userData)
         {
