@@ -93,7 +93,7 @@ public static class Program
                 FingerGestures.Tap(Find(words[1]));
                 break;
             case "drag":
-                FingerGestures.Drag(Find(words[1]), new Vector2(float.Parse(words[2]), float.Parse(words[3])));
+                FingerGestures.Drag(Find(words[1]), new Vector2(float.Parse(words[2]), float.Parse(words[3])), words.Length > 4 ? float.Parse(words[4]) : 0f);
                 break;
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));

@@ -112,6 +112,55 @@ public class FingerGestures : MonoBehaviour
 			d.Report(NewMotion(target, finger, FingerMotionPhase.Ended));
 	}
 
+	/// <summary>The same drag with the finger held down for seconds of game time: finger down and the drag
+	/// Started now; each frame the finger moves its share of delta (finger motion, the drag Updated); when
+	/// the time is up, finger up, the drag Ended and finger motion Ended.</summary>
+	public static void Drag(GameObject target, Vector2 delta, float seconds)
+	{
+		if (seconds <= 0f)
+		{
+			Drag(target, delta);
+			return;
+		}
+		Finger finger = Press(target, ScreenPosition(target));
+		Report(NewDrag(target, finger, ContinuousGesturePhase.Started, Vector2.zero, Vector2.zero));
+		HeldDrag held = new GameObject("finger").AddComponent<HeldDrag>();
+		held.target = target;
+		held.finger = finger;
+		held.delta = delta;
+		held.seconds = seconds;
+	}
+
+	/// <summary>The finger of a held drag, moved by the frame loop.</summary>
+	class HeldDrag : MonoBehaviour
+	{
+		internal GameObject target;
+		internal Finger finger;
+		internal Vector2 delta;
+		internal float seconds;
+		bool moving;
+
+		void Update()
+		{
+			float share = Mathf.Clamp01((Time.time - finger.StartTime) / seconds);
+			Vector2 total = delta * share;
+			Vector2 step = finger.StartPosition + total - finger.Position;
+			finger.PreviousPosition = finger.Position;
+			finger.Position = finger.StartPosition + total;
+			Engine.SetMousePosition(finger.Position);
+			foreach (FingerMotionDetector d in Active<FingerMotionDetector>())
+				d.Report(NewMotion(target, finger, moving ? FingerMotionPhase.Updated : FingerMotionPhase.Started));
+			moving = true;
+			Report(NewDrag(target, finger, ContinuousGesturePhase.Updated, step, total));
+			if (share < 1f) return;
+			Release(target, finger);
+			Report(NewDrag(target, finger, ContinuousGesturePhase.Ended, Vector2.zero, delta));
+			foreach (FingerMotionDetector d in Active<FingerMotionDetector>())
+				d.Report(NewMotion(target, finger, FingerMotionPhase.Ended));
+			Destroy(gameObject);
+		}
+	}
+
 	/// <summary>The target's position on screen through the main camera; zero without one.</summary>
 	static Vector2 ScreenPosition(GameObject target)
 	{
