@@ -169,4 +169,68 @@ public partial class NNPetAI
         isTouching = false;
         NAIUtils.SetState(this, "ai", string.Empty);
     }
+
+    /// <summary>
+    /// A tap on one of the player's pets makes it the pet of the moment (as a tap in the park does),
+    /// the one the bag's items and the bath are for.
+    /// </summary>
+    public override bool CallOnTap()
+    {
+        if (mPetData != null && mPetData.IsMy)
+        {
+            PetAICtrl.i.CurrPetAI = this;
+            Com.Zalsafen.Game.Manager.UserMgr.i.MyUserData.CurSelPetData = mPetData;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The finger is stroking the pet (a drag begun on it).
+    /// </summary>
+    private bool isStroked;
+
+    /// <summary>
+    /// A drag on the pet strokes it until the finger lifts (BasePetScript.StartTouch, EndTouch);
+    /// during a bath the finger is the bath's (CallOnFingerMove). The camera stays.
+    /// </summary>
+    public override bool CallOnDragStart(DragGesture gesture)
+    {
+        if (BatheUI.i == null && mPetData != null)
+        {
+            isStroked = true;
+            StartTouch();
+            basePetScript.StartTouch();
+        }
+        return true;
+    }
+
+    public override bool CallOnDrag(DragGesture gesture, Vector3 position)
+    {
+        return true;
+    }
+
+    public override bool CallOnDragEnd()
+    {
+        if (isStroked)
+        {
+            isStroked = false;
+            basePetScript.EndTouch();
+            EndTouch();
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// In the bath, the finger moving over the pet bathes it with the tool held (BatheUI); the end of
+    /// the motion (the finger lifts) does not.
+    /// </summary>
+    public override bool CallOnFingerMove(FingerMotionEvent e, Vector3 position)
+    {
+        if (BatheUI.i == null || e.Phase == FingerMotionPhase.Ended)
+        {
+            return false;
+        }
+        BatheUI.i.CallToBathe();
+        return true;
+    }
 }

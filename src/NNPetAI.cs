@@ -2,9 +2,10 @@ using Com.Zalsafen.Common.Tool;
 using UnityEngine;
 
 /// <summary>
-/// The AI of one pet, a component of the pet's object (PetAICtrl.CurrPetAI).
+/// The AI of one pet, a component of the pet's object (PetAICtrl.CurrPetAI). It takes the gestures
+/// of the place on the pet (ItemBaseFG, NNPetAI.Pet.cs).
 /// </summary>
-public partial class NNPetAI : MonoBehaviour
+public partial class NNPetAI : ItemBaseFG
 {
 
     /// <summary>
