@@ -3,7 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The bath screen: a bath has three steps, soaping (wash), rinsing (water) and brushing. Each step's
-/// tool is offered once the step before it is done, and the hint names the step to do now.
+/// tool is offered once the step before it is done, and the hint names the step to do now. The wash
+/// item put out from the bag opens it (WashItem); the finger moving over the pet with a tool held
+/// does the step (RoomFG, NNPetAI).
 /// </summary>
 public class BatheUI : YxBaseUI
 {
@@ -41,6 +43,42 @@ public class BatheUI : YxBaseUI
     private int bathingStep;
 
     /// <summary>
+    /// The wash item put out for the bath (WashItem): the soap.
+    /// </summary>
+    private WashItem washItem;
+
+    /// <summary>
+    /// Opens the bath for the wash item's pet (the player's pet of the moment): the dirt to wash off
+    /// is the cleanliness the pet lacks (BasePetScript.SetReducedClean). Without a pet the item goes.
+    /// </summary>
+    public static void OpenUI(WashItem wash)
+    {
+        if (wash.tarPet == null || wash.tarPet.mPetData == null)
+        {
+            wash.CallGC();
+            return;
+        }
+        UIParent.AddUIToLayer<BatheUI>(UILayerDef.MiddleLayer).washItem = wash;
+        PetAICtrl.i.mIsInBath = true;
+        wash.tarPet.basePetScript.SetReducedClean();
+    }
+
+    /// <summary>
+    /// The bath ends: the pet's dirt and dress are as they were before it, and the wash item goes.
+    /// </summary>
+    public void OnClickClose()
+    {
+        StopBathe();
+        PetAICtrl.i.mIsInBath = false;
+        if (washItem != null)
+        {
+            washItem.tarPet.basePetScript.RecoverClean();
+            washItem.CallGC();
+        }
+        UIParent.RemoveUI<BatheUI>();
+    }
+
+    /// <summary>
     /// Takes the tool of the button (btnWash, btnWater or btnBrush).
     /// </summary>
     public void OnClickTool(GameObject btn)
@@ -63,7 +101,8 @@ public class BatheUI : YxBaseUI
             return;
         }
         bathingStep = step;
-        PetAICtrl.i.CurrPetAI.basePetScript.StartBathing(step, null);
+        // The soaping is the wash item's (its care value a second); water and brush add 10.
+        PetAICtrl.i.CurrPetAI.basePetScript.StartBathing(step, step == 1 && washItem != null ? washItem.mData : null);
     }
 
     /// <summary>
@@ -101,6 +140,16 @@ public class BatheUI : YxBaseUI
     void Awake()
     {
         i = this;
+    }
+
+    /// <summary>
+    /// The soap is offered first.
+    /// </summary>
+    void Start()
+    {
+        UpdateWaterState(null);
+        UpdateBrushState(null);
+        ChangeLabel();
     }
 
     void OnDestroy()
