@@ -11,8 +11,9 @@
 //   - the main screen's slots of its double-exp and wedding icons, its robots' buttons and the
 //     player's anchor "UserAncher" (MainUI), and the notes' bar's tween telling the bar when it ends
 //     (NoticeUI);
-//   - the rows of the lists of the ranking (and its tabs), the VIP screen and the news and message
-//     board (PhbUI, VipUI, NewsAndBoradUI), and the profile's head button's collider (SelfInfoUI);
+//   - the rows of the lists of the ranking (and its tabs, the first on at the start), the VIP screen
+//     and the news and message board (PhbUI, VipUI, NewsAndBoradUI), the profile's head button's
+//     collider (SelfInfoUI) and the puppies' toggles of the choice after a birth (SelectPetUI);
 //   - the market's tabs and buttons (their colliders and sprites) and the rows of its lists
 //     (MarketUI), the family tree's watering effect (FamilyTreeUI) and the rows of the family
 //     storage's lists (FamilyProfileUI);
@@ -76,6 +77,17 @@ public static class Prefabs
                 tab.tabValue = (n + 1).ToString();
                 tab.onChange = new EventDelegate(phb, "FreshTab");
             }
+        // The ranking opens on its first tab (PhbUI); the puppies' toggles of the choice after a
+        // birth are one group, each telling the screen of its puppy (SelectPetUI).
+        if (phb != null)
+            phb.btnTabs[0].GetComponent<UIToggle>().startsActive = true;
+        SelectPetUI select = Screen<SelectPetUI>();
+        if (select != null && select.togg1.onChange.Count == 0)
+        {
+            select.togg1.group = select.togg2.group = 20;
+            select.togg1.onChange.Add(new EventDelegate(select, "OnValueChange1"));
+            select.togg2.onChange.Add(new EventDelegate(select, "OnValueChange2"));
+        }
         // The news and message board's lists (NewsAndBoradUI).
         NewsAndBoradUI news = Screen<NewsAndBoradUI>();
         if (news != null && news.boradWrap.transform.childCount == 0)

@@ -11,6 +11,8 @@ public class UIToggle : MonoBehaviour
 	public int group = 0;
 	public bool optionCanBeNone = false;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+	/// <summary>On when its screen opens (set in the prefab): Start turns it on, running onChange.</summary>
+	public bool startsActive;
 
 	[SerializeField] bool mIsActive;
 
@@ -47,6 +49,11 @@ public class UIToggle : MonoBehaviour
 		current = this;
 		try { EventDelegate.Execute(onChange); }
 		finally { current = previous; }
+	}
+
+	void Start()
+	{
+		if (startsActive) Set(true);
 	}
 
 	void OnClick()
