@@ -1,9 +1,9 @@
 // Does Unity's part: opens the start scene (the GameObject "Global" with its Global component), runs the
-// frame loop in real time (20 frames a second) and applies typed commands from standard input between
-// frames, one a line:
-//   click <ScreenClass> <Method> [<field>]   input <ScreenClass> <field> <text>   tap <GameObject>
-//   drag <GameObject> <dx> <dy>   key <KeyCode>   message <GameObject> <Method> <text>   wait <seconds>
-//   show   quit (end of input, or the game's Application.Quit, does the same)
+// frame loop in real time (30 frames a second, the rate the game is made for) and applies typed commands
+// from standard input between frames, one a line:
+//   click <ScreenClass> <Method> [<field>]   input <ScreenClass> <field> [<text>]   tap <GameObject>
+//   doubletap <GameObject>   drag <GameObject> <dx> <dy>   key <KeyCode>   message <GameObject> <Method> <text>
+//   wait <seconds>   show   quit (end of input, or the game's Application.Quit, does the same)
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -14,7 +14,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const float Frame = 0.05f;
+    const float Frame = 1f / 30f;
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
     static readonly BlockingCollection<string> commands = new BlockingCollection<string>();
@@ -80,7 +80,8 @@ public static class Program
                 break;
             case "input":
                 object field = Field(Screen(words[1]), words[2]);
-                string text = Rest(line, 3);
+                // No text: the field is emptied.
+                string text = words.Length > 3 ? Rest(line, 3) : "";
                 // A button object carrying its toggle (a tab) is set through the toggle.
                 if (field is GameObject && ((GameObject)field).GetComponent<UIToggle>() != null)
                     field = ((GameObject)field).GetComponent<UIToggle>();
@@ -91,6 +92,9 @@ public static class Program
                 break;
             case "tap":
                 FingerGestures.Tap(Find(words[1]));
+                break;
+            case "doubletap":
+                FingerGestures.DoubleTap(Find(words[1]));
                 break;
             case "drag":
                 FingerGestures.Drag(Find(words[1]), new Vector2(float.Parse(words[2]), float.Parse(words[3])));
