@@ -7,6 +7,8 @@
 //     the paw bones the footprints start from;
 //   - the shadow (Prefab/Shadow): a MeshRenderer; a footprint (Prefab/foot): a MeshRenderer and
 //     PetFootPrint;
+//   - the yard's trapeze (ItemRes/Fbx/42c01001): its seat "trapeze_swing", which swings with the pet
+//     on it (PaintItemSrc);
 //   - the bars over a pet's head (Prefab/UI/SickUI, Prefab/UI/Birth): their screen's component;
 //   - the main screen's slots of its double-exp and wedding icons, its robots' buttons and the
 //     player's anchor "UserAncher" (MainUI), and the notes' bar's tween telling the bar when it ends
@@ -44,6 +46,11 @@ public static class Prefabs
                 BuildPet(prefab, node.Attributes["fur"] != null ? node.Attributes["fur"].Value : prefab + "_fur");
             }
         }
+
+        // The trapeze's seat, swinging with the pet on it.
+        GameObject trapeze = Resources.Load<GameObject>("ItemRes/Fbx/42c01001");
+        if (trapeze.transform.Find("trapeze_swing") == null)
+            Give<MeshRenderer>(Part(trapeze.transform, "trapeze_swing", Vector3.zero));
 
         Give<MeshRenderer>(Resources.Load<GameObject>("Prefab/Shadow"));
         GameObject foot = Resources.Load<GameObject>("Prefab/foot");

@@ -96,6 +96,11 @@ public partial class NNPetAI : MonoBehaviour
     private CallFunc moveCallback;
 
     /// <summary>
+    /// The pet's run to a place (NNPetAIUtils.RunToTargetPosition): a new run stops it.
+    /// </summary>
+    internal Coroutine runToTarget;
+
+    /// <summary>
     /// Where the pet is to move to (DoMove).
     /// </summary>
     public void SetTarget(Vector3 pos)

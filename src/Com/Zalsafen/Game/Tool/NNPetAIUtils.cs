@@ -22,7 +22,7 @@ namespace Com.Zalsafen.Game.Tool
 
         /// <summary>
         /// The pet runs to the position (in its parent's space), turned towards it, and once there
-        /// callback is called with param.
+        /// callback is called with param; an earlier run of the pet stops.
         /// </summary>
         public static void RunToTargetPosition(NNPetAI pet, Vector3 localPos, CallFunc callback, object param)
         {
@@ -30,7 +30,13 @@ namespace Com.Zalsafen.Game.Tool
             {
                 return;
             }
-            pet.StartCoroutine(Run(pet, localPos, callback, param));
+            // The pet runs to one place at a time: the run it is on (to wander off after a toy)
+            // gives way to this one.
+            if (pet.runToTarget != null)
+            {
+                pet.StopCoroutine(pet.runToTarget);
+            }
+            pet.runToTarget = pet.StartCoroutine(Run(pet, localPos, callback, param));
         }
 
         private static IEnumerator Run(NNPetAI pet, Vector3 localPos, CallFunc callback, object param)
