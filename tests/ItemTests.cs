@@ -74,7 +74,7 @@ public class ItemTests : IDisposable
         TestHelpers.EnterGame(server);
 
         List<BagItem> bag = BagMgr.i.MyBag;
-        Assert.Equal(8, bag.Count);
+        Assert.Equal(10, bag.Count);
         BagItem food = BagMgr.i.GetItemByKey("20100001_1");
         Assert.Equal("食物盘", food.std.name);
         Assert.Equal(3, food.num);

@@ -80,15 +80,15 @@ public static class TestHelpers
     }
 
     /// <summary>
-    /// Runs frames of 0.05 s, letting real time pass for the network, until done holds or
-    /// realSeconds have passed; returns done.
+    /// Runs frames of 1/30 s (the host's), letting real time pass for the network, until done
+    /// holds or realSeconds have passed; returns done.
     /// </summary>
     public static bool RunUntil(Func<bool> done, float realSeconds)
     {
         Stopwatch clock = Stopwatch.StartNew();
         while (!done() && clock.Elapsed.TotalSeconds < realSeconds)
         {
-            Engine.Step(0.05f);
+            Engine.Step(1f / 30f);
             Thread.Sleep(10);
         }
         return done();
