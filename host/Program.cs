@@ -2,7 +2,7 @@
 // frame loop in real time (30 frames a second, the rate the game is made for) and applies typed commands
 // from standard input between frames, one a line:
 //   click <ScreenClass> <Method> [<field>]   input <ScreenClass> <field> [<text>]   tap <GameObject>
-//   doubletap <GameObject>   drag <GameObject> <dx> <dy>   key <KeyCode>   message <GameObject> <Method> <text>
+//   doubletap <GameObject>   drag <GameObject> <dx> <dy> [<seconds>]   key <KeyCode>   message <GameObject> <Method> <text>
 //   wait <seconds>   show   quit (end of input, or the game's Application.Quit, does the same)
 using System;
 using System.Collections.Concurrent;
