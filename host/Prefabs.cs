@@ -78,13 +78,7 @@ public static class Prefabs
         // The ranking's tabs: a toggle each, whose tab (1 level ... 5 beauty cup) goes to FreshTab.
         if (phb != null && phb.btnTabs[0].GetComponent<Com.Zalsafen.Game.UI.YxTabButton>() == null)
             for (int n = 0; n < 5; n++)
-            {
-                UIToggle toggle = phb.btnTabs[n].AddComponent<UIToggle>();
-                toggle.group = 7;
-                Com.Zalsafen.Game.UI.YxTabButton tab = phb.btnTabs[n].AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
-                tab.tabValue = (n + 1).ToString();
-                tab.onChange = new EventDelegate(phb, "FreshTab");
-            }
+                Tab(phb.btnTabs[n], 7, (n + 1).ToString(), phb, "FreshTab");
         // The ranking opens on its first tab (PhbUI); the puppies' toggles of the choice after a
         // birth are one group, each telling the screen of its puppy (SelectPetUI).
         if (phb != null)
@@ -118,12 +112,7 @@ public static class Prefabs
         {
             string[] cmds = { "1", "6" };
             for (int n = 0; n < cmds.Length; n++)
-            {
-                frd.mBtnTab[n].AddComponent<UIToggle>().group = 19;
-                Com.Zalsafen.Game.UI.YxTabButton tab = frd.mBtnTab[n].AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
-                tab.tabValue = cmds[n];
-                tab.onChange = new EventDelegate(frd, "FreshTab");
-            }
+                Tab(frd.mBtnTab[n], 19, cmds[n], frd, "FreshTab");
             for (int n = 0; n < 3; n++)
                 Row<FrdItem>(frd.frdWrap, n);
         }
@@ -191,12 +180,7 @@ public static class Prefabs
         if (achieve != null && achieve.tabs[0].GetComponent<Com.Zalsafen.Game.UI.YxTabButton>() == null)
         {
             for (int n = 0; n < achieve.tabs.Length; n++)
-            {
-                achieve.tabs[n].AddComponent<UIToggle>().group = 8;
-                Com.Zalsafen.Game.UI.YxTabButton tab = achieve.tabs[n].AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
-                tab.tabValue = (n + 1).ToString();
-                tab.onChange = new EventDelegate(achieve, "FreshItemList");
-            }
+                Tab(achieve.tabs[n], 8, (n + 1).ToString(), achieve, "FreshItemList");
             for (int n = 0; n < 3; n++)
                 Row<AchievementUIWrapItemAttr>((Com.Zalsafen.Common.UI.YxUIWrapContent)typeof(AchievementUI).GetField("itemWrap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(achieve), n);
         }
@@ -238,6 +222,16 @@ public static class Prefabs
         GameObject prefab = Resources.Load<GameObject>(UIConst.GetUIPath(typeof(T).Name));
         Give<T>(prefab);
         return prefab == null ? null : prefab.GetComponent<T>();
+    }
+
+    /// <summary>A tab of a screen: a toggle of the group, whose tab (YxTabButton) of that value goes to
+    /// the screen's method when it is on.</summary>
+    static void Tab(GameObject button, int group, string value, MonoBehaviour screen, string method)
+    {
+        button.AddComponent<UIToggle>().group = group;
+        Com.Zalsafen.Game.UI.YxTabButton tab = button.AddComponent<Com.Zalsafen.Game.UI.YxTabButton>();
+        tab.tabValue = value;
+        tab.onChange = new EventDelegate(screen, method);
     }
 
     /// <summary>A row of a screen's list: a part under the list carrying the row's component.</summary>

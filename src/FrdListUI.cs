@@ -132,7 +132,7 @@ public class FrdListUI : YxBaseUI
     {
         if (dto.IsSuccess && curTab == "6")
         {
-            ShowUsers(FrdMgr.ParseUsers(dto.GetRecd<ArrayList>("near_list")));
+            ShowUsers(UserMgr.i.ParseUsers(dto.GetRecd<ArrayList>("near_list")));
         }
     }
 

@@ -22,13 +22,9 @@ namespace Com.Zalsafen.Game.Action
             switch (dto.cmd)
             {
                 case "2":
-                    ArrayList users = dto.GetRecd<ArrayList>("users");
-                    if (users != null)
+                    foreach (UserData user in UserMgr.i.ParseUsers(dto.GetRecd<ArrayList>("users")))
                     {
-                        foreach (object user in users)
-                        {
-                            ParkMgr.i.AddOtherPlayer(user as Hashtable);
-                        }
+                        ParkMgr.i.AddOtherPlayer(user);
                     }
                     break;
                 case "3":

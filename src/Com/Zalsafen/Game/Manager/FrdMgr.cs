@@ -10,8 +10,8 @@ namespace Com.Zalsafen.Game.Manager
 {
     /// <summary>
     /// The player's friends: their records (the friends list's rows) and user ids, sent with the
-    /// minute ping to learn who is online, and the players the player has blacklisted. FrdAction hands the replies of its requests (FrdDto)
-    /// here.
+    /// minute ping to learn who is online, and the players the player has blacklisted. FrdAction
+    /// hands the replies of its requests (FrdDto) here.
     /// </summary>
     public class FrdMgr
     {
@@ -84,32 +84,13 @@ namespace Com.Zalsafen.Game.Manager
             blackUserIdList.Clear();
             ParseUserIds(dto.GetRecd<ArrayList>("frd_list"), frdUserIdList);
             ParseUserIds(dto.GetRecd<ArrayList>("black_list"), blackUserIdList);
-            frdList = ParseUsers(dto.GetRecd<ArrayList>("frd_list"));
+            frdList = UserMgr.i.ParseUsers(dto.GetRecd<ArrayList>("frd_list"));
             loaded = true;
             FrdListUI ui = UIParent.GetUI<FrdListUI>();
             if (ui != null)
             {
                 ui.FreshFrdList();
             }
-        }
-
-        /// <summary>
-        /// The records of a reply's list of users (its tables).
-        /// </summary>
-        public static List<UserData> ParseUsers(ArrayList list)
-        {
-            List<UserData> users = new List<UserData>();
-            if (list != null)
-            {
-                foreach (object item in list)
-                {
-                    if (item is Hashtable)
-                    {
-                        users.Add(UserMgr.i.ParseUserData((Hashtable)item, false));
-                    }
-                }
-            }
-            return users;
         }
 
         /// <summary>

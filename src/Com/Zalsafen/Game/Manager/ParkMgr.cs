@@ -97,10 +97,9 @@ namespace Com.Zalsafen.Game.Manager
         /// Another player of the park's room (its record, from ParkAction) is in the park: its pet
         /// runs in from the park's side to its place.
         /// </summary>
-        public void AddOtherPlayer(System.Collections.Hashtable userTable)
+        public void AddOtherPlayer(UserData userData)
         {
-            UserData userData = userTable == null ? null : UserMgr.i.ParseUserData(userTable, false);
-            if (Park.ins == null || userData == null || userData.userId == UserMgr.i.MyUserId
+            if (Park.ins == null || userData.userId == UserMgr.i.MyUserId
                 || Park.ins.GetUserData(userData.strUserId) != null)
             {
                 return;

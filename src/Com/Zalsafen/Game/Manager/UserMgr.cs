@@ -57,6 +57,26 @@ namespace Com.Zalsafen.Game.Manager
         }
 
         /// <summary>
+        /// The records of a reply's list of other players (their tables): the friends list's rows,
+        /// the park's players.
+        /// </summary>
+        public System.Collections.Generic.List<UserData> ParseUsers(ArrayList list)
+        {
+            System.Collections.Generic.List<UserData> users = new System.Collections.Generic.List<UserData>();
+            if (list != null)
+            {
+                foreach (object item in list)
+                {
+                    if (item is Hashtable)
+                    {
+                        users.Add(ParseUserData((Hashtable)item, false));
+                    }
+                }
+            }
+            return users;
+        }
+
+        /// <summary>
         /// The player whose home is visited (0: none, the player is at home) and that player's
         /// record, from the visit's reply (UserAction); in the park, the record of the player whose
         /// pet a baby is asked of (InterUI, RequestBabyUI).
