@@ -61,22 +61,7 @@ public class BindAccountUI : YxBaseUI
     /// </summary>
     public void OnClickBind()
     {
-        if (CommonUtils.IsEmpty(inputAccount.value))
-        {
-            TipMgr.i.Alert(LocalLang.INPUT_ACCOUNT);
-            return;
-        }
-        if (!CommonUtils.IsAccount(inputAccount.value))
-        {
-            TipMgr.i.Alert(LocalLang.LIMIT_ACCOUNT);
-            return;
-        }
-        if (CommonUtils.IsEmpty(inputPWD.value))
-        {
-            TipMgr.i.Alert(LocalLang.INPUT_PSW);
-            return;
-        }
-        if (!GameTool.ValidPsw(inputPWD) || !GameTool.ValidAccount(true, inputAccount))
+        if (!GameTool.ValidLogin(true, inputAccount, inputPWD))
         {
             return;
         }

@@ -223,31 +223,8 @@ public class LoginUI : YxBaseUI
     {
         // Checks run from cheapest to server-facing, and each failure shows its own tip before
         // returning.
-        if (CommonUtils.IsEmpty(inputAccount.value))
-        {
-            TipMgr.i.Alert(LocalLang.INPUT_ACCOUNT);
-            return;
-        }
-
-        if (!CommonUtils.IsAccount(inputAccount.value))
-        {
-            TipMgr.i.Alert(LocalLang.LIMIT_ACCOUNT);
-            return;
-        }
-
-        if (CommonUtils.IsEmpty(inputPWD.value))
-        {
-            TipMgr.i.Alert(LocalLang.INPUT_PSW);
-            return;
-        }
-
-        if (!GameTool.ValidPsw(inputPWD))
-        {
-            return;
-        }
-
         //发协议
-        if (!GameTool.ValidAccount(false, inputAccount))
+        if (!GameTool.ValidLogin(false, inputAccount, inputPWD))
         {
             return;
         }

@@ -349,6 +349,31 @@ namespace Com.Zalsafen.Game.Tool
         }
 
         /// <summary>
+        /// The account and password typed to log in or bind (a new account, isNew): neither empty,
+        /// the account of the allowed characters, then the password and the account valid as above;
+        /// the first fault is told through TipMgr.
+        /// </summary>
+        public static bool ValidLogin(bool isNew, UIInput inputAccount, UIInput inputPsw)
+        {
+            if (CommonUtils.IsEmpty(inputAccount.value))
+            {
+                TipMgr.i.Alert(LocalLang.INPUT_ACCOUNT);
+                return false;
+            }
+            if (!CommonUtils.IsAccount(inputAccount.value))
+            {
+                TipMgr.i.Alert(LocalLang.LIMIT_ACCOUNT);
+                return false;
+            }
+            if (CommonUtils.IsEmpty(inputPsw.value))
+            {
+                TipMgr.i.Alert(LocalLang.INPUT_PSW);
+                return false;
+            }
+            return ValidPsw(inputPsw) && ValidAccount(isNew, inputAccount);
+        }
+
+        /// <summary>
         /// A new password typed twice: valid and the same both times.
         /// </summary>
         public static bool ValidPsw(UIInput inputPsw, UIInput inputPswRepeat)
