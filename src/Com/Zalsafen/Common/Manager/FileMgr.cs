@@ -71,6 +71,8 @@ namespace Com.Zalsafen.Common.Manager
             if (fileOpt != null)
             {
                 fileOpt.GC();
+                // The path stays registered: the next read or write opens the file again.
+                this.fileOptDict.Remove(key);
             }
         }
 

@@ -24,11 +24,15 @@ namespace Com.Zalsafen.Common.Manager
 
         private void CreateParentDirect(string direct)
         {
-            // Creates missing ancestors first, so directories are made from the top down.
-            string path = direct.Substring(0, direct.LastIndexOf('/'));
-            if (!Directory.Exists(path))
+            // Creates missing ancestors first, so directories are made from the top down; a top
+            // folder (no '/' before its name) has none.
+            if (direct.LastIndexOf('/') > 0)
             {
-                this.CreateParentDirect(path);
+                string path = direct.Substring(0, direct.LastIndexOf('/'));
+                if (!Directory.Exists(path))
+                {
+                    this.CreateParentDirect(path);
+                }
             }
             Directory.CreateDirectory(direct);
         }
@@ -53,8 +57,11 @@ namespace Com.Zalsafen.Common.Manager
         //清空
         public void Clear()
         {
-            this.json = new JSONObject();
-            this.Save();
+            if (this.inited)
+            {
+                this.json = new JSONObject();
+                this.Save();
+            }
         }
         //关闭
         public void GC()
@@ -89,7 +96,7 @@ namespace Com.Zalsafen.Common.Manager
 
         /// <summary>
         /// Only a path containing '/' is opened. Otherwise inited stays false and json stays null,
-        /// so reads return the default and AddVal and DelVal do nothing.
+        /// so reads return the default and AddVal, DelVal and Clear do nothing.
         /// </summary>
         public void Init(string filePath)
         {
