@@ -79,9 +79,10 @@ public class HttpTests : System.IDisposable
             reply.AddRecv("ret_val", retVal);
             Assert.True(client.httpManager.DoPreProcess(reply));
         }
-        Assert.Equal(new[] { YxEventType.COLLAPSE, YxEventType.NO_ROOM_INFO, YxEventType.NO_ROOM_INFO, YxEventType.OTHER_DEVICE_LOGIN, YxEventType.OFFLINE }, raised);
+        // A success goes on to its action and raises none.
         JSONObject success = new JSONObject();
         success.AddRecv("ret_val", "0");
         Assert.False(client.httpManager.DoPreProcess(success));
+        Assert.Equal(new[] { YxEventType.COLLAPSE, YxEventType.NO_ROOM_INFO, YxEventType.NO_ROOM_INFO, YxEventType.OTHER_DEVICE_LOGIN, YxEventType.OFFLINE }, raised);
     }
 }

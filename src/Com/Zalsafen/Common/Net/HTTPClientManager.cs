@@ -408,10 +408,8 @@ namespace Com.Zalsafen.Common.Net
 					return true;
 
 
-				// Any other ret_val, including success codes, raises NO_ROOM_INFO and then
-				// continues to normal processing.
+				// Any other ret_val, including success codes, continues to normal processing.
 				default :
-					client.DispatchEvent ( YxEventType.NO_ROOM_INFO , json );
 					break;
 			}
 			return false;
