@@ -2,13 +2,15 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Com.Zalsafen.Common.Data;
+using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5, job 2: the one-second server clock and the one-minute ping with its daily reset.
+/// Issue 5, job 2: the one-second server clock and the one-minute ping with its daily reset and
+/// its online time reminders.
 /// </summary>
 [Collection("Engine")]
 public class ClockTests : IDisposable
@@ -94,5 +96,43 @@ public class ClockTests : IDisposable
         Assert.Equal(0, user.TreasureCaseCnt);
         Assert.Equal(string.Empty, user.monthLoginDaysReward);
         Assert.Equal(BaseData.nowServerDateTime.Date, BaseData.preChkDayServerDateTime.Date);
+    }
+
+    [Fact]
+    public void OnlineTimeRemindersSayTheirHoursAndABreakCountsOnlyOffline()
+    {
+        TestHelpers.StartGlobal(server);
+        int userId = UserMgr.i.MyUserId;
+        UserMgr.i.MyUserId = 8;
+        GameBridge.yxClient.IsEnterGame = true;
+        GlobalParameters.cmFlag = true;
+        DateTime now = DateTime.Today.AddHours(10);
+        BaseData.nowServerDateTime = now;
+        try
+        {
+            // Online since 61 minutes: the one-hour reminder.
+            UnityTools.SetPlayerPrefsStr(CallFunctions.cmStartTime + 8, CommonUtils.GetFormatDate(now, "yyyy-MM-dd HH:mm:ss"));
+            UnityTools.SetPlayerPrefsStr(CallFunctions.cmLastTime + 8, CommonUtils.GetFormatDate(now.AddMinutes(-61), "yyyy-MM-dd HH:mm:ss"));
+            CallFunctions.CmCheck();
+            Assert.Equal(61f, CallFunctions.GetOnlineTime(), 1);
+            Assert.True(TestHelpers.AnswerTip(LocalLang.ONLINE_MORE_1_HOUR));
+
+            // A break of 100 minutes, counted offline when the game comes back, adds nothing online.
+            BaseData.nowServerDateTime = now.AddMinutes(100);
+            CallFunctions.CalcOfflineTime();
+            CallFunctions.CmCheck();
+            Assert.Equal(61f, CallFunctions.GetOnlineTime(), 1);
+
+            // 250 minutes more online: the five-hour reminder.
+            UnityTools.SetPlayerPrefsStr(CallFunctions.cmLastTime + 8, CommonUtils.GetFormatDate(now.AddMinutes(-150), "yyyy-MM-dd HH:mm:ss"));
+            CallFunctions.CmCheck();
+            Assert.True(TestHelpers.AnswerTip(LocalLang.ONLINE_MORE_5_HOUR));
+        }
+        finally
+        {
+            GlobalParameters.cmFlag = false;
+            UserMgr.i.MyUserId = userId;
+            BaseData.nowServerDateTime = DateTime.Now;
+        }
     }
 }

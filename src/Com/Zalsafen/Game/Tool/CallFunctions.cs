@@ -394,6 +394,8 @@ namespace Com.Zalsafen.Game.Tool
                 DateTime lastTime = CommonUtils.DateParse(last);
                 calcfflineTime += (float)BaseData.nowServerDateTime.Subtract(lastTime).TotalMinutes;
                 UnityTools.SetPlayerPrefsFloat(cmOfflineMin + UserMgr.i.MyUserId, calcfflineTime);
+                // The break is counted offline up to now, so CmCheck adds no part of it online.
+                UnityTools.SetPlayerPrefsStr(cmLastTime + UserMgr.i.MyUserId, CommonUtils.GetFormatDate(BaseData.nowServerDateTime, "yyyy-MM-dd HH:mm:ss"));
             }
         }
 
@@ -438,7 +440,7 @@ namespace Com.Zalsafen.Game.Tool
             {
                 if (!alert300 || !once)
                 {
-                    TipMgr.i.Alert(LocalLang.ONLINE_MORE_1_HOUR, OnClickCMOK);
+                    TipMgr.i.Alert(LocalLang.ONLINE_MORE_5_HOUR, OnClickCMOK);
                 }
                 alert300 = true;
             }
@@ -455,7 +457,7 @@ namespace Com.Zalsafen.Game.Tool
                 // The 60-minute alert ignores once and shows only a single time per run.
                 if (!alert60)
                 {
-                    TipMgr.i.Alert(LocalLang.ONLINE_MORE_5_HOUR, OnClickCMOK);
+                    TipMgr.i.Alert(LocalLang.ONLINE_MORE_1_HOUR, OnClickCMOK);
                 }
                 alert60 = true;
             }
