@@ -113,9 +113,9 @@ public class GameObjectTweenAlpha : UITweener
     /// Start the tweening operation.
     /// </summary>
 
-    static public TweenAlpha Begin(GameObject go, float duration, float alpha)
+    static public GameObjectTweenAlpha Begin(GameObject go, float duration, float alpha)
     {
-        TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
+        GameObjectTweenAlpha comp = UITweener.Begin<GameObjectTweenAlpha>(go, duration);
         comp.from = comp.value;
         comp.to = alpha;
 

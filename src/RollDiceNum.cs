@@ -24,17 +24,19 @@ public class RollDiceNum : MonoBehaviour
 	}
     void Update()
     {
-        // Polled each frame; the callback fires once, then the state and callback are cleared so a
-        // later stop does not repeat it.
+        // Polled each frame; the state and callback are cleared before the callback fires once, so
+        // a later stop does not repeat it and a roll the callback starts keeps its own.
         if (bIsInRollState && !GetComponent<Animation>().isPlaying)
         {
             bIsInRollState = false;
-            if (playAnimCallFunc != null)
-            {
-                playAnimCallFunc(m_nSide);
-                m_nSide = 0;
-            }
+            CallFunc callFunc = playAnimCallFunc;
             playAnimCallFunc = null;
+            if (callFunc != null)
+            {
+                int nSide = m_nSide;
+                m_nSide = 0;
+                callFunc(nSide);
+            }
         }
     }
 

@@ -14,8 +14,8 @@ public class YxUIProgressBar : UIProgressBar
     {
         if (mFG != null)
         {
-            // This assumes the foreground is a UISprite; any other widget type makes sp null here.
-            UISprite sp = mFG as UISprite;
+            // The foreground may be any widget: a sprite, a texture...
+            UIWidget sp = mFG;
 
             // At zero the foreground sprite is hidden, since an empty fill can still draw a sliver
             // of sprite.

@@ -272,7 +272,7 @@ public class ToyTests : IDisposable
     }
 
     [Fact]
-    public void DiceRotatorFaderCursorAndTimedDestroyDoTheirWork()
+    public void DiceRotatorFaderBarCursorAndTimedDestroyDoTheirWork()
     {
         TestHelpers.StartGlobal(server);
         Engine.Step(0.05f);
@@ -289,14 +289,22 @@ public class ToyTests : IDisposable
         Assert.False(diceGo.activeSelf);
         // The dice's prefab draws its faces on m_Texture.
         dice.m_Texture.gameObject.AddComponent<MeshRenderer>();
+        // Told, it rolls again: the second roll tells its own face.
         object told = null;
-        dice.PlayAnim(3, side => told = side);
+        object toldAgain = null;
+        dice.PlayAnim(3, side =>
+        {
+            told = side;
+            dice.PlayAnim(5, again => toldAgain = again);
+        });
         Assert.True(diceGo.activeSelf);
         Assert.Equal(TravelConst.V_SIDE_3, dice.m_Texture.GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
         Engine.Run(0.2f);
         Assert.Null(told);
         Engine.Run(0.5f);
         Assert.Equal(3, told);
+        Engine.Run(0.6f);
+        Assert.Equal(5, toldAgain);
 
         // The rotator turns its object 3 degrees about z each physics step.
         GameObject wheel = new GameObject("wheel");
@@ -307,22 +315,28 @@ public class ToyTests : IDisposable
         }
         Assert.Equal(30f, wheel.transform.localEulerAngles.z, 3);
 
-        // The fader takes the alpha of every material below it from 1 to 0.
+        // The fader, begun for a second, takes the alpha of every material below it from 1 to 0.
         GameObject fader = new GameObject("fader");
         fader.AddComponent<MeshRenderer>();
         GameObject part = new GameObject("part");
         part.transform.parent = fader.transform;
         part.AddComponent<MeshRenderer>();
-        GameObjectTweenAlpha fade = fader.AddComponent<GameObjectTweenAlpha>();
-        fade.from = 1f;
-        fade.to = 0f;
-        fade.duration = 1f;
+        GameObjectTweenAlpha.Begin(fader, 1f, 0f);
+        GameObjectTweenAlpha fade = fader.GetComponent<GameObjectTweenAlpha>();
         Engine.Run(0.5f);
         Assert.InRange(part.GetComponent<Renderer>().material.color.a, 0.3f, 0.7f);
         Engine.Run(0.6f);
         Assert.Equal(0f, fader.GetComponent<Renderer>().material.color.a, 3);
         Assert.Equal(0f, part.GetComponent<Renderer>().material.color.a, 3);
         Assert.False(fade.enabled);
+
+        // A bar hides its foreground, here a texture, at zero and shows it above.
+        YxUIProgressBar bar = new GameObject("bar").AddComponent<YxUIProgressBar>();
+        bar.foregroundWidget = new GameObject("fill").AddComponent<UITexture>();
+        bar.value = 0f;
+        Assert.False(bar.foregroundWidget.gameObject.activeSelf);
+        bar.value = 0.5f;
+        Assert.True(bar.foregroundWidget.gameObject.activeSelf);
 
         // The cursor takes an object and follows the touch with it.
         GameObject cursorGo = new GameObject("cursor");
