@@ -26,13 +26,13 @@ public class SoundPlayerFactory
             players = new List<ISoundPlayer>();
         }
 
-        // There is no break, so the last idle player with a matching loop flag is chosen.
+        // There is no break, so the last idle player with a matching loop flag and type is chosen.
         for (int i = 0; i < players.Count; i++)
         {
             ISoundPlayer p = players[i];
             if (p.IsPlaying() == false)
             {
-                if (p.Loop != loop) { continue; }
+                if (p.Loop != loop || !(p is T)) { continue; }
                 player = p;
             }
         }

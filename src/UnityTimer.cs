@@ -79,7 +79,8 @@ public class UnityTimer : System.IDisposable
             m_state = TimerState.Stoped;
             if (m_behaviour != null)
             {
-                m_behaviour.StopCoroutine("UpdatePerFrame");
+                // The host runs only this timer's loop, which was not started by name.
+                m_behaviour.StopAllCoroutines();
             }
         }
     }
@@ -89,7 +90,7 @@ public class UnityTimer : System.IDisposable
     /// </summary>
     private IEnumerator UpdatePerFrame()
     {
-        // State is read only before each wait, so the loop ends at the first check after Stop.
+        // Stop ends the loop where it waits, so no tick comes after it.
         while (m_state == TimerState.Started)
         {
             // Elapsed receives the configured interval, not the measured time. For example, delta

@@ -131,12 +131,21 @@ public class StartTests : IDisposable
         Engine.Run(0.6f);
         Assert.False(once.IsPlaying());
         Assert.Equal(4, percents.Count);
-        // The tick already waited for comes once more after Stop, then no other.
+        // Stopped, it ticks no more; stopped and started again within an interval, it ticks once
+        // an interval.
         timer.Stop();
         Engine.Run(1f);
-        Assert.Equal(5, percents.Count);
-        Engine.Run(1f);
-        Assert.Equal(5, percents.Count);
+        Assert.Equal(4, percents.Count);
+        timer.Start();
+        Engine.Run(0.1f);
+        timer.Stop();
+        timer.Start();
+        Engine.Run(0.6f);
+        Assert.Equal(6, percents.Count);
+        timer.Stop();
+
+        // A player of another kind is not handed the idle one of this kind.
+        Assert.IsType<OtherPlayer>(SoundPlayerFactory.GetSoundPlayer<OtherPlayer>(false));
 
         // A looping clip plays on until it is stopped.
         AudioClipPlayer loop = SoundPlayerFactory.GetSoundPlayer<AudioClipPlayer>(true);
@@ -146,5 +155,15 @@ public class StartTests : IDisposable
         Assert.True(loop.IsPlaying());
         loop.Stop();
         Assert.False(loop.IsPlaying());
+    }
+
+    private class OtherPlayer : ISoundPlayer
+    {
+        public bool Loop { get; set; }
+
+        public bool IsPlaying()
+        {
+            return false;
+        }
     }
 }
