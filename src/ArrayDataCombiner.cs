@@ -17,6 +17,7 @@ public class ArrayDataCombiner
 
 	public int dataTotalLen;
 	private bool[] dataSetFlag;
+	private int[] partLen;
 	public int dataArrayLen;
 	/// <summary>
 	/// dataLen is stored but never checked against what arrives; arrayLen sets how many parts are
@@ -27,6 +28,7 @@ public class ArrayDataCombiner
 		dataArrayLen = arrayLen;
 		data = new float[0];		
 		dataSetFlag = new bool[arrayLen];
+		partLen = new int[arrayLen];
 	}
 
 	public bool IsIntegrity {
@@ -44,11 +46,18 @@ public class ArrayDataCombiner
 	
 	public bool SetDataPart(int index, float[] part){
 		dataSetFlag[index] = true;
-		// Parts are appended in arrival order, not placed by index, so parts that arrive out of
-		// order end up out of place. A part sent twice is appended twice.
-		float[] newData = new float[data.Length + part.Length];
-		Array.Copy(data, 0, newData, 0, data.Length);
-		Array.Copy(part, 0, newData, data.Length, part.Length);
+		// A part is placed after the parts of lower index that have arrived, so parts that arrive
+		// out of order still end up in index order. A part sent twice replaces itself.
+		int at = 0;
+		for (int i = 0; i < index; i++) {
+			at += partLen[i];
+		}
+		int oldLen = partLen[index];
+		partLen[index] = part.Length;
+		float[] newData = new float[data.Length - oldLen + part.Length];
+		Array.Copy(data, 0, newData, 0, at);
+		Array.Copy(part, 0, newData, at, part.Length);
+		Array.Copy(data, at + oldLen, newData, at + part.Length, data.Length - at - oldLen);
 		data = newData;
 		
 		return IsIntegrity;

@@ -109,6 +109,17 @@ public class ChatFrdFileTests : IDisposable
     }
 
     [Fact]
+    public void DataPartsAreCombinedInIndexOrder()
+    {
+        // Part 1, part 0, then part 1 again: the data holds part 0 then part 1, once each.
+        ArrayDataCombiner combiner = new ArrayDataCombiner(4, 2);
+        Assert.False(combiner.SetDataPart(1, new[] { 3f, 4f }));
+        Assert.True(combiner.SetDataPart(0, new[] { 1f, 2f }));
+        Assert.True(combiner.SetDataPart(1, new[] { 3f, 4f }));
+        Assert.Equal(new[] { 1f, 2f, 3f, 4f }, combiner.Data);
+    }
+
+    [Fact]
     public void FriendListLoadsAddingAndVisitingSendTheirRequestsAndTheLocationIsTheLastOne()
     {
         TestHelpers.EnterGame(server);
