@@ -170,7 +170,7 @@ public class AudioClipPlayer : IDisposable, ISoundPlayer
         }
 
         else
-            throw new SoundPlayerIsNotPlayingException();
+            throw new SoundPlayerIsPlayingException();
     }
 
     public void Stop()
@@ -236,11 +236,11 @@ public class AudioClipPlayer : IDisposable, ISoundPlayer
         {
             if (Diposing)
             {
+                // Destroying the root also removes the child source and the UnityMono, which ends
+                // any pending end-of-play coroutine. The finalizer's thread may not destroy it.
+                UnityEngine.Object.Destroy(m_player_obj);
             }
             m_mono = null;
-            // Destroying the root also removes the child source and the UnityMono, which ends any
-            // pending end-of-play coroutine.
-            UnityEngine.Object.Destroy(m_player_obj);
             m_source = null;
             m_clip = null;
         }

@@ -37,6 +37,7 @@ namespace Com.Zalsafen.Common.Net
 
 		private SmartFox _smartFox = null;
 		private ISFSObject pingPongParam;
+		private System.Timers.Timer pingPongTimer;
 		YxClient client;
 		/// <summary>
 		/// Reading this property creates and wires the SmartFox instance on first use.
@@ -81,9 +82,13 @@ namespace Com.Zalsafen.Common.Net
 			pingPongParam = new SFSObject ();
 			pingPongParam.PutByte ("p", (byte)1);
 
-			// A new 30 s repeating timer is created on every Start call; it fires on a thread-pool
-			// thread, not Unity's main thread.
+			// A new 30 s repeating timer is created on every Start call, in place of the last one;
+			// it fires on a thread-pool thread, not Unity's main thread.
+			if ( pingPongTimer != null ) {
+				pingPongTimer.Dispose();
+			}
 			System.Timers.Timer t = new System.Timers.Timer ();
+			pingPongTimer = t;
 			t.Interval = 30000;
 			t.Elapsed +=  new System.Timers.ElapsedEventHandler( HandlePingPongTimerElapsed );
 			t.Enabled = true;

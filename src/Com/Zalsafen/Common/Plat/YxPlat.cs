@@ -217,7 +217,8 @@ namespace Com.Zalsafen.Common.Plat
                     DebugTool.LogError("Unable to determine device location");
                     yield break;
                 }
-                else
+                // Still initializing when the wait ran out: no location to give.
+                else if (Input.location.status != LocationServiceStatus.Initializing)
                 {
                     DebugTool.Log("[YxPlat.GetLastLocation] SystemInfo.supportsLocationService :maxWait: ", maxWait, ", state:", Input.location.status);
                     lastLocationCallback(Input.location.lastData, param);
