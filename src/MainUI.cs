@@ -205,6 +205,7 @@ public class MainUI : YxBaseUI
     public Vector3 vHunliPos;
     public Vector3 vDoubleExpPos;
     bool isDoubleExp = false;
+    bool isHunli = false;
     #endregion
 
     #region [...] 变量
@@ -439,12 +440,7 @@ public class MainUI : YxBaseUI
         {
             DoubleExp(true);
             System.TimeSpan ts = UserMgr.i.MyUserData.doubleExpEndTime.Subtract(BaseData.nowServerDateTime);
-            System.Timers.Timer tm = new System.Timers.Timer(ts.TotalSeconds);
-            tm.Elapsed += (object sender, System.Timers.ElapsedEventArgs e) =>
-            {
-                tm.Close();
-                DoubleExp(false);
-            };
+            Invoke("DoubleExpEnd", (float)ts.TotalSeconds);
         }
         else
         {
@@ -454,12 +450,7 @@ public class MainUI : YxBaseUI
         {
             CareRobot(true);
             System.TimeSpan ts = UserMgr.i.MyUserData.careRobotEndTime.Subtract(BaseData.nowServerDateTime);
-            System.Timers.Timer tm = new System.Timers.Timer(ts.TotalSeconds);
-            tm.Elapsed += (object sender, System.Timers.ElapsedEventArgs e) =>
-            {
-                tm.Close();
-                CareRobot(false);
-            };
+            Invoke("CareRobotEnd", (float)ts.TotalSeconds);
         }
         else
         {
@@ -468,12 +459,7 @@ public class MainUI : YxBaseUI
         if (UserMgr.i.MyUserData.guardRobotEndTime > BaseData.nowServerDateTime)
         {
             GuardRobot(true);
-            System.Timers.Timer tm = new System.Timers.Timer(UserMgr.i.MyUserData.guardRobotEndTime.Subtract(BaseData.nowServerDateTime).TotalSeconds);
-            tm.Elapsed += (object sender, System.Timers.ElapsedEventArgs e) =>
-            {
-                tm.Close();
-                GuardRobot(false);
-            };
+            Invoke("GuardRobotEnd", (float)UserMgr.i.MyUserData.guardRobotEndTime.Subtract(BaseData.nowServerDateTime).TotalSeconds);
         }
         else
         {
@@ -502,12 +488,8 @@ public class MainUI : YxBaseUI
         {
             CareRobot(true);
             System.TimeSpan ts = UserMgr.i.MyUserData.careRobotEndTime.Subtract(BaseData.nowServerDateTime);
-            System.Timers.Timer tm = new System.Timers.Timer(ts.TotalSeconds);
-            tm.Elapsed += (object sender, System.Timers.ElapsedEventArgs e) =>
-            {
-                tm.Close();
-                CareRobot(false);
-            };
+            CancelInvoke("CareRobotEnd");
+            Invoke("CareRobotEnd", (float)ts.TotalSeconds);
         }
         else
         {
@@ -516,17 +498,31 @@ public class MainUI : YxBaseUI
         if (UserMgr.i.MyUserData.guardRobotEndTime > BaseData.nowServerDateTime)
         {
             GuardRobot(true);
-            System.Timers.Timer tm = new System.Timers.Timer(UserMgr.i.MyUserData.guardRobotEndTime.Subtract(BaseData.nowServerDateTime).TotalSeconds);
-            tm.Elapsed += (object sender, System.Timers.ElapsedEventArgs e) =>
-            {
-                tm.Close();
-                GuardRobot(false);
-            };
+            CancelInvoke("GuardRobotEnd");
+            Invoke("GuardRobotEnd", (float)UserMgr.i.MyUserData.guardRobotEndTime.Subtract(BaseData.nowServerDateTime).TotalSeconds);
         }
         else
         {
             GuardRobot(false);
         }
+    }
+
+    /// <summary>
+    /// The ends of the buff and the robots, on the frame loop (Invoke) when their end times come.
+    /// </summary>
+    private void DoubleExpEnd()
+    {
+        DoubleExp(false);
+    }
+
+    private void CareRobotEnd()
+    {
+        CareRobot(false);
+    }
+
+    private void GuardRobotEnd()
+    {
+        GuardRobot(false);
     }
 
     private void OnEnable()
@@ -608,6 +604,7 @@ public class MainUI : YxBaseUI
 
     public void Hunli(bool on)
     {
+        isHunli = on;
         mBtnHunli.transform.parent.gameObject.SetActive(on);
         mBtnHunli.transform.gameObject.SetActive(on);
 
@@ -692,7 +689,7 @@ public class MainUI : YxBaseUI
 
     public void GuardRobot(bool on)
     {
-        mBtnWeiyang.SetActive(true);
+        mBtnShouhu.SetActive(true);
         if (on)
         {
             UIButton robot = mBtnShouhu.GetComponent<UIButton>();
@@ -1195,10 +1192,11 @@ public class MainUI : YxBaseUI
         taskBtn.gameObject.SetActive(true);
 
         mBtnAudio.SetActive(bShow);
-        mBtnHunli.SetActive(bShow);
+        // The buff icons come back only for the buffs that are on.
+        mBtnHunli.SetActive(bShow && isHunli);
         mBtnWeiyang.SetActive(bShow);
         mBtnShouhu.SetActive(bShow);
-        mBtnDoubleExp.SetActive(bShow);
+        mBtnDoubleExp.SetActive(bShow && isDoubleExp);
         mBtnOption.SetActive(bShow);
         buffNode.SetActive(bShow);
         // The market button needs both the visible state and a market platform.

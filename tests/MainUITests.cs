@@ -1,4 +1,5 @@
 using System;
+using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Manager;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
@@ -63,5 +64,44 @@ public class MainUITests : IDisposable
         Assert.Equal("20", main.userUI.lblBindBone.text);
         Engine.Step(0.05f);
         Assert.Equal(string.Format(LocalLang.GET_SOME_ITEM, 100, LocalLang.GOLD), TipMgr.i.curTip.content);
+    }
+
+    [Fact]
+    public void TheDoubleExperienceAndTheRobotsGoOffWhenTheirTimeIsUp()
+    {
+        TestHelpers.StartGlobal(server);
+        Assert.True(TestHelpers.RunUntil(() => UIParent.GetUI<LoginUI>() != null, 10));
+        TestHelpers.PointAt(server);
+        UserData earlier = UserMgr.i.MyUserData;
+        LoginUI login = UIParent.GetUI<LoginUI>();
+        login.OnClickBtnExist();
+        login.inputAccount.value = "u10001";
+        login.inputPWD.value = "p10001";
+        login.OnClickBtnLogin();
+        // The user record has come before the main screen starts: the double experience and both
+        // robots are on for a minute more.
+        Assert.True(TestHelpers.RunUntil(() => UserMgr.i.MyUserData != earlier, 15));
+        UserData me = UserMgr.i.MyUserData;
+        me.doubleExpEndTime = me.careRobotEndTime = me.guardRobotEndTime = BaseData.nowServerDateTime.AddSeconds(60);
+        Assert.True(TestHelpers.RunUntil(() => MainUI.i != null && GameBridge.yxClient.IsEnterGame, 15));
+        MainUI main = MainUI.i;
+        UIButton care = main.mBtnWeiyang.GetComponent<UIButton>();
+        UIButton guard = main.mBtnShouhu.GetComponent<UIButton>();
+        Assert.True(main.mBtnDoubleExp.activeSelf);
+        Assert.Equal("31", care.normalSprite);
+        Assert.Equal("30", guard.normalSprite);
+        Engine.Run(61f);
+        Assert.False(main.mBtnDoubleExp.activeSelf);
+        Assert.Equal("31_1", care.normalSprite);
+        Assert.Equal("30_1", guard.normalSprite);
+
+        // The robots bought again (their refresh): on, and off once the new time is up.
+        me.careRobotEndTime = me.guardRobotEndTime = BaseData.nowServerDateTime.AddSeconds(2);
+        main.FreshRobotUI();
+        Assert.Equal("31", care.normalSprite);
+        Assert.Equal("30", guard.normalSprite);
+        Engine.Run(2.5f);
+        Assert.Equal("31_1", care.normalSprite);
+        Assert.Equal("30_1", guard.normalSprite);
     }
 }
