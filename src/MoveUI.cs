@@ -89,6 +89,7 @@ public class MoveUI : YxBaseUI
         if (!gMoveSucess)
         {
             gReleaseFlag = false;
+            gMoveSucess = true;
             curSelectDirection = MoveDirection.None;
             return;
         }

@@ -988,7 +988,7 @@ public class PaintItemSrc : ItemBaseFG
         get{return this.petAI !=null;}
     }
 
-    void Destroy(){
+    void OnDestroy(){
         // A pet still on the swing is told to stop playing in the yard.
         if (data.sId=="42c01001") {//秋千
             if (IsUsed) {

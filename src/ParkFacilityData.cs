@@ -133,7 +133,8 @@ public class ParkFacilityCfg
     }
 
     /// <summary>
-    /// The scan returns the first name containing key. With several matches, Dictionary enumeration
+    /// A name equal to key gives its facility; otherwise the scan returns the first name containing
+    /// key. With several matches, Dictionary enumeration
     /// order decides which one. A null key throws.
     /// </summary>
     public ParkFacilityData GetFacilityDataByKeyword(string key)
@@ -153,6 +154,10 @@ public class ParkFacilityCfg
                     return nameTable[curName];
                 }
             }
+        }
+        else
+        {
+            return nameTable[key];
         }
         return null;
     }

@@ -69,6 +69,17 @@ public class PlaceTests : IDisposable
 
         // The right arrow moves it 10; the turning controls turn it 45 degrees; it is committed.
         moveUI.SendMessage("OnClickFunc", moveUI.transform.Find("right").gameObject);
+        // Held, the up arrow moves it to the room's far edge, where a step fails; the click that
+        // ends the hold and the next tap are passed over, then the arrows move it again.
+        GameObject up = moveUI.transform.Find("up").gameObject;
+        moveUI.SendMessage("OnPressFunc", up);
+        Engine.Run(15f);
+        moveUI.SendMessage("OnReleaseFunc", up);
+        moveUI.SendMessage("OnClickFunc", up);
+        Assert.Equal(250f, paint.transform.localPosition.z, 3);
+        moveUI.SendMessage("OnClickFunc", moveUI.transform.Find("down").gameObject);
+        moveUI.SendMessage("OnClickFunc", moveUI.transform.Find("down").gameObject);
+        Assert.Equal(240f, paint.transform.localPosition.z, 3);
         paintUI.SendMessage("OnClickRotate");
         RotateUI rotateUI = paintUI.GetComponentInChildren<RotateUI>(true);
         rotateUI.SendMessage("OnClickFunc", rotateUI.transform.Find("right").gameObject);
@@ -158,6 +169,13 @@ public class PlaceTests : IDisposable
         FingerGestures.Tap(canoe.gameObject);
         Assert.True(pet.IsPlayInYard);
         Assert.True(TestHelpers.RunUntil(() => !pet.IsPlayInYard, 30));
+
+        // The swing taken away while the pet goes to it: the pet plays no more.
+        FingerGestures.Tap(swing.gameObject);
+        Assert.True(pet.IsPlayInYard);
+        UnityEngine.Object.Destroy(swing.gameObject);
+        Engine.Step(0.05f);
+        Assert.False(pet.IsPlayInYard);
     }
 
     [Fact]
@@ -289,6 +307,7 @@ public class PlaceTests : IDisposable
         Assert.Equal(20, ParkLobbyHousePrototypeTable.i.GetPrototype(3).maxNumberNoneVip);
         Assert.Equal(typeof(ParkFacilityJumpAI), ParkFacilityCfg.i.GetType(ParkFacilityCfg.i.GetFacilityData("trampoline")));
         Assert.Equal(3, ParkFacilityCfg.i.GetFacilityDataByKeyword("seesa").emotion);
+        Assert.Same(ParkFacilityCfg.i.GetFacilityData("trampoline"), ParkFacilityCfg.i.GetFacilityDataByKeyword("trampoline"));
         Assert.Equal(3, TravelMgr.i.MapPositions.Count);
         Assert.Equal(2, TravelMgr.i.GetCombineItems("60500001")[0].nNeedCount);
         Assert.Equal(5, TravelMgr.i.GetMarkEvent(2).payNum);
