@@ -151,7 +151,7 @@ public class ItemShaker : IDisposable
 		}
 		else if (m_dampType == ShakeDampingType.SDT_POW) 
 		{
-			m_fAngle =  Mathf.Pow(2f, -1);
+			m_fAngle = m_fAngle * Mathf.Pow(2f, -1);
 		}
 	}
 

@@ -31,11 +31,11 @@ public class MsgViewDialog:YxBaseUI
 		this.msgBoradData = msgBoradData;
 		GameTool.SetActive (gameObject,true);
 
-		// The blacklist button shows only in your own room and only when the author is already on
-		// the blacklist.
+		// The blacklist button shows only in your own room and only when the author is not on the
+		// blacklist yet.
 		if(UserMgr.i.IsMyRoom)
 		{
-			GameTool.SetActive(btnBlacked,FrdMgr.i.ContainsBlack(msgBoradData.userData.userId));
+			GameTool.SetActive(btnBlacked,!FrdMgr.i.ContainsBlack(msgBoradData.userData.userId));
 		}
 		else
 		{

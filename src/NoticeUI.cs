@@ -194,15 +194,16 @@ public class NoticeUI : YxBaseUI
         StartCoroutine(WaitToCloseCur());
     }
     /// <summary>
-    /// While the tween runs or reverses, this only waits a frame and never retries the close.
+    /// While the tween plays forward, this waits frame by frame, then closes; a notice already
+    /// reversing is left to close.
     /// </summary>
     IEnumerator WaitToCloseCur()
     {
-        if (playTween.enabled || isReverse)
+        while (playTween.enabled && !isReverse)
         {
             yield return new WaitForEndOfFrame();
         }
-        else
+        if (!isReverse)
         {
             yield return new WaitForSeconds(0.5f);
             OnClose();

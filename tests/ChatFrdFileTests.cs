@@ -126,6 +126,8 @@ public class ChatFrdFileTests : IDisposable
         Assert.True(TestHelpers.RunUntil(() => NewsAndBoradUI.i.boradWrap.ItemList.Count == 2, 5));
         NewsAndBoradUI.i.OpenMsgView((MsgBoradData)NewsAndBoradUI.i.boradWrap.ItemList[0]);
         MsgViewDialog dialog = NewsAndBoradUI.i.msgViewDialog;
+        // Its writer is not on the blacklist: the button to put them there shows.
+        Assert.True(dialog.btnBlacked.activeSelf);
         dialog.OnClickAddFrd();
         Assert.True(TestHelpers.RunUntil(() => FrdMgr.i.ContainsFrd(10004), 10));
         dialog.OnVisit();

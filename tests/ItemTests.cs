@@ -285,6 +285,15 @@ public class ItemTests : IDisposable
         Assert.Equal(20, swing.Max());
         Assert.Equal(-16, swing.Min());
         Assert.Equal(ItemShaker.ShakerState.Stoped, shaker.State);
+        // Power damping halves the limit each swing: 20, then 10.
+        shaker = new ItemShaker(20, 2, 0, 80, ItemShaker.ShakeDampingType.SDT_POW);
+        shaker.Start();
+        swing.Clear();
+        for (int frame = 0; frame < 100 && shaker.State == ItemShaker.ShakerState.Started; frame++)
+        {
+            swing.Add(shaker.GetCurShakeAngle(0.05f));
+        }
+        Assert.Equal(-10, swing.Min());
     }
 
     [Fact]

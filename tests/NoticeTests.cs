@@ -40,5 +40,14 @@ public class NoticeTests : IDisposable
         Engine.Run(6f);
         Assert.False(ui.playTween.enabled);
         Assert.Equal(0f, ui.playTween.tweenFactor);
+
+        // A lasting notice told to finish while it still slides in closes once in; the next comes.
+        NoticeUI.INoteForever("lasting");
+        NoticeUI.INote("third");
+        Engine.Step(0.05f);
+        Assert.Equal("lasting", ui.labText.text);
+        ui.FinishCur();
+        Engine.Run(6f);
+        Assert.Equal("third", ui.labText.text);
     }
 }
