@@ -39,7 +39,7 @@ public class HouseCamera : BaseCam
 		initX = base.transform.position.x;
 		initY = base.transform.position.y;
 		Init();
-		if (GameBridge.yxClient.IsEnterGame)
+		if (GameBridge.yxClient != null && GameBridge.yxClient.IsEnterGame)
 		{
 			SwitchMusic(Location.Lobby);
 		}

@@ -19,10 +19,10 @@ public class PaintUI : YxBaseUI
 
     void Start()
     {
-    	// Assumes a selected item exists here, unlike OnEnable and OnDestroy, which check for
-    	// null.
+    	// With no item selected there is nothing to take the find coin from, as in OnEnable and
+    	// OnDestroy.
     	BagItem item=GameHelper.GetPaintMgr().GetCurSelectItem();
-    	if(!item.PaintIsInFind)
+    	if(item != null && !item.PaintIsInFind)
     	{
     		GameHelper.GetPaintMgr().RemoveCurTfFindCoin();
     	}

@@ -99,9 +99,8 @@ public class SelfInfoUI : YxBaseUI
         {
             doorNum.text = userData.nPlate.ToString();
         }
-        // The count always comes from the local player's pets, even when another player's profile
-        // is shown.
-        lbAdoptNum.text = UserMgr.i.MyUserData.GetAllMyPetDatas(false, true).Count + "/" + UserMgr.i.MyUserData.maxAdoptNumber;
+        // The count comes from the pets of the player shown, as the list below does.
+        lbAdoptNum.text = userData.GetAllMyPetDatas(false, true).Count + "/" + userData.maxAdoptNumber;
         sexChange.Init(userData.m_nGender.ToString());
         sign.Init(userData.m_nSign);
         nickName.Init(LocalLang.NICK_NAME + "：", userData.m_NickName);

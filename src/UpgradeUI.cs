@@ -15,6 +15,18 @@ public class UpgradeItem {
     public int num;
     //任意附加字符串
     public string strTxt = String.Empty;
+
+    /// <summary>
+    /// The same type, reward, count and text are the same notice (the queue's Contains).
+    /// </summary>
+    public override bool Equals(object obj) {
+        UpgradeItem other = obj as UpgradeItem;
+        return other != null && eType == other.eType && item == other.item && num == other.num && strTxt == other.strTxt;
+    }
+
+    public override int GetHashCode() {
+        return (int)eType ^ num;
+    }
 }
 
 public class UserUpgradeUI : YxBaseUI {
@@ -232,9 +244,11 @@ public class UserUpgradeUI : YxBaseUI {
         GameTool.SetBtnText(prize_shareBtn.gameObject, LocalLang.SHARE);
 
         // The icon loads from "icon/" plus the iconId and is only requested when the notice
-        // carries an item.
+        // carries an item; without one the last notice's icon is cleared.
         if (m_updItem != null && m_updItem.item != null) {
             UnityTools.GetRes<Texture>("icon/" + m_updItem.item.iconId, m_updItem.item.iconId, UnityTools.TextureCallBack, this.prizeIcon, true);
+        } else {
+            this.prizeIcon.mainTexture = null;
         }
     }
 
@@ -249,6 +263,10 @@ public class UserUpgradeUI : YxBaseUI {
         if (m_updItem != null && m_updItem.item != null)
         {
             UnityTools.GetRes<Texture>("icon/" + m_updItem.item.iconId, m_updItem.item.iconId, UnityTools.TextureCallBack, this.prizeIcon, true);
+        }
+        else
+        {
+            this.prizeIcon.mainTexture = null;
         }
     }
 }

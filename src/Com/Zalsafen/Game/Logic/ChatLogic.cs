@@ -51,7 +51,7 @@ namespace Com.Zalsafen.Game.Logic
             ChatDto dto = tmpBaseDto.ParseDto<ChatDto>();
             dto.msg = "file";
             dto.cmd = "1";
-            dto.recordId = gIdx++;
+            dto.recordId = Interlocked.Increment(ref gIdx) - 1;
             dto.totalSendCount = 1;
 
             for (int i = 0; i < dto.recordList.Count; i++)
@@ -97,14 +97,14 @@ namespace Com.Zalsafen.Game.Logic
             // data.
             SimpleFileMgr.i.Close(fileKey);
 
+            // dto.file is set before the upload is queued, so UploadRecodeEnd sends this same
+            // ChatDto through paramObj with it.
+            dto.file = fileDto.file;
+
             client.DispatchToMainThread(param =>
             {
                 GameTool.UploadFile("file_key", SimpleFileMgr.i.GetFile(fileKey), fileDto);
             }, null);
-
-            // dto.file is set after the upload is queued. UploadRecodeEnd then sends this same
-            // ChatDto through paramObj.
-            dto.file = fileDto.file;
         }
 
         private void UploadRecodeEnd(BaseDto dto)
