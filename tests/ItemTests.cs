@@ -179,6 +179,37 @@ public class ItemTests : IDisposable
     }
 
     [Fact]
+    public void AnItemUseChangesThePetOnlyWhenTheServerTakesItEvenWithThePetOutOfTheScene()
+    {
+        TestHelpers.EnterGame(server);
+        PetData pet = UserMgr.i.MyUserData.GetAllMyPetDatas(false, false).First(p => p.m_PetId == 20001);
+        UserMgr.i.MyUserData.CurSelPetData = pet;
+        UIParent.GetUI<MenuUI>().OnClickBag();
+        Engine.Step(0.05f);
+        ItemCells(BagUI.i).First(c => c.mData.sId == "20800001").OnClickItem();
+
+        // The request fails (nothing listens where it goes): the pet is as it was.
+        int failed = 0;
+        GameBridge.yxClient.AddEventListener(Com.Zalsafen.Common.Enum.YxEventType.NET_ENABLE, p => failed++);
+        GameServer.Server dead = GameServer.Server.Start(0);
+        dead.Stop();
+        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        BagUI.i.OnClickUse();
+        Assert.True(TestHelpers.RunUntil(() => failed == 1, 5));
+        Assert.Equal(20, pet.m_eat.mValue);
+        Assert.Equal(40, pet.m_health.mValue);
+
+        // The pets have left the scene (as the family storage's save takes them out): the pill
+        // fills the pet's data all the same.
+        TestHelpers.PointAt(server);
+        PetAICtrl.i.DestroyAllMyPets();
+        BagUI.i.OnClickUse();
+        Assert.True(TestHelpers.RunUntil(() => pet.m_health.mValue == 100, 5));
+        TestHelpers.RunUntil(() => false, 0.5f);
+        Assert.False(Logged("Object reference not set"));
+    }
+
+    [Fact]
     public void ShopListsItsItemsBuysWithGoldRefusesWithoutAndSendsCashToThePay()
     {
         TestHelpers.EnterGame(server);

@@ -84,9 +84,8 @@ namespace Com.Zalsafen.Game.Logic
                     // than requiredItem.
                     if (requiredItem != null)
                     {
-                        // The first found item is only added when i is 0. If entry 0 is missing,
-                        // the next found item gets a leading "_".
-                        if (i == 0)
+                        // The first found item starts the lists; the later ones follow a "_".
+                        if (requiredItemId == string.Empty)
                         {
                             requiredItemId += requiredItem.sId;
                             requiredIndex += requiredItem.idx;
@@ -113,9 +112,12 @@ namespace Com.Zalsafen.Game.Logic
 
         private void UseDisposableBagItemCallBack(BaseDto baseDto)
         {
+            // A failed reply used nothing: the pet stays as it was.
+            if (!baseDto.IsSuccess)
+            {
+                return;
+            }
             BagDto tempDto = baseDto.ParseDto<BagDto>();
-            // The callback does not check IsSuccess, so local pet state changes even on a failed
-            // reply.
             object[] param = tempDto.uiCallbackParam as object[];
             BagItem item = param[0] as BagItem;
             PetData pet = param[1] as PetData;
@@ -147,7 +149,12 @@ namespace Com.Zalsafen.Game.Logic
                         pet.m_health.mValue = 100;
 
                         NoticeUI.INote(LocalLang.STATE_HAVE_BE_FULL);
+                        // A pet with no bound AI is only updated in data.
                         NNPetAI petAi = PetAICtrl.i.GetBind(pet.PetKey);
+                        if (petAi == null)
+                        {
+                            break;
+                        }
                         petAi.ResetChkStateTime();
                         petAi.CheckState();
 
@@ -197,6 +204,10 @@ namespace Com.Zalsafen.Game.Logic
                             int petId = pet.m_PetId;
                             string petKey = PetDataMgr.i.GetPetData(petId).PetKey;
                             NNPetAI petAI = PetAICtrl.i.GetBind(petKey);
+                            if (petAI == null)
+                            {
+                                break;
+                            }
                             Transform tfCoin = petAI.transform;
 
                             petAI.ResetChkStateTime();
@@ -514,20 +525,18 @@ namespace Com.Zalsafen.Game.Logic
             BagItemAttr param1 = paramArr[1] as BagItemAttr;
             if (param1 != null)
             {
-                // If the item no longer matches the reply's id and idx, it is looked up again.
-                // SetData on the attr panel runs only when it still doesn't match after that
-                // lookup.
+                // If the item no longer matches the reply's id and idx, it is looked up again;
+                // the attr panel then shows the repaired item, when the bag still holds it.
                 if (item.sId != dto.itemId || item.idx != dto.idx)
                 {
                     item = BagMgr.i.GetItemByItemIdIdx(dto.itemId, dto.idx);
                 }
-                if (item.sId != dto.itemId || item.idx != dto.idx)
+                if (item == null)
                 {
-                    param1.SetData(item);
+                    return;
                 }
+                param1.SetData(item);
             }
-            // item may be null after the lookup, yet GetPaintItemTransform and isExpire are used
-            // before the null check below.
             Transform paintItemTransform = PaintMgr.i.GetPaintItemTransform(item);
             PaintMgr.i.SetExpire(paintItemTransform, item.isExpire);
 
