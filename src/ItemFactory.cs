@@ -113,6 +113,11 @@ public class ItemFactory
         Vector3 worldPos = (Vector3)param3[2];
         CreateItemCallDelegate createCall = param3[3] as CreateItemCallDelegate;
         object param4 = param3[4];
+        // A model that failed to load builds nothing.
+        if (go == null)
+        {
+            return;
+        }
         ItemBase ibase = AddCompnent(item, go);
         ibase.mData = item;
         ibase.Init();
@@ -171,7 +176,7 @@ public class ItemFactory
         if (isError) return null;
         string fbxPath = GameTool.GetFbxPathByItemId(sitem.sId);
         GameObject go = Com.Zalsafen.Common.Tool.UnityTools.GetResources<GameObject>(fbxPath, true);
-        if (go.GetComponent<Renderer>() != null)
+        if (go != null && go.GetComponent<Renderer>() != null)
         {
             string TexPath = GameTool.GetTexturePathByItemId(sitem.sId);
             go.GetComponent<Renderer>().material.mainTexture = Com.Zalsafen.Common.Tool.UnityTools.GetResources<Texture>(TexPath, true);
