@@ -113,6 +113,9 @@ public class FamilyUpgradeItem : YxBaseUI
         base.FreshUI(dto);
         if (!dto.IsSuccess)
         {
+            // The upgrade did not happen: the costs deducted for it are given back.
+            infoData.donateMoney += toLevel.money;
+            infoData.liveness += toLevel.liveness;
             return;
         }
 
@@ -129,7 +132,7 @@ public class FamilyUpgradeItem : YxBaseUI
 
     /// <summary>
     /// Runs only when the confirm dialog is accepted. Both costs are deducted from the cached data
-    /// before the request, which carries the current level.
+    /// before the request, which carries the current level; FreshUI gives them back on failure.
     /// </summary>
     private void CallBackUpgrade(object param)
     {

@@ -113,6 +113,8 @@ public class FamilyUpgradeStorageItem : YxBaseUI
         base.FreshUI(dto);
         if (!dto.IsSuccess)
         {
+            // The upgrade did not happen: the funds deducted for it are given back.
+            infoData.donateMoney += toLevel.money;
             return;
         }
 
@@ -130,7 +132,8 @@ public class FamilyUpgradeStorageItem : YxBaseUI
 
     private void CallBackUpgrade(object param)
     {
-        // Only funds are deducted locally. The request carries the current storage level.
+        // Only funds are deducted locally (FreshUI gives them back on failure). The request
+        // carries the current storage level.
         infoData.donateMoney -= toLevel.money;
         var dto = GameTool.GetDto<FamilyDto>();
         dto.familyId = FamilyMgr.i.GetMyFamilyInfoData().id;

@@ -162,6 +162,16 @@ public class FamilyTests : IDisposable
         FamilyUpgradeStorageItem storage = profile.upgradeUI.upgradeStorageItem;
         Assert.Equal("1000", family.lbMoney.text);
 
+        // The requests fail (nothing listens where they go): the funds and liveness stay.
+        GameServer.Server dead = GameServer.Server.Start(0);
+        dead.Stop();
+        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        family.OnClickBtn(family.btnUpgrade);
+        Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_UPGRADE, 1000, 100)));
+        Assert.True(TestHelpers.RunUntil(() => info.donateMoney == 2000 && info.liveness == 200, 5));
+        Assert.Equal("1", family.lbLv.text);
+        TestHelpers.PointAt(server);
+
         family.OnClickBtn(family.btnUpgrade);
         Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_UPGRADE, 1000, 100)));
         Assert.True(TestHelpers.AnswerTip(LocalLang.VIP.VIP_UPD_SUCCESS));
@@ -171,6 +181,11 @@ public class FamilyTests : IDisposable
         family.OnClickBtn(family.btnUpgrade);
         Assert.True(TestHelpers.AnswerTip(LocalLang.LACK_CONDITION));
 
+        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        storage.OnClickBtn(storage.btnUpgrade);
+        Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_UPGRADE_STORAGE, 500)));
+        Assert.True(TestHelpers.RunUntil(() => info.donateMoney == 1000, 5));
+        TestHelpers.PointAt(server);
         storage.OnClickBtn(storage.btnUpgrade);
         Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_UPGRADE_STORAGE, 500)));
         Assert.True(TestHelpers.AnswerTip(LocalLang.VIP.VIP_UPD_SUCCESS));
