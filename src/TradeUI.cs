@@ -559,8 +559,8 @@ public class TradeUI : YxBaseUI
             return;
         }
 
-        // int.Parse throws on non-numeric or overflowing text; only the empty string is guarded.
-        int page = int.Parse(jumpInput.value);
+        // Text that is no page number reads as 0, which goes to the first page.
+        int page = CommonUtils.ParseInt(jumpInput.value);
 
         tradeLogic.JumpToPage(page);
 
@@ -982,6 +982,7 @@ public class TradeUI : YxBaseUI
     private void ResetAddItemPanel()
     {
         priceType = (int)ResourceTypeEnums.COIN;
+        lblPriceType.text = LocalLang.GOLD;
         textTime.text = LocalLang.TRADE.TRADE_TIME;
         textPrice.text = LocalLang.TRADE.TRADE_PRICE;
         textFee.text = LocalLang.TRADE.TRADE_FEE;
@@ -1487,16 +1488,14 @@ public class TradeUI : YxBaseUI
         dto.pwd = setPwdInput.value;
         dto.uiCallback = SetPwdCallback;
         GetLogic<UserLogic>().SendSetTradePwd(dto);
-
-        // The local hash is updated as soon as the request is sent, before SetPwdCallback reports
-        // the result, so a failed request still leaves the new hash stored.
-        UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(dto.pwd);
     }
 
     private void SetPwdCallback(BaseDto dto)
     {
         if (dto.IsSuccess)
         {
+            // The local hash follows the server's only once it has taken the password.
+            UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(((UserDto)dto).pwd);
             GameTool.SetActive(false, setPwdPanel);
             TipMgr.i.Alert(LocalLang.SET_SUCCESS);
         }
@@ -1533,14 +1532,13 @@ public class TradeUI : YxBaseUI
         dto.pwd = chgPwdNewInput.value;
         dto.uiCallback = ChgPwdCallback;
         GetLogic<UserLogic>().SendChgTradePwd(dto);
-
-        UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(dto.pwd);
     }
 
     private void ChgPwdCallback(BaseDto dto)
     {
         if (dto.IsSuccess)
         {
+            UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(((UserDto)dto).pwd);
             GameTool.SetActive(false, chgPwdPanel);
             TipMgr.i.Alert(LocalLang.MODIFY_SUCC);
         }
