@@ -69,7 +69,7 @@ public class CommonActivityMgr
             XmlNode xn = (XmlNode)XMLFactory.ParseXML(value);
             // Each child element becomes one entry; attributes not named in the switch are ignored
             // and missing ones keep the field defaults.
-            foreach (XmlNode chd in xn.ChildNodes)
+            foreach (XmlNode chd in XMLFactory.Elements(xn.ChildNodes))
             {
                 CommonActivityData data = new CommonActivityData();
                 foreach (XmlAttribute attr in chd.Attributes)

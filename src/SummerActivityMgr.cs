@@ -76,7 +76,7 @@ public class SummerActivityMgr
 			dataDic.Clear();
 			System.Xml.XmlNodeList list = XMLFactory.GetChildNodes(value);
 
-			foreach (System.Xml.XmlNode node in list)
+			foreach (System.Xml.XmlNode node in XMLFactory.Elements(list))
 			{
 				// Rows lacking activity_id are filed under activity 0; a later row with the same
 				// activity and id overwrites an earlier one.
@@ -86,15 +86,8 @@ public class SummerActivityMgr
 				{
 					switch (xa.Name)
 					{
-					// The inner dictionary is created here, so the store into dataDic[id] after
-					// the attribute loop relies on this branch having run or on activity 0 already
-					// existing.
 					case "activity_id":
 						id = CommonUtils.ParseInt(xa.Value);
-						if (!dataDic.ContainsKey(id))
-						{
-							dataDic[id] = new Dictionary<int, SummerActivityData>();
-						}
 						break;
 					case "id":
 						data.id = CommonUtils.ParseInt(xa.Value);
@@ -115,6 +108,10 @@ public class SummerActivityMgr
 				}
 				
 				//记录所有活动
+				if (!dataDic.ContainsKey(id))
+				{
+					dataDic[id] = new Dictionary<int, SummerActivityData>();
+				}
 				dataDic[id][data.id] = data;
 			}
 		}

@@ -93,7 +93,7 @@ public class SuperInviteGiftSrc : YxBaseUI
         if (enableIcon)
         {
             // The claim bit is set and the icon greyed before the request returns, so repeated
-            // taps stop here even if the reply is slow; a failed reply does not clear the bit.
+            // taps stop here even if the reply is slow; a failed reply clears the bit again.
             awardUI.mAwardData.getSuperInviteAwardsIndex |= mData.id;
             EnableAwardIcon(false);
 
@@ -124,6 +124,12 @@ public class SuperInviteGiftSrc : YxBaseUI
 
             // Items are added to the bag only on success, from the bag_data in the response.
             BagMgr.i.ParseDataAndAddItem(dto.resposeJSON.GetRecd<Hashtable>("bag_data"), UserMgr.i.strMyUserId, false, false, false);
+        }
+        else
+        {
+            // Not granted: the reward can be claimed again.
+            awardUI.mAwardData.getSuperInviteAwardsIndex &= ~mData.id;
+            EnableAwardIcon(true);
         }
     }
 }

@@ -168,7 +168,11 @@ public class firstChargePackageItem : YxBaseUI
 
                 NoticeUI.INote(LocalLang.CONRATULATE_GOT + item.name + " x" + m_Prop.awardsIdNum[id]);            
             }
-            
+        }
+        else
+        {
+            // Not granted: the claim can be tried again.
+            bIsClicked = false;
         }
     }
 

@@ -131,6 +131,13 @@ public class AchievementActivityTests : IDisposable
         // Opening the market (TradeUI's call) moves the market task.
         TaskMgr.i.UpdateTaskProgress(ETaskActionType.E_MARKET_OPEN_MARKET, 1, true, string.Empty, false);
         Assert.Equal(1, TaskMgr.i.taskRecord.GetTaskData(3).nTaskProgress);
+
+        // The activity tables pass a comment over; a summer row with no activity_id is activity 0's.
+        CommonActivityMgr.xml = "<cfg_activity><!-- recharge --><activity id=\"1\" type=\"1\" val=\"100\"/></cfg_activity>";
+        Assert.Equal(100, Assert.Single(CommonActivityMgr.i.GetActivityDataListByType(1)).val);
+        SummerActivityMgr.xml = "<summer_activity><!-- days --><reward id=\"1\" bone=\"5\"/><reward activity_id=\"1\" id=\"2\"/></summer_activity>";
+        Assert.Equal(5, SummerActivityMgr.dataDic[0][1].awardBone);
+        Assert.True(SummerActivityMgr.dataDic[1].ContainsKey(2));
     }
 
     [Fact]
@@ -270,6 +277,16 @@ public class AchievementActivityTests : IDisposable
         Assert.False(ui.chargePackageItems[2].gameObject.activeSelf);
         luxury.OnClickBtn();
         AnswerTip("您已累计充值50骨头，还不能领取豪华礼包，去充值吗？", false);
+        // A claim whose request fails (nothing listens where it goes) can be tried again.
+        int failed = 0;
+        GameBridge.yxClient.AddEventListener(Com.Zalsafen.Common.Enum.YxEventType.NET_ENABLE, p => failed += ((Com.Zalsafen.Common.JSON.JSONObject)p).GetSend<string>("msg") == "login_reward" ? 1 : 0);
+        GameServer.Server dead = GameServer.Server.Start(0);
+        dead.Stop();
+        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        first.OnClickBtn();
+        AnswerTip("您已累计充值50骨头，确定领取首充礼包吗？", true);
+        Assert.True(TestHelpers.RunUntil(() => failed == 1, 5));
+        TestHelpers.PointAt(server);
         first.OnClickBtn();
         AnswerTip("您已累计充值50骨头，确定领取首充礼包吗？", true);
         // Taken: the tile is masked and says so.
@@ -288,6 +305,11 @@ public class AchievementActivityTests : IDisposable
         Assert.Equal(Color.grey, big.icon.color);
         big.OnClickSuperAward();
         AnswerTip("达到等级的好友人数还不够", true);
+        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        gift.OnClickSuperAward();
+        Assert.True(TestHelpers.RunUntil(() => ui.mAwardData.getSuperInviteAwardsIndex == 0, 5));
+        Assert.Equal(Color.white, gift.icon.color);
+        TestHelpers.PointAt(server);
         gift.OnClickSuperAward();
         Assert.Equal(1, ui.mAwardData.getSuperInviteAwardsIndex);
         Assert.True(TestHelpers.RunUntil(() => BagMgr.i.GetItemByItemIdIdx("20800001", 17) != null, 10));
