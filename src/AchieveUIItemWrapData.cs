@@ -37,9 +37,8 @@ public class AchieveUIItemWrapData : YxWrapItemData
         {
             return -1;
         }
-        // This own-side check reads data and item without a null test, so both must be set
-        // whenever dest is still pending.
-        if (data.nProgress >= item.nTargetNum)
+        // An entry without data has not reached its target.
+        if (data != null && data.nProgress >= item.nTargetNum)
         {
             return 1;
         }

@@ -68,6 +68,13 @@ public class AchievementUIWrapItemAttr : YxWrapItemAttr
                 Lable_AchievementDesc.text = mData.item.strDesc;
             }
 
+            // An achievement with no progress data yet shows as begun at 0, so a reused row keeps
+            // nothing of the one it showed before.
+            if (mData.data == null)
+            {
+                mData.data = new Com.Zalsafen.Game.Data.AchievementData();
+                mData.data.id = mData.nID;
+            }
             if (mData.data != null)
             {
                 // Example: progress 3 with target 12 gives 0.25; a zero target divides by zero,

@@ -59,13 +59,18 @@ public class CommonActivityBuyItem : YxWrapItemAttr
         if (mData == null)
             return;
         // With no item id, the icon and count appear only when actPoint is positive; otherwise the
-        // row keeps its previous icon.
+        // row shows none.
         if (CommonUtils.IsEmpty(mData.itemId))
         {
             if (mData.actPoint > 0)
             {
                 itemIcon.mainTexture = actTexture;
                 GameTool.SetUILabelText(textItemNum, "X" + mData.actPoint.ToString());
+            }
+            else
+            {
+                itemIcon.mainTexture = null;
+                GameTool.SetUILabelText(textItemNum, string.Empty);
             }
         }
         else

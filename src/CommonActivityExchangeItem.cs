@@ -82,8 +82,8 @@ public class CommonActivityExchangeItem : YxWrapItemAttr
 	}
 
     /// <summary>
-    /// HasReceived is not handled, so the button keeps its last state; CanReceive does not restore
-    /// the button sprite colour that CannotReceive greys.
+    /// HasReceived is not handled, so the button keeps its last state; CanReceive restores the
+    /// button sprite colour that CannotReceive greys.
     /// </summary>
     public void SetReceiveBtnState(SummerActivityUI.ReceiveBtnState state)
     {
@@ -92,6 +92,8 @@ public class CommonActivityExchangeItem : YxWrapItemAttr
             case SummerActivityUI.ReceiveBtnState.CanReceive:
                 sprSpecial.color = colorNormal;
                 button.isEnabled = true;
+                if (button.gameObject.GetComponent<UISprite>() != null)
+                    button.gameObject.GetComponent<UISprite>().color = colorNormal;
                 break;
             case SummerActivityUI.ReceiveBtnState.CannotReceive:
                 sprSpecial.color = colorForbid;

@@ -46,7 +46,8 @@ namespace Com.Zalsafen.Game.Manager
 
         /// <summary>
         /// Input is comma-separated entries of underscore-joined fields; the first field picks the
-        /// reward kind. Entries with fewer than two fields or an unknown kind are skipped.
+        /// reward kind. Entries with fewer than two fields (three for goods) or an unknown kind are
+        /// skipped.
         /// </summary>
         public string strReward
         {
@@ -64,9 +65,12 @@ namespace Com.Zalsafen.Game.Manager
                             // kind overwrites the earlier id and amount, but nRewardCount still
                             // counts every entry, so "2_100,2_50" keeps 50 and counts 2.
                             case "1":
-                                strRewardGoodsId = reward[1];
-                                strRewardGoodsNum = reward[2];
-                                nRewardCount++;
+                                if (reward.Length > 2)
+                                {
+                                    strRewardGoodsId = reward[1];
+                                    strRewardGoodsNum = reward[2];
+                                    nRewardCount++;
+                                }
                                 break;
                             case "2":
                                 // Gold and exp carry only an amount, so their item id is fixed
