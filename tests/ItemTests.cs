@@ -105,17 +105,25 @@ public class ItemTests : IDisposable
         return bag.wrapContent.GetComponentsInChildren<BagItemAttr>(true).Where(c => c.mData != null).ToList();
     }
 
-    [Fact]
-    public void BagUiListsTheItemsAndBagLogicsOperationsApplyTheirReplies()
+    /// <summary>
+    /// Enters the game, chooses the pet 20001 and opens the bag from the menu; returns the pet.
+    /// </summary>
+    private PetData OpenBag()
     {
         TestHelpers.EnterGame(server);
         PetData pet = UserMgr.i.MyUserData.GetAllMyPetDatas(false, false).First(p => p.m_PetId == 20001);
         UserMgr.i.MyUserData.CurSelPetData = pet;
-
-        // The bag opens from the menu on the feed tab: its items with their counts and icons, then
-        // empty cells up to the tab's 20 cells and the last cell that enlarges the bag.
         UIParent.GetUI<MenuUI>().OnClickBag();
         Engine.Step(0.05f);
+        return pet;
+    }
+
+    [Fact]
+    public void BagUiListsTheItemsAndBagLogicsOperationsApplyTheirReplies()
+    {
+        // The bag opens on the feed tab: its items with their counts and icons, then empty cells
+        // up to the tab's 20 cells and the last cell that enlarges the bag.
+        PetData pet = OpenBag();
         BagUI bag = BagUI.i;
         List<BagItemAttr> cells = ItemCells(bag);
         Assert.Equal(new[] { "20100001", "20400001", "20600001", "20800001", "60500001" }, cells.Select(c => c.mData.sId).OrderBy(id => id));
@@ -181,11 +189,7 @@ public class ItemTests : IDisposable
     [Fact]
     public void AnItemUseChangesThePetOnlyWhenTheServerTakesItEvenWithThePetOutOfTheScene()
     {
-        TestHelpers.EnterGame(server);
-        PetData pet = UserMgr.i.MyUserData.GetAllMyPetDatas(false, false).First(p => p.m_PetId == 20001);
-        UserMgr.i.MyUserData.CurSelPetData = pet;
-        UIParent.GetUI<MenuUI>().OnClickBag();
-        Engine.Step(0.05f);
+        PetData pet = OpenBag();
         ItemCells(BagUI.i).First(c => c.mData.sId == "20800001").OnClickItem();
 
         // The request fails (nothing listens where it goes): the pet is as it was.
