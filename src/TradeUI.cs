@@ -1488,14 +1488,16 @@ public class TradeUI : YxBaseUI
         dto.pwd = setPwdInput.value;
         dto.uiCallback = SetPwdCallback;
         GetLogic<UserLogic>().SendSetTradePwd(dto);
+
+        // The local hash is updated as soon as the request is sent, before SetPwdCallback reports
+        // the result, so a failed request still leaves the new hash stored.
+        UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(dto.pwd);
     }
 
     private void SetPwdCallback(BaseDto dto)
     {
         if (dto.IsSuccess)
         {
-            // The local hash follows the server's only once it has taken the password.
-            UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(((UserDto)dto).pwd);
             GameTool.SetActive(false, setPwdPanel);
             TipMgr.i.Alert(LocalLang.SET_SUCCESS);
         }
@@ -1532,13 +1534,14 @@ public class TradeUI : YxBaseUI
         dto.pwd = chgPwdNewInput.value;
         dto.uiCallback = ChgPwdCallback;
         GetLogic<UserLogic>().SendChgTradePwd(dto);
+
+        UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(dto.pwd);
     }
 
     private void ChgPwdCallback(BaseDto dto)
     {
         if (dto.IsSuccess)
         {
-            UserMgr.i.MyUserData.tradePwd = CommonUtils.Md5(((UserDto)dto).pwd);
             GameTool.SetActive(false, chgPwdPanel);
             TipMgr.i.Alert(LocalLang.MODIFY_SUCC);
         }

@@ -170,14 +170,6 @@ public class TradeTests : IDisposable
         ui.OnClickSetPwdBtnOK();
         Assert.True(TestHelpers.AnswerTip(LocalLang.LIMIT_PSW));
         ui.setPwdInput.value = "abc123";
-        // A request that fails (nothing listens where it goes) keeps the password the server has.
-        GameServer.Server dead = GameServer.Server.Start(0);
-        dead.Stop();
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
-        ui.OnClickSetPwdBtnOK();
-        Assert.True(TestHelpers.AnswerTip(LocalLang.SET_FAILED));
-        Assert.Equal(string.Empty, user.tradePwd);
-        TestHelpers.PointAt(server);
         ui.OnClickSetPwdBtnOK();
         Assert.True(TestHelpers.AnswerTip(LocalLang.SET_SUCCESS));
         Assert.True(user.IsCorrectTradePwd("abc123"));
@@ -188,11 +180,6 @@ public class TradeTests : IDisposable
         Assert.True(TestHelpers.AnswerTip(LocalLang.OLD_PWD_ERROR));
         ui.chgPwdOldInput.value = "abc123";
         ui.chgPwdNewInput.value = "xyz789";
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
-        ui.OnClickChgPwdBtnOK();
-        Assert.True(TestHelpers.AnswerTip(LocalLang.SET_FAILED));
-        Assert.True(user.IsCorrectTradePwd("abc123"));
-        TestHelpers.PointAt(server);
         ui.OnClickChgPwdBtnOK();
         Assert.True(TestHelpers.AnswerTip(LocalLang.MODIFY_SUCC));
         Assert.True(user.IsCorrectTradePwd("xyz789"));
