@@ -559,8 +559,8 @@ public class TradeUI : YxBaseUI
             return;
         }
 
-        // int.Parse throws on non-numeric or overflowing text; only the empty string is guarded.
-        int page = int.Parse(jumpInput.value);
+        // Text that is no page number reads as 0, which goes to the first page.
+        int page = CommonUtils.ParseInt(jumpInput.value);
 
         tradeLogic.JumpToPage(page);
 
@@ -982,6 +982,7 @@ public class TradeUI : YxBaseUI
     private void ResetAddItemPanel()
     {
         priceType = (int)ResourceTypeEnums.COIN;
+        lblPriceType.text = LocalLang.GOLD;
         textTime.text = LocalLang.TRADE.TRADE_TIME;
         textPrice.text = LocalLang.TRADE.TRADE_PRICE;
         textFee.text = LocalLang.TRADE.TRADE_FEE;

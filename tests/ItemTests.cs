@@ -105,17 +105,25 @@ public class ItemTests : IDisposable
         return bag.wrapContent.GetComponentsInChildren<BagItemAttr>(true).Where(c => c.mData != null).ToList();
     }
 
-    [Fact]
-    public void BagUiListsTheItemsAndBagLogicsOperationsApplyTheirReplies()
+    /// <summary>
+    /// Enters the game, chooses the pet 20001 and opens the bag from the menu; returns the pet.
+    /// </summary>
+    private PetData OpenBag()
     {
         TestHelpers.EnterGame(server);
         PetData pet = UserMgr.i.MyUserData.GetAllMyPetDatas(false, false).First(p => p.m_PetId == 20001);
         UserMgr.i.MyUserData.CurSelPetData = pet;
-
-        // The bag opens from the menu on the feed tab: its items with their counts and icons, then
-        // empty cells up to the tab's 20 cells and the last cell that enlarges the bag.
         UIParent.GetUI<MenuUI>().OnClickBag();
         Engine.Step(0.05f);
+        return pet;
+    }
+
+    [Fact]
+    public void BagUiListsTheItemsAndBagLogicsOperationsApplyTheirReplies()
+    {
+        // The bag opens on the feed tab: its items with their counts and icons, then empty cells
+        // up to the tab's 20 cells and the last cell that enlarges the bag.
+        PetData pet = OpenBag();
         BagUI bag = BagUI.i;
         List<BagItemAttr> cells = ItemCells(bag);
         Assert.Equal(new[] { "20100001", "20400001", "20600001", "20800001", "60500001" }, cells.Select(c => c.mData.sId).OrderBy(id => id));
@@ -176,6 +184,33 @@ public class ItemTests : IDisposable
         Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_DELETE_ITEM, "木沙发")));
         Assert.True(TestHelpers.RunUntil(() => BagMgr.i.GetItemByKey("40300001_4") == null, 5));
         Assert.DoesNotContain(ItemCells(bag), c => c.mData == sofa);
+    }
+
+    [Fact]
+    public void AnItemUseChangesThePetOnlyWhenTheServerTakesItEvenWithThePetOutOfTheScene()
+    {
+        PetData pet = OpenBag();
+        ItemCells(BagUI.i).First(c => c.mData.sId == "20800001").OnClickItem();
+
+        // The request fails (nothing listens where it goes): the pet is as it was.
+        int failed = 0;
+        GameBridge.yxClient.AddEventListener(Com.Zalsafen.Common.Enum.YxEventType.NET_ENABLE, p => failed++);
+        GameServer.Server dead = GameServer.Server.Start(0);
+        dead.Stop();
+        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        BagUI.i.OnClickUse();
+        Assert.True(TestHelpers.RunUntil(() => failed == 1, 5));
+        Assert.Equal(20, pet.m_eat.mValue);
+        Assert.Equal(40, pet.m_health.mValue);
+
+        // The pets have left the scene (as the family storage's save takes them out): the pill
+        // fills the pet's data all the same.
+        TestHelpers.PointAt(server);
+        PetAICtrl.i.DestroyAllMyPets();
+        BagUI.i.OnClickUse();
+        Assert.True(TestHelpers.RunUntil(() => pet.m_health.mValue == 100, 5));
+        TestHelpers.RunUntil(() => false, 0.5f);
+        Assert.False(Logged("Object reference not set"));
     }
 
     [Fact]
