@@ -100,8 +100,8 @@ public class Ball : ItemBase
                 }
             }
         }
-        // The ball is never allowed deeper than ActScope[3].
-        if (transform.localPosition.z > House.i.ActScope[3])
+        // In the house, the ball is never allowed deeper than ActScope[3].
+        if (null != House.i && transform.localPosition.z > House.i.ActScope[3])
         {
             Vector3 tempLocal = transform.localPosition;
             tempLocal.z = House.i.ActScope[3];
@@ -211,9 +211,9 @@ public class Ball : ItemBase
         }
         if (UIParent.GetUI<MenuUI>() != null)
             UIParent.GetUI<MenuUI>().MenuClose();
-        GlobalParameters.IsPlayingBall = true;
         if (null == PetAICtrl.i.MyPetAI) return; //该用户没宠物
         if (PetAICtrl.i.MyPetAI.IsPlayInYard) return; //正在公园玩（宠物状态斯坦）
+        GlobalParameters.IsPlayingBall = true;
 
         NNPetAI pAI = PetAICtrl.i.GetBind(GlobalParameters.CurSelectedMyPetData.PetKey);
         NAIUtils.SetState(pAI, "stand", "play_ball", null, null);
@@ -451,8 +451,9 @@ public class Ball : ItemBase
             }
             GetComponent<Rigidbody>().velocity = Vector3.zero;
 
-            // petTf is only set when the head first hits the ball, so a tap during play before
-            // that first contact has no head to aim at.
+            // petTf is set when the head first hits the ball; a tap during play before that first
+            // contact aims at the playing pet's head.
+            if (petTf == null) petTf = GameTool.FindTransformInChildren(petAI.transform, "HeadCube");
             Vector3 head = petTf.position; //头顶
             head.y = head.y + 5;
             float xDistance = Mathf.Abs(head.x - transform.position.x); //两者的水平距离
@@ -520,6 +521,7 @@ public class Ball : ItemBase
         isDraged = true;
         UpdatePosition(gesture);
 
+        if (UIParent.GetUI<MenuUI>() == null) return true;
         GameObject tempObj = GetCurrentHitUIObj();
 
         if (tempObj != null && tempObj == UIParent.GetUI<MenuUI>().mainBtnTf.gameObject)

@@ -43,6 +43,9 @@ public class PetPlayTests : IDisposable
         // A double tap starts the game, another ends it: the pet drops experience.
         FingerGestures.DoubleTap(ball);
         Assert.NotNull(PlayBallUI.i);
+        // A tap before the ball has met the pet's head heads it back all the same.
+        FingerGestures.Tap(ball);
+        Assert.StartsWith("1/", PlayBallUI.i.lblCount.text);
         FingerGestures.DoubleTap(ball);
         Assert.False(GlobalParameters.IsPlayingBall);
         PickedExp[] orbs = Engine.Objects.Select(go => go.GetComponent<PickedExp>()).Where(orb => orb != null).ToArray();
