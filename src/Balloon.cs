@@ -56,10 +56,6 @@ public class Balloon : ItemBase
         {
             return;
         }
-        if (isReachTop)
-        {
-            return;
-        }
         if (transform == null)
         {
             return;
@@ -81,8 +77,8 @@ public class Balloon : ItemBase
         transform.position = pos;
 
 
-        // Reaching the top of the view stops the rising. isReachTop makes later Updates return
-        // early until a touch or release clears it.
+        // Reaching the top of the view stops the rising; the balloon then stays in its area and
+        // drifts sideways.
         if (!isDraged && pos.y > posY)
         {
             pos.y = posY;
@@ -194,7 +190,7 @@ public class Balloon : ItemBase
         {
             return;
         }
-        Destroy(this);
+        Destroy(gameObject);
 
     }
     /// <summary>

@@ -37,11 +37,10 @@ public class Cooky : ItemBase
         // seconds; a zero Z gap makes time zero and the division below divides by zero.
         float time = Mathf.Abs((targetPos.z - this.transform.position.z)) / OutX;
         Vector3 gravity = Physics.gravity;
-        float yDis = Mathf.Abs(targetPos.y - this.transform.position.y);
-        // Vertical launch speed chosen so the arc covers the height gap yDis in that time under
-        // gravity; yDis is taken as an absolute value, so a target above and one below the start
-        // get the same speed.
-        float forceY = (0.5f * -gravity.y * time * time - yDis) / time;
+        float yDis = targetPos.y - this.transform.position.y;
+        // Vertical launch speed chosen so the arc covers the height gap yDis (negative for a
+        // target below the start) in that time under gravity.
+        float forceY = (0.5f * -gravity.y * time * time + yDis) / time;
         //最后作为三维的力的组合
         Vector3 force = new Vector3(0, forceY, -OutX);
         DebugTool.LogError("===============================================PallToDog forceY:" + forceY + ", forceZ:" + OutX + ", Physics.gravity.y:" + gravity.y + ", time:" + time);

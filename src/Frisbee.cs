@@ -83,7 +83,7 @@ public class Frisbee : ItemBase
 				transform.Rotate(Vector3.up, (rotateFlag == true ? 1 : -1) * Time.smoothDeltaTime * rotateSpeed, Space.Self);
 			}
 				
-			if (false == isPlayEnd)
+			if (false == isPlayEnd && petAi != null)
 			{
 				CheckPetPosition();
 			}
@@ -121,6 +121,7 @@ public class Frisbee : ItemBase
         }
         isDraged = true;
         UpdatePosition(gesture);
+        if (UIParent.GetUI<MenuUI>() == null) return true;
 		if (GetCurrentHitUIObj () != null && GetCurrentHitUIObj () == UIParent.GetUI<MenuUI> ().mainBtnTf.gameObject)
 			UIParent.GetUI<MenuUI> ().ChangeMainSpriteToMainOn ();
         else
@@ -146,14 +147,15 @@ public class Frisbee : ItemBase
         if (UICamera.Raycast(Input.mousePosition))
         {
             // Dropping onto the menu returns the item instead of throwing it.
-            if (UICamera.lastHit.transform == UIParent.GetUI<MenuUI>().transform)
+            if (UIParent.GetUI<MenuUI>() != null && UICamera.lastHit.transform == UIParent.GetUI<MenuUI>().transform)
             {
                 ItemManager.RecoverItem(mData);
                 UIParent.GetUI<MenuUI>().ChangeMainSpriteToMain();
                 return true;
             }
         }
-        UIParent.GetUI<MenuUI>().ChangeMainSpriteToMain();
+        if (UIParent.GetUI<MenuUI>() != null)
+            UIParent.GetUI<MenuUI>().ChangeMainSpriteToMain();
 		// Only a real drag throws; a tap that ends a gesture without moving does nothing.
 		if (isDraged)
 		{
@@ -397,8 +399,8 @@ public class Frisbee : ItemBase
 	{
 		// 宠物添加跟随飞碟的动作
 		petAi = PetAICtrl.i.CurrPetAI;
-		// No chase in yard play mode; petAi is still assigned for CheckPetPosition.
-		if(petAi.IsPlayInYard)
+		// No chase without a pet or in yard play mode; petAi is still assigned for CheckPetPosition.
+		if(petAi == null || petAi.IsPlayInYard)
 		{
 			return;
 		}
@@ -415,8 +417,8 @@ public class Frisbee : ItemBase
 	{
         if(pet.petModeCtrl != null)
         {
-			// Stops every iTween in the scene, not only this object's.
-			iTween.Stop();
+			// Stops this object's flight tween.
+			iTween.Stop(gameObject);
 			isSelfRotate = false;
             isPlayEnd = true;
             fly = false;

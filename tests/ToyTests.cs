@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Com.Zalsafen.Common.Tool;
@@ -20,16 +21,28 @@ using Xunit;
 public class ToyTests : IDisposable
 {
     private readonly GameServer.Server server = GameServer.Server.Start(0);
+    private readonly List<string> logs = new List<string>();
+    private readonly List<string> exceptions = new List<string>();
 
     public ToyTests()
     {
         Engine.DataFolder = Path.Combine(Path.GetTempPath(), "toy-tests-" + Guid.NewGuid().ToString("N"));
+        Application.logMessageReceived += OnLog;
     }
 
     public void Dispose()
     {
+        Application.logMessageReceived -= OnLog;
         Engine.Reset();
         server.Stop();
+    }
+
+    private void OnLog(string message, string stackTrace, LogType type)
+    {
+        lock (logs)
+        {
+            (type == LogType.Exception ? exceptions : logs).Add(message);
+        }
     }
 
     /// <summary>
@@ -182,6 +195,10 @@ public class ToyTests : IDisposable
         balloon.transform.position = new Vector3(0, 5000, 0);
         Engine.Step(0.05f);
         Assert.InRange(balloon.transform.position.y, 1f, 4999f);
+        // At the top, it is still held in its area.
+        balloon.transform.position += Vector3.right * 5000;
+        Engine.Step(0.05f);
+        Assert.Equal(House.i.GetActScope(Location.Lobby)[1], balloon.transform.position.x);
         balloon.CallOnFingerDown(new FingerDownEvent());
         Assert.True(body.isKinematic);
         balloon.CallOnFingerUp();
@@ -193,6 +210,22 @@ public class ToyTests : IDisposable
         Assert.Equal(Location.None, balloon.mData.location);
         Engine.Step(0.05f);
         Assert.True(balloonGo == null);
+
+        // Collected, a balloon of its own goes with its object.
+        Balloon other = new GameObject("balloon").AddComponent<Balloon>();
+        UnityEngine.Object.DestroyImmediate(other.parent.gameObject);
+        other.parent = null;
+        other.mData = balloon.mData;
+        GameObject otherGo = other.gameObject;
+        other.GC();
+        Engine.Step(0.05f);
+        Assert.True(otherGo == null);
+
+        // With no pet in the room, the frisbee is thrown all the same, with none to chase it.
+        PetAICtrl.i.DestroyAllMyPets();
+        FingerGestures.Drag(frisbee.gameObject, new Vector2(80, 40));
+        Engine.Step(0.05f);
+        Assert.Empty(exceptions);
     }
 
     [Fact]
@@ -254,16 +287,23 @@ public class ToyTests : IDisposable
         NNPetAI pet = EnterHouse();
         GameObject go = new GameObject("cooky");
         go.transform.parent = GlobalParameters.Instance.itemTier;
-        go.transform.position = pet.petModeCtrl.mTfMouth.position + new Vector3(0, 50, 200);
+        go.transform.position = pet.petModeCtrl.mTfMouth.position + new Vector3(0, -50, 200);
         Cooky cooky = go.AddComponent<Cooky>();
         Rigidbody body = go.GetComponent<Rigidbody>();
         body.useGravity = false;
         body.velocity = Vector3.one;
 
-        // Thrown to the pet's mouth: its motion starts afresh, and gravity bends its arc.
+        // Thrown up to the pet's mouth: its motion starts afresh, it leaves upward (the speed it
+        // is given, logged), and gravity bends its arc.
         cooky.PallToDog();
         Assert.True(body.useGravity);
         Assert.Equal(Vector3.zero, body.velocity);
+        string thrown;
+        lock (logs)
+        {
+            thrown = logs.Last(l => l.Contains("PallToDog forceY:"));
+        }
+        Assert.True(float.Parse(thrown.Split("forceY:")[1].Split(',')[0], CultureInfo.InvariantCulture) > 0);
 
         // It reaches the pet: the treat is eaten.
         go.SendMessage("OnCollisionEnter", new Collision { collider = Head(pet) });
