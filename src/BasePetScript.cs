@@ -17,7 +17,7 @@ public class BasePetScript : MonoBehaviour
 {
     private const int interval = 120;								// 负属性自然减少时间策略（单位秒）
     private int reducedClean = 0;
-    private float preChkShitTime = Time.realtimeSinceStartup;
+    private float preChkShitTime;
     public static int showIdx = 0;
 
     public PetData mPetData
@@ -73,6 +73,7 @@ public class BasePetScript : MonoBehaviour
         GameObject washEffect = Resources.Load(path + "50200003") as GameObject;
 
         m_ai = this.GetComponent<NNPetAI>();
+        preChkShitTime = Time.realtimeSinceStartup;
     }
 
     #endregion
@@ -397,7 +398,8 @@ public class BasePetScript : MonoBehaviour
             }
         }
 
-        StartCoroutine(WaitForTaskTouch());
+        if (behaviour == AttributeType.Mood)
+            StartCoroutine(WaitForTaskTouch());
 
         // Every third step of a touch drops a coin. A roll of 0–1 gives 10 coins, 2–4 gives 3, and
         // 5–9 gives 1.
@@ -474,8 +476,8 @@ public class BasePetScript : MonoBehaviour
 
     /// <summary>
     /// Lowers emotion to the lowest stage among food, water and cleanliness when it is above any of
-    /// them. The checks run against the stage read once at the start, so the last lower stage that
-    /// matches wins. Returns true if any clamp was applied.
+    /// them: each clamp lowers the stage the next checks compare with. Returns true if any clamp
+    /// was applied.
     /// </summary>
     private bool CheckEmotionState(PetData pet)
     {
@@ -489,11 +491,13 @@ public class BasePetScript : MonoBehaviour
         {
             isStateChange = true;
             pet.m_emotion.SetValueByStage(tempEatStage);
+            tempEmotionStage = tempEatStage;
         }
         if (tempEmotionStage > tempDrinkStage)
         {
             isStateChange = true;
             pet.m_emotion.SetValueByStage(tempDrinkStage);
+            tempEmotionStage = tempDrinkStage;
         }
         if (tempEmotionStage > tempCleanStage)
         {
@@ -705,6 +709,8 @@ public class BasePetScript : MonoBehaviour
     public void StartBathing(int step, BagItem currentItem)
     {
         currentStartIdx++;
+        // A new segment ends the loops of the earlier ones.
+        startIdxList.Clear();
         startIdxList.Add(currentStartIdx);
 
         PetCareMgr.i.StartBathAction(this, currentItem);
@@ -735,7 +741,7 @@ public class BasePetScript : MonoBehaviour
     /// <param name="isSendMsg"></param>
 	public void EndBathing(int step, bool isSendMsg)
 	{
-        // Only the newest id is removed; older ids were left behind when later calls started.
+        // The list holds only the newest id; StartBathing clears the older ones.
         if (startIdxList.Contains(currentStartIdx))
         {
             startIdxList.Remove(currentStartIdx);

@@ -137,7 +137,7 @@ public class Birth : YxBaseUI {
         idto.petId = tarNai.mPetData.m_PetId;
         idto.uiCallback = this.FreshUI;
         // Setting a nonzero value keeps OnClickBaby from acting while the request is out. On
-        // failure, init runs with this value and shows the countdown bar again.
+        // failure, the value goes back to zero and init shows the birth button again.
         tarNai.mPetData.babyTime = 100000;
         GetLogic<InterLogic>().BirthBaby(idto);
     }
@@ -181,6 +181,7 @@ public class Birth : YxBaseUI {
                 NoticeUI.INote(LocalLang.NO_LOVER_NO_BIRTH);
             else
                 NoticeUI.INote(LocalLang.BIRTH_FAIL);
+            tarNai.mPetData.babyTime = 0;
             init();
         }
         else if (dto.IsSuccess)

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Tool;
 using Com.Zalsafen.Game.Const;
+using Com.Zalsafen.Game.Dto;
 using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
 using UnityEngine;
@@ -94,6 +96,11 @@ public class PetCareTests : IDisposable
         Engine.Run(4f);
         Assert.Equal(emotion, pet.mPetData.m_emotion.mValue);
         Assert.True(Sent("\"msg\":\"pets\"", "\"emotion\":" + emotion));
+
+        // Stroked five seconds on, its mood is held to the lowest stage of its needs (food's).
+        FingerGestures.Drag(pet.gameObject, new Vector2(40f, 0f), 5.5f);
+        Engine.Run(6f);
+        Assert.Equal(pet.mPetData.m_eat.GetStage(), pet.mPetData.m_emotion.GetStage());
     }
 
     /// <summary>
@@ -142,8 +149,16 @@ public class PetCareTests : IDisposable
         EnterHome();
         NNPetAI mother = Pet(20002);
         Engine.Step(0.05f);
-        mother.GetFollowItem(Birth.GetName(mother.mPetData)).GetComponent<Birth>().OnClickBaby();
+        Birth birth = mother.GetFollowItem(Birth.GetName(mother.mPetData)).GetComponent<Birth>();
+        birth.OnClickBaby();
         Assert.True(TestHelpers.AnswerTip(LocalLang.READY_TO_BIRTH));
+        // Refused (no partner), the birth stays ready to be confirmed.
+        InterDto refused = new InterDto { resposeJSON = new JSONObject() };
+        refused.resposeJSON.AddRecv("ret_val", "1");
+        refused.resposeJSON.AddRecv("ret_type", HttpRetType.NoLover);
+        birth.FreshUI(refused);
+        Assert.Equal(0, mother.mPetData.babyTime);
+        Assert.True(birth.tfToBirth.gameObject.activeSelf);
         Assert.True(TestHelpers.RunUntil(() => UIParent.GetUI<SelectPetUI>() != null, 10));
         SelectPetUI select = UIParent.GetUI<SelectPetUI>();
         Engine.Step(0.05f);

@@ -79,6 +79,13 @@ public class PetTests : IDisposable
         return PetAICtrl.i.GetBind(petId.ToString());
     }
 
+    private static int TouchCount()
+    {
+        int count;
+        TaskMgr.i.actionCountDict.TryGetValue(ETaskActionType.E_TOUCH_PET, out count);
+        return count;
+    }
+
     /// <summary>
     /// Job 1: the pet is built from its data, eats from a pot until full, is touched and bathed,
     /// leaves footprints that fade, and its needs drop every two minutes.
@@ -101,6 +108,7 @@ public class PetTests : IDisposable
 
         // The bag's food pot put out in the room: at its next check the hungry pet walks there and
         // eats, 20 a second (cfg_item), until it is full.
+        int touches = TouchCount();
         UIParent.GetUI<MenuUI>().OnClickBag();
         Engine.Step(0.05f);
         BagUI.i.wrapContent.GetComponentsInChildren<BagItemAttr>(true).First(c => c.mData != null && c.mData.sId == "20100001").OnClickItem();
@@ -109,6 +117,8 @@ public class PetTests : IDisposable
         ai.CheckState();
         Assert.True(TestHelpers.RunUntil(() => pet.m_eat.mValue == pet.m_eat.mMax && ai.basePetScript.carePet == null, 20));
         Assert.Equal(1, TaskMgr.i.actionCountDict[ETaskActionType.E_FEED_MEAL]);
+        // Eating is no touch.
+        Assert.Equal(touches, TouchCount());
 
         // Touching raises the emotion by 2 a second.
         int emotion = pet.m_emotion.mValue;
@@ -125,6 +135,16 @@ public class PetTests : IDisposable
         Assert.True(TestHelpers.RunUntil(() => BatheUI.i.IsWashDone, 10));
         Assert.True(pet.m_clean.mMax - pet.m_clean.mValue <= dirt / 2);
         Assert.True(BatheUI.i.btnWater.activeSelf);
+
+        // The rinsing started twice with no end between: only the newer one rinses, 10 a second
+        // until 70% of the dirt is gone.
+        int clean = pet.m_clean.mValue;
+        ai.basePetScript.StartBathing(2, null);
+        ai.basePetScript.StartBathing(2, null);
+        Engine.Run(1.5f);
+        Assert.Equal(clean + 10, pet.m_clean.mValue);
+        Assert.True(TestHelpers.RunUntil(() => BatheUI.i.IsWaterDone, 10));
+        Assert.Equal(clean + 20, pet.m_clean.mValue);
 
         // Footprints (colour 3) appear under the paws and fade away within their 1 to 2 seconds.
         Assert.True(TestHelpers.RunUntil(() => GameObject.Find("foot_print") != null, 5));
