@@ -168,7 +168,7 @@ public class PetFactory
                     Texture2D tex2d2 = new Texture2D(blendTexture.width, blendTexture.height, TextureFormat.ARGB32, true);
                     tex2d2.SetPixels32(blendTexture.GetPixels32());
                     Color dstColor = tex2d2.GetPixel(35, 375);
-                    if (petAI.mPetData.m_PetType == 6 || petAI.mPetData.m_PetType == 24 || petAI.mPetData.m_PetType == 14)
+                    if (petAI.mPetData.m_PetType == 6 || petAI.mPetData.m_PetType == 24)
                     {
                         dstColor = tex2d2.GetPixel(165, 385);
                     }
@@ -176,6 +176,7 @@ public class PetFactory
                     {
                         dstColor = tex2d2.GetPixel(135, 400);
                     }
+                    Object.Destroy(tex2d2);
                     
                     if (petAI.basePetScript.mPetFurMaterials!= null)
                     {

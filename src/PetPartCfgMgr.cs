@@ -39,7 +39,8 @@ public class PetPartCfgMgr
         {
             return;
         }
-        xml = null;
+        mIsLoad = false;
+        mDict.Clear();
         _i = null;
         Com.Zalsafen.Common.Tool.DebugTool.Log("______销毁PetPartCfgMgr完成");
     }

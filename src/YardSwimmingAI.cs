@@ -211,10 +211,16 @@ public class YardSwimmingAI : YardToyBaseAI
 		if (particle != null)
 		{
 			// Returns the particle to the pool before dropping the reference so it stops trailing
-			// the pet.
+			// the pet; it goes once its last particles have faded, as does the splash.
 			particle.transform.parent = tarPaint.gameObject.transform;
 			particle.enableEmission = false;
+			Object.Destroy(particle.gameObject, particle.startLifetime);
 			particle = null;
+		}
+		if (particleSpot != null)
+		{
+			Object.Destroy(particleSpot.gameObject, particleSpot.startLifetime);
+			particleSpot = null;
 		}
 		Hashtable hashtable = new Hashtable();
 		Vector3 jumpToPosition = GetJumpToPosition();

@@ -58,13 +58,13 @@ public class YardToyBaseAI
 		while (tarRot.y >= 360)	{
 			tarRot.y -= 360;
 		}
-		while (tarRot.y <= 360) {
+		while (tarRot.y < 360) {
 			tarRot.y += 360;
 		}
 		while (curRot.y >= 360)	{
 			curRot.y -= 360;
 		}
-		while (curRot.y <= 360) {
+		while (curRot.y < 360) {
 			curRot.y += 360;
 		}
 		// JumpToToy runs only after the turn tween completes.
