@@ -280,9 +280,7 @@ public class AchievementActivityTests : IDisposable
         // A claim whose request fails (nothing listens where it goes) can be tried again.
         int failed = 0;
         GameBridge.yxClient.AddEventListener(Com.Zalsafen.Common.Enum.YxEventType.NET_ENABLE, p => failed += ((Com.Zalsafen.Common.JSON.JSONObject)p).GetSend<string>("msg") == "login_reward" ? 1 : 0);
-        GameServer.Server dead = GameServer.Server.Start(0);
-        dead.Stop();
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        TestHelpers.PointAtNothing();
         first.OnClickBtn();
         AnswerTip("您已累计充值50骨头，确定领取首充礼包吗？", true);
         Assert.True(TestHelpers.RunUntil(() => failed == 1, 5));
@@ -305,7 +303,7 @@ public class AchievementActivityTests : IDisposable
         Assert.Equal(Color.grey, big.icon.color);
         big.OnClickSuperAward();
         AnswerTip("达到等级的好友人数还不够", true);
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        TestHelpers.PointAtNothing();
         gift.OnClickSuperAward();
         Assert.True(TestHelpers.RunUntil(() => ui.mAwardData.getSuperInviteAwardsIndex == 0, 5));
         Assert.Equal(Color.white, gift.icon.color);

@@ -163,9 +163,7 @@ public class FamilyTests : IDisposable
         Assert.Equal("1000", family.lbMoney.text);
 
         // The requests fail (nothing listens where they go): the funds and liveness stay.
-        GameServer.Server dead = GameServer.Server.Start(0);
-        dead.Stop();
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        TestHelpers.PointAtNothing();
         family.OnClickBtn(family.btnUpgrade);
         Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_UPGRADE, 1000, 100)));
         Assert.True(TestHelpers.RunUntil(() => info.donateMoney == 2000 && info.liveness == 200, 5));
@@ -181,7 +179,7 @@ public class FamilyTests : IDisposable
         family.OnClickBtn(family.btnUpgrade);
         Assert.True(TestHelpers.AnswerTip(LocalLang.LACK_CONDITION));
 
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        TestHelpers.PointAtNothing();
         storage.OnClickBtn(storage.btnUpgrade);
         Assert.True(TestHelpers.AnswerTip(string.Format(LocalLang.CONFIRM_UPGRADE_STORAGE, 500)));
         Assert.True(TestHelpers.RunUntil(() => info.donateMoney == 1000, 5));

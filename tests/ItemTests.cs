@@ -195,9 +195,7 @@ public class ItemTests : IDisposable
         // The request fails (nothing listens where it goes): the pet is as it was.
         int failed = 0;
         GameBridge.yxClient.AddEventListener(Com.Zalsafen.Common.Enum.YxEventType.NET_ENABLE, p => failed++);
-        GameServer.Server dead = GameServer.Server.Start(0);
-        dead.Stop();
-        Com.Zalsafen.Common.Manager.YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+        TestHelpers.PointAtNothing();
         BagUI.i.OnClickUse();
         Assert.True(TestHelpers.RunUntil(() => failed == 1, 5));
         Assert.Equal(20, pet.m_eat.mValue);

@@ -56,6 +56,17 @@ public static class TestHelpers
     }
 
     /// <summary>
+    /// Points the client's HTTP requests at a server that was started and stopped: nothing listens
+    /// there, so each request fails. PointAt(server) points them back.
+    /// </summary>
+    public static void PointAtNothing()
+    {
+        GameServer.Server dead = GameServer.Server.Start(0);
+        dead.Stop();
+        YxCfgMgr.i.yxCfgData.httpServer = dead.Url;
+    }
+
+    /// <summary>
     /// Points the client's servers at the stand-in server; cfg.xml names another port, and it is
     /// read again when the loading screen has loaded the root.
     /// </summary>
