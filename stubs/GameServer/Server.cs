@@ -67,17 +67,28 @@ namespace GameServer
 				}
 				try
 				{
-					byte[] body = Encoding.UTF8.GetBytes(Answer(context.Request).ToJsonString());
-					context.Response.ContentType = "application/json; charset=utf-8";
-					context.Response.ContentLength64 = body.Length;
-					context.Response.OutputStream.Write(body, 0, body.Length);
+					try
+					{
+						byte[] body = Encoding.UTF8.GetBytes(Answer(context.Request).ToJsonString());
+						context.Response.ContentType = "application/json; charset=utf-8";
+						context.Response.ContentLength64 = body.Length;
+						context.Response.OutputStream.Write(body, 0, body.Length);
+					}
+					catch (Exception e) when (!(e is ObjectDisposedException))
+					{
+						Console.Error.WriteLine("GameServer: " + e.Message);
+						context.Response.StatusCode = 500;
+					}
+					context.Response.Close();
 				}
-				catch (Exception e)
+				catch (Exception)
 				{
-					Console.Error.WriteLine("GameServer: " + e.Message);
-					context.Response.StatusCode = 500;
+					// Stopped (or the client gone) while answering: the thread ends with the listener.
+					if (!listener.IsListening)
+					{
+						return;
+					}
 				}
-				context.Response.Close();
 			}
 		}
 
