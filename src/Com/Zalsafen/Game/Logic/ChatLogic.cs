@@ -13,8 +13,7 @@ namespace Com.Zalsafen.Game.Logic
     public class ChatLogic : ABaseLogic
     {
         /// <summary>
-        /// The record id counter is not synchronized. Two recordings started close together on
-        /// separate threads could get the same id.
+        /// The next record id; taken atomically, as recordings are numbered on worker threads.
         /// </summary>
         private int gIdx = 0;
 
@@ -47,8 +46,7 @@ namespace Com.Zalsafen.Game.Logic
 
         private void SendRecordCor(object baseDto)
         {
-            BaseDto tmpBaseDto = (BaseDto)baseDto;
-            ChatDto dto = tmpBaseDto.ParseDto<ChatDto>();
+            ChatDto dto = ((BaseDto)baseDto).ParseDto<ChatDto>();
             dto.msg = "file";
             dto.cmd = "1";
             dto.recordId = Interlocked.Increment(ref gIdx) - 1;
@@ -76,7 +74,7 @@ namespace Com.Zalsafen.Game.Logic
             int oneLen = 0;
             // oneLen is returned as the compressed size per chunk and sent with the count so the
             // receiver can split the data.
-            byte[] tmpData = GameUtils.SpeexCompress(dto.data, dto.recordList.Count, out oneLen);
+            byte[] speexData = GameUtils.SpeexCompress(dto.data, dto.recordList.Count, out oneLen);
 
             dto.speexCompressedLength = oneLen;
             dto.cnt = dto.recordList.Count;
@@ -91,7 +89,7 @@ namespace Com.Zalsafen.Game.Logic
             string fileName = YxPlat.rwPath + fileDto.file;
             string fileKey = "record_" + dto.recordId;
             SimpleFileMgr.i.AddFile(fileKey, fileName, false);
-            SimpleFileMgr.i.SetVal(fileKey, tmpData);
+            SimpleFileMgr.i.SetVal(fileKey, speexData);
 
             // The file is closed before the upload is queued, so the upload reads the finished
             // data.
