@@ -117,8 +117,8 @@ namespace Com.Zalsafen.Game.Logic
             {
                 return;
             }
-            BagDto tempDto = baseDto.ParseDto<BagDto>();
-            object[] param = tempDto.uiCallbackParam as object[];
+            BagDto bagDto = baseDto.ParseDto<BagDto>();
+            object[] param = bagDto.uiCallbackParam as object[];
             BagItem item = param[0] as BagItem;
             PetData pet = param[1] as PetData;
             JSONObject json = baseDto.resposeJSON;
@@ -303,7 +303,7 @@ namespace Com.Zalsafen.Game.Logic
                         TipMgr.i.Alert(LocalLang.POST_CARD_USE_SUCESS);
                         break;
                     case (int)OtherSubs.BagCell:
-                        FreshExtendBagCard(tempDto);
+                        FreshExtendBagCard(bagDto);
                         break;
                     case (int)OtherSubs.cangkuka:
                         TipMgr.i.Alert(LocalLang.DEPOT_CARD_USE_SUCESS);
@@ -337,15 +337,15 @@ namespace Com.Zalsafen.Game.Logic
         {
             if (dto.IsSuccess)
             {
-                BagDto tempBagDto = dto as BagDto;
+                BagDto bagDto = dto as BagDto;
                 if (dto.resposeJSON.RecdHasKey("cell_cnt"))
                 {
-                    BagMgr.i.ParseBagGrid(tempBagDto.resposeJSON.GetRecd<Hashtable>("cell_cnt"));
+                    BagMgr.i.ParseBagGrid(bagDto.resposeJSON.GetRecd<Hashtable>("cell_cnt"));
                 }
 
                 if (BagMgr.BagGridNumberChanged != null)
                 {
-                    GameBridge.yxClient.DispatchToMainThread(BagMgr.BagGridNumberChanged,BagMgr.i.GetBagGrid(tempBagDto.bagType, tempBagDto.bagSub));
+                    GameBridge.yxClient.DispatchToMainThread(BagMgr.BagGridNumberChanged,BagMgr.i.GetBagGrid(bagDto.bagType, bagDto.bagSub));
                 }
                 TipMgr.i.Alert(LocalLang.BAG_EXT_CARD_USE_SUCESS);
             }
@@ -468,7 +468,7 @@ namespace Com.Zalsafen.Game.Logic
             // Slots are item, attr, price in the order ItemExpire packed them.
             object[] paramArr = param as object[];
             BagItem bagItem = paramArr[0] as BagItem;
-            BagItemAttr param1 = paramArr[1] as BagItemAttr;
+            BagItemAttr itemAttr = paramArr[1] as BagItemAttr;
             int price = (int)paramArr[2];
 
             ShopItem shopItem = ShopMgr.i.GetData(bagItem.sId);
@@ -489,7 +489,7 @@ namespace Com.Zalsafen.Game.Logic
                     return;
                 }
             }
-            RepareItem(bagItem, param1);
+            RepareItem(bagItem, itemAttr);
         }
 
         public void RepareItem(BagItem item, BagItemAttr itemAttr)
@@ -522,8 +522,8 @@ namespace Com.Zalsafen.Game.Logic
             object[] paramArr = baseDto.uiCallbackParam as object[];
             BagItem item = paramArr[0] as BagItem;
             BagMgr.i.ParseBagItem(item, bagData, UserMgr.i.strMyUserId, true);
-            BagItemAttr param1 = paramArr[1] as BagItemAttr;
-            if (param1 != null)
+            BagItemAttr itemAttr = paramArr[1] as BagItemAttr;
+            if (itemAttr != null)
             {
                 // If the item no longer matches the reply's id and idx, it is looked up again;
                 // the attr panel then shows the repaired item, when the bag still holds it.
@@ -535,7 +535,7 @@ namespace Com.Zalsafen.Game.Logic
                 {
                     return;
                 }
-                param1.SetData(item);
+                itemAttr.SetData(item);
             }
             Transform paintItemTransform = PaintMgr.i.GetPaintItemTransform(item);
             PaintMgr.i.SetExpire(paintItemTransform, item.isExpire);
@@ -580,13 +580,13 @@ namespace Com.Zalsafen.Game.Logic
             {
                 return;
             }
-            PaintItemSrc tmp = itemPos.GetComponent<PaintItemSrc>();
-            if (tmp == null)
+            PaintItemSrc paintItem = itemPos.GetComponent<PaintItemSrc>();
+            if (paintItem == null)
             {
                 return;
             }
 
-            tmp.ShakeItem();
+            paintItem.ShakeItem();
             if (!string.IsNullOrEmpty(item.findUserId) && item.findUserId != "0" && item.findUserId != UserMgr.i.strMyUserId)
             {
                 Debug.Log(item.find_nick_name + " 帮你收获了家具上的金币！");
@@ -661,14 +661,14 @@ namespace Com.Zalsafen.Game.Logic
             {
                 return;
             }
-            PaintItemSrc tmp = itemPos.GetComponent<PaintItemSrc>();
-            if (tmp == null)
+            PaintItemSrc paintItem = itemPos.GetComponent<PaintItemSrc>();
+            if (paintItem == null)
             {
                 return;
             }
-            tmp.ShakeItem();
+            paintItem.ShakeItem();
 
-            tmp.SetData(item);
+            paintItem.SetData(item);
             // Task progress is counted only once the item is shown in the scene.
             TaskMgr.i.UpdateTaskProgress(ETaskActionType.E_FIND_FURNITURE, 1, true, string.Empty, false);
             GameHelper.GetPaintMgr().RemoveFindCoin(itemPos, item);
