@@ -65,7 +65,7 @@ namespace Com.Zalsafen.Game.Logic
 
             // Sub 5 items also send the bag tab currently shown, so the server knows which tab the
             // item applies to.
-            if (item.Sub == 5)
+            if (item.Sub == (int)OtherSubs.BagCell)
             {
                 dto.bagType = (int)BagUI.gNowType;
                 dto.bagSub = BagUI.gNowSub;
@@ -133,7 +133,7 @@ namespace Com.Zalsafen.Game.Logic
                     CallFunctions.PingPongData();
                 }
             }
-            if (item.Type == 2)
+            if (item.Type == (int)ItemTypes.CONSUMABLES)
             {
                 switch (item.Sub)
                 {
@@ -281,7 +281,7 @@ namespace Com.Zalsafen.Game.Logic
 
                 }
             }
-            else if (item.Type == 6)
+            else if (item.Type == (int)ItemTypes.ITEM)
             {
                 switch (item.Sub)
                 {
