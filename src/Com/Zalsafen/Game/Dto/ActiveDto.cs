@@ -47,8 +47,7 @@ public class MagicalChestDto : BaseDto {
 
     public override JSONObject GetSendJSONObject()
     {
-        JSONObject sendDto = CommonTool.GenJSONObject(msg, cmd);
-        return sendDto;
+        return CommonTool.GenJSONObject(msg, cmd);
     }
 }
 

@@ -181,7 +181,7 @@ namespace Com.Zalsafen.Game.Tool
         public static void LoadedRootOneRes(Object param)
         {
             var data = param as DownLoadData;
-            if ((int)data.loadLvl == (int)BundleLoadLvl.BUNDLE)
+            if (data.loadLvl == (int)BundleLoadLvl.BUNDLE)
             {
                 UnityTools.SetResouces(data.nativeRelativeURL, data.obj);
             }
@@ -475,15 +475,15 @@ namespace Com.Zalsafen.Game.Tool
             if (freshOnline || pingPongDto.pingPongCnt % 10 == 0)
             {
                 pingPongDto.frdUserId = string.Empty;
-                List<int> l = FrdMgr.i.GetFrdUserIdList();
-                if (l.Count > 0)
+                List<int> frdUserIds = FrdMgr.i.GetFrdUserIdList();
+                if (frdUserIds.Count > 0)
                 {
-                    pingPongDto.frdUserId = l[0].ToString();
+                    pingPongDto.frdUserId = frdUserIds[0].ToString();
                 }
                 // Builds a comma-separated list, e.g. ids 5, 8, 9 give "5,8,9".
-                for (int i = 1; i < l.Count; ++i)
+                for (int i = 1; i < frdUserIds.Count; ++i)
                 {
-                    pingPongDto.frdUserId = CommonUtils.BuildString(pingPongDto.frdUserId, ",", l[i].ToString());
+                    pingPongDto.frdUserId = CommonUtils.BuildString(pingPongDto.frdUserId, ",", frdUserIds[i].ToString());
                 }
                 if (!CommonUtils.IsEmpty(pingPongDto.frdUserId))
                 {
