@@ -1,6 +1,5 @@
 using UnityEngine;
 using Com.Zalsafen.Common;
-using Com.Zalsafen.Game;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Dto;
 using Com.Zalsafen.Common.Tool;

@@ -213,7 +213,7 @@ namespace Com.Zalsafen.Game.Manager
 				}
 				taskItemList.Clear();
 				taskItemDict.Clear();
-				foreach (System.Xml.XmlNode node in Com.Zalsafen.Common.Factory.XMLFactory.GetChildNodes(value))
+				foreach (System.Xml.XmlNode node in XMLFactory.GetChildNodes(value))
 				{
 					if (CommonUtils.IsEmpty(XMLFactory.Attr(node, "id")))
 					{

@@ -389,7 +389,8 @@ namespace Com.Zalsafen.Game.Tool
             }
             return true;
         }
-            /// <summary>
+
+        /// <summary>
         /// The transform of that name among tf's descendants (tf itself included), searched depth
         /// first; null when there is none.
         /// </summary>
