@@ -79,7 +79,7 @@ public class AchievementUIWrapItemAttr : YxWrapItemAttr
             {
                 // Example: progress 3 with target 12 gives 0.25; a zero target divides by zero,
                 // giving Infinity or NaN.
-                float progress_val = (float)mData.data.nProgress / (float)mData.item.nTargetNum; //成就成就条的进度值
+                float progress_val = (float)mData.data.nProgress / mData.item.nTargetNum; //成就成就条的进度值
 
                 if (Lable_AchievementProgress.text != null)
                 {

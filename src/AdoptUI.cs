@@ -85,7 +85,7 @@ public class AdoptUI : YxBaseUI {
         }
 
 
-        PetDto dto = (PetDto)GameTool.GetDto<PetDto>();
+        PetDto dto = GameTool.GetDto<PetDto>();
         dto.adoptCode = iptCode.value;
         dto.uiCallback = this.FreshUI;
         this.GetLogic<PetLogic>().ReqAdopt(dto);

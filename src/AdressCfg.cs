@@ -44,7 +44,6 @@ public class AdressCfg
 
                         foreach (XmlAttribute attr in child.Attributes)
                         {
-                            string val = attr.Value;
                             switch (attr.Name)
                             {
                                 case "Address":

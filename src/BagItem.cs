@@ -77,7 +77,7 @@ public class BagItem : BaseItem
 			// For non-stackable items with buyAddNum above 1, num is a remaining amount shown as a
 			// fraction; for example num 3 with buyAddNum 4 gives per 0.75.
 			if (!IsAdditive && 1 < std.buyAddNum)
-				per = (float)_num / (float)std.buyAddNum;
+				per = (float)_num / std.buyAddNum;
 		}
 	}
 
@@ -213,7 +213,7 @@ public class BagItem : BaseItem
 				_isUsed = used;
 				// The value is copied into a local so the queued callback reports this change even
 				// if _isUsed changes again before it runs.
-				bool _used = _isUsed ? true : false;
+				bool _used = _isUsed;
 
 				//1.2版本规定: 只取本人的时候才会通知.
 				if (uId != UserMgr.i.strMyUserId || !GameBridge.yxClient.IsEnterGame) {

@@ -58,7 +58,6 @@ public class BagItemPrototypeTable
 
     private void ParseXml()
     {
-        String xml = this.xml;
     }
 
     public BagItem GetBagItemPrototype(string sid)

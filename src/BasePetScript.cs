@@ -286,9 +286,6 @@ public class BasePetScript : MonoBehaviour
     {
         // This snapshot is taken before the wait, so on a touch the gain measured below covers
         // exactly this one step.
-        int eat1 = pet.m_eat.mValue;
-        int drink1 = pet.m_drink.mValue;
-        int clean1 = pet.m_clean.mValue;
         int emotion1 = pet.m_emotion.mValue;
         yield return new WaitForSeconds(1.0f);
         yieldCount++;
@@ -486,7 +483,6 @@ public class BasePetScript : MonoBehaviour
         int tempDrinkStage = pet.m_drink.GetStage();
         int tempCleanStage = pet.m_clean.GetStage();
         int tempEmotionStage = pet.m_emotion.GetStage();
-        int tempEmotionMax = pet.m_emotion.mMax;
         if (tempEmotionStage > tempEatStage)
         {
             isStateChange = true;
@@ -899,7 +895,6 @@ public class BasePetScript : MonoBehaviour
 	private IEnumerator CreatFootPrint(int color)
 	{
 		float delay = UnityEngine.Random.Range(.5f, .8f);
-		Vector3 pos = transform.localPosition;
 		yield return new WaitForSeconds(delay);
 		CreatPetFootPrint(color);
 		StartCoroutine(CreatFootPrint(color));

@@ -120,8 +120,6 @@ public class CommonActivityBuyItem : YxWrapItemAttr
 
     public void SetReceiveBtnState(SummerActivityUI.ReceiveBtnState state)
     {
-        // Looked up but not used by any of the states below.
-        UIButton button = btn.GetComponent<UIButton>();
         switch (state)
         {
             // Any state other than these three leaves the current visibility unchanged.

@@ -66,7 +66,7 @@ public class CommonActivityMgr
         {
             if (value == null) return;
             dataDic.Clear();
-            XmlNode xn = (XmlNode)XMLFactory.ParseXML(value);
+            XmlNode xn = XMLFactory.ParseXML(value);
             // Each child element becomes one entry; attributes not named in the switch are ignored
             // and missing ones keep the field defaults.
             foreach (XmlNode chd in XMLFactory.Elements(xn.ChildNodes))

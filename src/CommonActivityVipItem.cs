@@ -82,7 +82,7 @@ public class CommonActivityVipItem : Com.Zalsafen.Common.UI.YxWrapItemAttr{
     public void OnClickBtn()
     {
 
-        ((BoxCollider)btn.gameObject.GetComponent<BoxCollider>()).enabled = false;
+        btn.gameObject.GetComponent<BoxCollider>().enabled = false;
         // The collider stays disabled until the player cancels or the screen refreshes after the
         // server reply, so a second tap cannot open a second dialog.
         TipMgr.i.Confirm(LocalLang.Beauty.BEAUTY_TIPS, LocalLang.TRADE.TRADE_CONFIRM_BUY
@@ -97,7 +97,7 @@ public class CommonActivityVipItem : Com.Zalsafen.Common.UI.YxWrapItemAttr{
         // is sent.
         dto.id = mData.id;
         dto.uiCallback = SummerActivityUI.SummerActivityUICallBack;
-        GetLogic<ActivityLogic>().SendCommonActivityMsg((int)mData.type, dto);
+        GetLogic<ActivityLogic>().SendCommonActivityMsg(mData.type, dto);
     }
 
     public void OnCancelCallBack(object obj)
@@ -112,7 +112,6 @@ public class CommonActivityVipItem : Com.Zalsafen.Common.UI.YxWrapItemAttr{
     /// <param name="state"></param>
     public void SetReceiveBtnState(SummerActivityUI.ReceiveBtnState state)
     {
-        UIButton selfBtn = btn.GetComponent<UIButton>();
         switch (state)
         {
             //可以领取

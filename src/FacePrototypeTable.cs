@@ -40,7 +40,6 @@ public class FacePrototypeTable
                 FaceData item = new FaceData();
                 foreach (XmlAttribute attr in xn.Attributes)
                 {
-                    string val = attr.Value;
                     switch (attr.Name)
                     {
                         case "id":

@@ -31,7 +31,7 @@ public class FamilyMemData : YxWrapItemData
     {
         get
         {
-            return gender == 1 ? true : false;
+            return gender == 1;
         }
     }
 

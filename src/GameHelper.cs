@@ -44,7 +44,6 @@ public class GameHelper
         var deviceAspect = (float)Screen.width / Screen.height;
         if (deviceAspect > standardAspect)
         {
-            float fixedAspect = standardAspect / deviceAspect;
             float scale = 768f / Screen.height;
             return Screen.width * scale;
         }

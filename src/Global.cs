@@ -118,9 +118,9 @@ public class Global : YxBaseUI
         int m_bBGM = UnityTools.HasPlayerPrefs("IsPlaySound") == true ? UnityTools.GetPlayerPrefsInt("IsPlaySound") : 1;
 
         int m_bEffect = UnityTools.HasPlayerPrefs("IsPlayEffect") == true ? UnityTools.GetPlayerPrefsInt("IsPlayEffect") : 1; 
-        bool ms_IsBGMPlay = m_bBGM > 0 ? true : false;
+        bool ms_IsBGMPlay = m_bBGM > 0;
 
-        bool ms_IsEffectPlay = m_bEffect > 0 ? true : false;
+        bool ms_IsEffectPlay = m_bEffect > 0;
 
         AudioFactory.m_bSoundPlay = ms_IsEffectPlay;
         AudioFactory.m_bMusicPlay = ms_IsBGMPlay;
@@ -583,7 +583,7 @@ public class Global : YxBaseUI
 
         // Server time is kept locally by adding one second per repeating call; drift between calls
         // is not corrected here.
-        BaseData.nowServerDateTime = BaseData.nowServerDateTime.AddSeconds((double) 1);
+        BaseData.nowServerDateTime = BaseData.nowServerDateTime.AddSeconds(1);
     }
 
     public void LateUpdate()

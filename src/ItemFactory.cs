@@ -90,7 +90,7 @@ public class ItemFactory
         }
         if (nType != null)
             return (ItemBase)go.AddComponent(nType);
-        return (ItemBase)go.GetComponent<ItemBase>();
+        return go.GetComponent<ItemBase>();
     }
 
     
@@ -151,7 +151,6 @@ public class ItemFactory
 
     private static void LoadModel(BagItem bagItem, BuildItemCallDelgate nCall, object paramVals)
     {
-        ItemTypes type = (ItemTypes)bagItem.Type;
         string newFbxPath = GameTool.GetFbxPathByItemId(bagItem.std.sId);
         Com.Zalsafen.Common.Tool.UnityTools.GetRes<GameObject>(newFbxPath, bagItem.std.sId, GameObjLoadCallBack, new object[] { bagItem, nCall, paramVals }, true);
     }

@@ -361,7 +361,7 @@ public class StdItem : BaseItem
         get
         {
             // Width divided by height; a zero height gives infinity or NaN, not an exception.
-            return (float)photoAlbumWidth / (float)photoAlbumHeight;
+            return (float)photoAlbumWidth / photoAlbumHeight;
         }
     }
 }
