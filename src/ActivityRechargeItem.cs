@@ -66,7 +66,7 @@ public class ActivityRechargeItem : YxWrapItemAttr
 			numList.Add(mData.boneNum);
 		}
 		if (mData.actPoint>0) {
-			itemIds.Add("61201001");
+			itemIds.Add(CommonActivityMgr.ACT_ITEM_ID);
 			numList.Add(mData.actPoint);
 		}
 		// Icon slots past the reward count are hidden. If there are more rewards than slots, the

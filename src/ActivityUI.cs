@@ -134,9 +134,9 @@ public class ActivityUI : YxBaseUI
 			return;
 		int type = 0;
 		if (currentTab == btnRecharge) {
-			type = 1;
+			type = (int)ActivityType.RECHARGE;
 		}else if (currentTab == btnExchange) {
-			type = 3;
+			type = (int)ActivityType.EXCHANGE;
 		}
 		List<CommonActivityData> actDatas = CommonActivityMgr.i.GetActivityDataListByType (type);
 		List<YxWrapItemData> datas = new List<YxWrapItemData>();
@@ -149,7 +149,7 @@ public class ActivityUI : YxBaseUI
 			data.btnState = SummerActivityUI.ReceiveBtnState.CanReceive;
 			if (awardIdList.Contains (data.id.ToString ())) {
 				data.btnState = SummerActivityUI.ReceiveBtnState.HasReceived;
-			} else if (type == 1){
+			} else if (type == (int)ActivityType.RECHARGE){
 				// A row becomes claimable once the total reaches its threshold. For example, with
 				// 300 top-up bones, rows at 100 and 300 are CanReceive and a row at 500 is
 				// CannotReceive.
@@ -159,7 +159,7 @@ public class ActivityUI : YxBaseUI
 				else {
 					data.btnState = SummerActivityUI.ReceiveBtnState.CannotReceive;
 				}
-			}else if (type == 3){
+			}else if (type == (int)ActivityType.EXCHANGE){
 				if (CommonActivityMgr.i.actPoints >= data.val) {
 					data.btnState = SummerActivityUI.ReceiveBtnState.CanReceive;
 				}
@@ -169,11 +169,11 @@ public class ActivityUI : YxBaseUI
 			}
 			datas.Add(data);
 		}
-		if (type == 1) {
+		if (type == (int)ActivityType.RECHARGE) {
 			rechargeContent.ItemList = datas;
 			rechargeContent.ResetPostion();
 			lblMyPayPoint.text = string.Format(LocalLang.HAVE_SOME_PAY_POINT, CommonActivityMgr.i.rechargeBones);
-		}else if (type == 3){
+		}else if (type == (int)ActivityType.EXCHANGE){
 			if (datas.Count>0) {
 				// The exchange view has a fixed number of slots. If there are fewer entries than
 				// slots, the leftover slots repeat entry 0, so every slot shows something. For

@@ -302,8 +302,8 @@ public class BagItemAttr : YxWrapItemAttr {
 	private void OnPressFunc(){
 		startTime = Time.time;
 		longPress = false;
-		// Type 4 items move the camera to the item, except while the trade screen is open.
-		if (mData != null && mData.Type == 4 && TradeUI.i == null) {
+		// Paint items move the camera to the item, except while the trade screen is open.
+		if (mData != null && mData.Type == (int)ItemType.Paint && TradeUI.i == null) {
 			GameHelper.GetPaintMgr().CameraToTarget(mData);			
 		}
 	}

@@ -201,11 +201,9 @@ public class Frisbee : ItemBase
     private float ComputeAngle()
     {
         Vector2 pos1 = new Vector2(Com.Zalsafen.Common.Const.Constants.screenWidth / 2f, 0);
-        // Angle of the release point from the bottom centre of the screen, in degrees (57.29578
-        // converts radians); Atan folds left and right into one sign, and a release exactly at the
-        // centre column divides by zero.
-        float val = Mathf.Atan((throwPosition.y - pos1.y) / (throwPosition.x - pos1.x)) * 57.29578f;
-        return val;
+        // Angle of the release point from the bottom centre of the screen, in degrees; Atan folds left
+        // and right into one sign, and a release exactly at the centre column divides by zero.
+        return Mathf.Atan((throwPosition.y - pos1.y) / (throwPosition.x - pos1.x)) * Mathf.Rad2Deg;
     }
 
     /// <summary>
