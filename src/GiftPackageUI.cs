@@ -1,5 +1,5 @@
 /// <summary>
-/// The gift package screen. For now only what MainUI calls.
+/// The gift package screen (MainUI opens it).
 /// </summary>
 public class GiftPackageUI : YxBaseUI
 {
