@@ -113,12 +113,12 @@ public class BagItem : BaseItem
 			// An expire value of 0 or less means the item has no time limit; paint items can also
 			// expire once ttlMoney reaches the template cap.
 			bool timeExpired = std.expire > 0 && expireDay <= BaseData.nowServerDateTime;
-			bool border_left_right_expired = false;
+			bool paintMoneyExpired = false;
 			if (Type == (int)ItemType.Paint) {
 				if (std.PaintMaxTtlMoney > 0)
-					border_left_right_expired = ttlMoney >= std.PaintMaxTtlMoney;
+					paintMoneyExpired = ttlMoney >= std.PaintMaxTtlMoney;
 			}
-			return timeExpired || border_left_right_expired;
+			return timeExpired || paintMoneyExpired;
 		}
 	}
 

@@ -24,7 +24,7 @@ public class Ball : ItemBase
     int minPosY = 13; //球停的位置
     float forceX = 120; //落地冲力的x
     Transform shadowTrans;
-    float y = 0.1f;
+    float shadowY = 0.1f;
     bool IsPause;
     void Start()
     {
@@ -38,8 +38,8 @@ public class Ball : ItemBase
             shadowTrans.parent = transform.parent;
             Vector3 pos = transform.localPosition;
             if (GlobalParameters.CurLocation == Location.Yard)
-              y = 0.3f;
-            pos.y = GlobalParameters.CurFloorPositionY + y;
+              shadowY = 0.3f;
+            pos.y = GlobalParameters.CurFloorPositionY + shadowY;
             shadowTrans.localPosition = pos;
 
 
@@ -75,7 +75,7 @@ public class Ball : ItemBase
         if (shadowTrans != null)
         {
             Vector3 pos = transform.localPosition;
-            pos.y = GlobalParameters.CurFloorPositionY + y;
+            pos.y = GlobalParameters.CurFloorPositionY + shadowY;
             shadowTrans.localPosition = pos;
         }
         if (!IsPause && isPlayingBall && UserGuideMgr.i.IsGuideGoing && UserGuideMgr.i.guideRecord.nCurrentGuideID == 5)
@@ -189,7 +189,7 @@ public class Ball : ItemBase
             }
         }
         transform.localPosition = local;
-        local.y = GlobalParameters.CurFloorPositionY + y;
+        local.y = GlobalParameters.CurFloorPositionY + shadowY;
         shadowTrans.localPosition = local;
     }
 
@@ -223,25 +223,25 @@ public class Ball : ItemBase
         //玩球时宠物只可以在中线上面
         pTurePos = new Vector3(pTurePos.x, GlobalParameters.CurFloorPositionY, (House.i.ActScope[2] + House.i.ActScope[3]) / 2);
 
-        Vector3 truePos = GlobalParameters.Instance.ActCamera.localPosition;
+        Vector3 camPos = GlobalParameters.Instance.ActCamera.localPosition;
         bool bInitCamp = false;
         // The camera x is held to [-10, 440]. The pet stands 90 to its right, inside the room
         // width, and the camera is then put back 90 to the pet's left. If the camera had to move,
         // it tweens there over half a second.
-        if (truePos.x > 440)
+        if (camPos.x > 440)
         {
-            truePos.x = 440;
+            camPos.x = 440;
             bInitCamp = true;
         }
-        if (truePos.x < -10)
+        if (camPos.x < -10)
         {
-            truePos.x = -10;
+            camPos.x = -10;
             bInitCamp = true;
         }
 
-        pTurePos.x = truePos.x + 90; //屏幕中心点
+        pTurePos.x = camPos.x + 90; //屏幕中心点
         pTurePos.x = Mathf.Clamp(pTurePos.x, House.i.ActScope[0], House.i.ActScope[1] - 50);
-        truePos.x = pTurePos.x - 90;
+        camPos.x = pTurePos.x - 90;
 
         if (GlobalParameters.CurLocation == Location.Yard)
         {
@@ -287,7 +287,7 @@ public class Ball : ItemBase
         if (bInitCamp)
         {
             Vector3 initCamp = GlobalParameters.Instance.ActCamera.localPosition;
-            YXTweenTool.SetTweenPosition(GlobalParameters.Instance.ActCamera.gameObject, 0.5f, initCamp, truePos, null);
+            YXTweenTool.SetTweenPosition(GlobalParameters.Instance.ActCamera.gameObject, 0.5f, initCamp, camPos, null);
         }
         HouseCamera camera = GlobalParameters.Instance.ActCamera.GetComponent<HouseCamera>();
         if (camera != null)
@@ -319,18 +319,18 @@ public class Ball : ItemBase
         //玩球时宠物只可以在中线上面
         pTurePos = new Vector3(pTurePos.x, GlobalParameters.CurFloorPositionY, (House.i.ActScope[2] + House.i.ActScope[3]) / 2);
 
-        Vector3 truePos = GlobalParameters.Instance.ActCamera.localPosition;
+        Vector3 camPos = GlobalParameters.Instance.ActCamera.localPosition;
 
-        if (truePos.x > 440)
+        if (camPos.x > 440)
         {
-            truePos.x = 440;
+            camPos.x = 440;
         }
-        if (truePos.x < -10)
+        if (camPos.x < -10)
         {
-            truePos.x = -10;
+            camPos.x = -10;
         }
 
-        pTurePos.x = truePos.x + 110; //屏幕中心点
+        pTurePos.x = camPos.x + 110; //屏幕中心点
         pAI.transform.localPosition = pTurePos;
         pAI.transform.localEulerAngles = new Vector3(0, -90, 0);
 

@@ -126,13 +126,13 @@ public class Balloon : ItemBase
 
         float distance = Mathf.Abs(myPos.z - GlobalParameters.Instance.ActCamera.position.z);
 
-        float tagAngle = GlobalParameters.Instance.ActCamera.GetComponent<Camera>().fieldOfView / 2;
+        float halfFov = GlobalParameters.Instance.ActCamera.GetComponent<Camera>().fieldOfView / 2;
 
 
         // Height of the top edge of the view at the balloon's depth: distance times tan(half FOV),
         // measured from the floor. At distance 300 with a 60 degree FOV, this is about 173 above
         // the floor.
-        float validY = distance * (Mathf.Tan(tagAngle * Mathf.Deg2Rad)) + GlobalParameters.CurFloorPositionY;
+        float validY = distance * (Mathf.Tan(halfFov * Mathf.Deg2Rad)) + GlobalParameters.CurFloorPositionY;
 
 
         return validY;

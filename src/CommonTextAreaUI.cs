@@ -14,7 +14,7 @@ public class CommonTextAreaUI : YxBaseUI
 	/// <summary>
 	/// PlayerPrefs key holding the config version for which the player ticked "don't show again".
 	/// </summary>
-	private const string version = "textarea_version";
+	private const string PREFS_TEXTAREA_VER = "textarea_version";
 	public UITextList textList;
 	public UILabel label_Title; //title
 	public UILabel label_content; //公告内容
@@ -41,9 +41,9 @@ public class CommonTextAreaUI : YxBaseUI
 	public static void OpenUI()
 	{
 	    string strVersion = YxCfgMgr.i.yxCfgData.strVer;
-	    if (UnityTools.HasPlayerPrefs(version))
+	    if (UnityTools.HasPlayerPrefs(PREFS_TEXTAREA_VER))
 	    {
-	        string sVersion = UnityTools.GetPlayerPrefsString(version);
+	        string sVersion = UnityTools.GetPlayerPrefsString(PREFS_TEXTAREA_VER);
             if (sVersion == strVersion)
 	        {
 	            return;
@@ -87,7 +87,7 @@ public class CommonTextAreaUI : YxBaseUI
         // version stored, so a later version shows the notice again.
         if (m_markSp.gameObject.activeSelf)
         {
-            UnityTools.SetPlayerPrefsStr(version, YxCfgMgr.i.yxCfgData.strVer);
+            UnityTools.SetPlayerPrefsStr(PREFS_TEXTAREA_VER, YxCfgMgr.i.yxCfgData.strVer);
         }
 	    CloseUI();
 	}

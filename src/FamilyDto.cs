@@ -25,14 +25,14 @@ public class FamilyDto : BaseDto
     public string itemId;
     public override JSONObject GetSendJSONObject()
     {
-        JSONObject gameUserMsg = CommonTool.GenJSONObject(msg, cmd);
+        JSONObject sendDto = CommonTool.GenJSONObject(msg, cmd);
         // Added before the switch so all commands, including the empty ones, carry the family id.
-        gameUserMsg.Add("id", familyId); 
+        sendDto.Add("id", familyId); 
 
         switch (cmd)
         {
             case "1":
-                gameUserMsg.Add("count", count);
+                sendDto.Add("count", count);
                 break;
             case "2":
                 
@@ -40,28 +40,28 @@ public class FamilyDto : BaseDto
             case "3":
                 // Free text (names, declarations, messages) is Base64-encoded so any characters
                 // survive the JSON message.
-                gameUserMsg.Add("family_name", CommonUtils.Base64Encode(familyName));
-                gameUserMsg.Add("declaration", CommonUtils.Base64Encode(familyDeclaration));
+                sendDto.Add("family_name", CommonUtils.Base64Encode(familyName));
+                sendDto.Add("declaration", CommonUtils.Base64Encode(familyDeclaration));
                 break;
             case "4":
-                gameUserMsg.Add("content", CommonUtils.Base64Encode(word));
+                sendDto.Add("content", CommonUtils.Base64Encode(word));
                 break;
             case "5":
                 break;
             case "6":
-                gameUserMsg.Add("donate_money", donateMoney);
+                sendDto.Add("donate_money", donateMoney);
                 break;
             case "7":
-                gameUserMsg.Add("declaration", CommonUtils.Base64Encode(word));
+                sendDto.Add("declaration", CommonUtils.Base64Encode(word));
                 break;
             case "8":
                 
                 break;
             case "9":
-                gameUserMsg.Add("content", CommonUtils.Base64Encode(word));
+                sendDto.Add("content", CommonUtils.Base64Encode(word));
                 break;
             case "10":
-                gameUserMsg.Add("content", CommonUtils.Base64Encode(word));
+                sendDto.Add("content", CommonUtils.Base64Encode(word));
                 break;
             case "11":
                 
@@ -75,17 +75,17 @@ public class FamilyDto : BaseDto
             case "14":
                 // For member commands userId is sent as t_user_id, the member the action applies
                 // to.
-                gameUserMsg.Add("t_user_id", userId);
+                sendDto.Add("t_user_id", userId);
                 break;
             case "15":
-                gameUserMsg.Add("t_user_id", userId);
+                sendDto.Add("t_user_id", userId);
                 // Commands 15 and 16 send the same fields; the server tells them apart by cmd
                 // alone.
-                gameUserMsg.Add("position", toPosition);
+                sendDto.Add("position", toPosition);
                 break;
             case "16":
-                gameUserMsg.Add("t_user_id", userId);
-                gameUserMsg.Add("position", toPosition);
+                sendDto.Add("t_user_id", userId);
+                sendDto.Add("position", toPosition);
                 break;
             case "17":
                 
@@ -97,47 +97,47 @@ public class FamilyDto : BaseDto
                 
                 break;
             case "20":
-                gameUserMsg.Add("t_user_id", userId);
+                sendDto.Add("t_user_id", userId);
                 break;
             case "21":
-                gameUserMsg.Add("t_user_id", userId);
+                sendDto.Add("t_user_id", userId);
                 break;
             case "22":
-                gameUserMsg.Add("level", familyLv);
+                sendDto.Add("level", familyLv);
 
                 break;
             case "23":
-                gameUserMsg.Add("family_name", CommonUtils.Base64Encode(word));
+                sendDto.Add("family_name", CommonUtils.Base64Encode(word));
                 break;
             case "24":
-                gameUserMsg.Add("t_user_id", userId);
+                sendDto.Add("t_user_id", userId);
                 break;
             case "26":
                 // The position field carries Base64 text from word here, not the numeric
                 // toPosition used by commands 15 and 16.
-                gameUserMsg.Add("position", CommonUtils.Base64Encode(word)); 
+                sendDto.Add("position", CommonUtils.Base64Encode(word)); 
                 break;
             case "27":
-                gameUserMsg.Add("storage_level", familyStorageLv);
+                sendDto.Add("storage_level", familyStorageLv);
                 break;
             case "28":
-                gameUserMsg.Add("contribution_limit", donateMoney);
+                sendDto.Add("contribution_limit", donateMoney);
                 break;
             case "29":
                 break;
             case "30":
                 // changePetIds is passed through as one pre-built string of pet ids.
-                gameUserMsg.Add("pets_id", changePetIds);
+                sendDto.Add("pets_id", changePetIds);
                 break;
             case "32":
                 break;
             case "33":
                 break;
             case "34":
-                gameUserMsg.Add("item_id", itemId);
+                sendDto.Add("item_id", itemId);
                 break;
         }
 
-        return gameUserMsg;
+        return sendDto;
     }
 }

@@ -66,15 +66,15 @@ public class FamilyStorageUI : YxBaseUI
 
     private void FreshItems()
     {
-        storageWrapContent.ItemList = ConvertToPetDatas(storageDatas);
-        carryWrapContent.ItemList = ConvertToPetDatas(carryDatas);
+        storageWrapContent.ItemList = ToWrapItemDatas(storageDatas);
+        carryWrapContent.ItemList = ToWrapItemDatas(carryDatas);
         // The storage count is shown against the family's cell count, and the carry count against
         // the player's adopt limit.
         lbStorageNum.text = storageDatas.Count + "/" + infoData.familyStorageCfg.cellNum;
         lbCarryNum.text = carryDatas.Count + "/" + UserMgr.i.MyUserData.maxAdoptNumber;
     }
 
-    private List<YxWrapItemData> ConvertToPetDatas(List<PetData> petDatas)
+    private List<YxWrapItemData> ToWrapItemDatas(List<PetData> petDatas)
     {
         List<YxWrapItemData> list = new List<YxWrapItemData>();
         foreach (PetData petData in petDatas)

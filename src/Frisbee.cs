@@ -24,7 +24,7 @@ public class Frisbee : ItemBase
     private bool fly = false; // 飞碟动画是否已经开始
 	private bool isPlayEnd;
 	private Transform shadowTrans;
-	private float y = 0.1f;
+	private float shadowY = 0.1f;
 	private float timer;
 	private bool isInPetMouse;
 
@@ -37,9 +37,9 @@ public class Frisbee : ItemBase
 			Vector3 pos = transform.localPosition;
 			if(GlobalParameters.CurLocation == Location.Yard)
 			{
-				y = 0.3f;
+				shadowY = 0.3f;
 			}
-			pos.y = y;
+			pos.y = shadowY;
 			shadowTrans.localPosition = pos;
 			shadowTrans.localScale = Vector3.one * 0.7f;
 		}
@@ -58,7 +58,7 @@ public class Frisbee : ItemBase
 		if(shadowTrans != null)
 		{
 			pos = transform.localPosition;
-			pos.y = y;
+			pos.y = shadowY;
 			shadowTrans.localPosition = pos;
 		}
 		// 判断碰撞地面

@@ -115,15 +115,15 @@ public class Global : YxBaseUI
     public void InitAudioFactory()
     {
         // A missing preference counts as on (1); any value above zero means enabled.
-        int m_bBGM = UnityTools.HasPlayerPrefs("IsPlaySound") == true ? UnityTools.GetPlayerPrefsInt("IsPlaySound") : 1;
+        int musicSetting = UnityTools.HasPlayerPrefs("IsPlaySound") == true ? UnityTools.GetPlayerPrefsInt("IsPlaySound") : 1;
 
-        int m_bEffect = UnityTools.HasPlayerPrefs("IsPlayEffect") == true ? UnityTools.GetPlayerPrefsInt("IsPlayEffect") : 1; 
-        bool ms_IsBGMPlay = m_bBGM > 0;
+        int effectSetting = UnityTools.HasPlayerPrefs("IsPlayEffect") == true ? UnityTools.GetPlayerPrefsInt("IsPlayEffect") : 1; 
+        bool isMusicOn = musicSetting > 0;
 
-        bool ms_IsEffectPlay = m_bEffect > 0;
+        bool isEffectOn = effectSetting > 0;
 
-        AudioFactory.m_bSoundPlay = ms_IsEffectPlay;
-        AudioFactory.m_bMusicPlay = ms_IsBGMPlay;
+        AudioFactory.m_bSoundPlay = isEffectOn;
+        AudioFactory.m_bMusicPlay = isMusicOn;
     }
 
     public void CloseAudio()

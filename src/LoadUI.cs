@@ -89,8 +89,8 @@ public class LoadUI : YxBaseUI
 		DebugTool.LogError("===========================                            HandShake");
 		GetLogic<LoadLogic> ().HandShake (FreshUI);
 		tips = LocalLang.LOADING_TIPS.Split('_');
-        int length = CommonUtils.GetRandomInt(0, tips.Length);
-        lblTips.text = tips[length];
+        int tipIndex = CommonUtils.GetRandomInt(0, tips.Length);
+        lblTips.text = tips[tipIndex];
 	}
 
 	public override void FreshLanguage ()
@@ -133,9 +133,9 @@ public class LoadUI : YxBaseUI
 		if (args == null)
 			return;
 		// args[0] holds the LoadProgress stage that just finished.
-		var farwards =(LoadProgress)(int)args[0];
-		DebugTool.LogError("=====================================================进度ui刷新进度 progress : ", farwards);
-		switch (farwards) {
+		var finishedStage =(LoadProgress)(int)args[0];
+		DebugTool.LogError("=====================================================进度ui刷新进度 progress : ", finishedStage);
+		switch (finishedStage) {
 		case LoadProgress.HAND_SHAKE:
 			loadStep ++;
 			maxLoadedPer = loadStepPerArr [loadStep];

@@ -86,7 +86,7 @@ public class LoginUI : YxBaseUI
     /// cooldown checks immediately.
     /// </summary>
     public float preLoginTime = -9999;
-    private float nowClickFindTime = -1000.0f;
+    private float preFindTime = -1000.0f;
 
 	/************************************************************
 	*  method 													   *
@@ -408,12 +408,12 @@ public class LoginUI : YxBaseUI
 		}
 		
         // A 5 second cooldown between recovery requests, recorded only after all checks pass.
-        if (Time.realtimeSinceStartup - nowClickFindTime < 5)
+        if (Time.realtimeSinceStartup - preFindTime < 5)
         {
             NoticeUI.INote(LocalLang.SENDING);
             return;
         }
-        nowClickFindTime = Time.realtimeSinceStartup;
+        preFindTime = Time.realtimeSinceStartup;
 
 		FindPwdDto dto = GameTool.GetDto<FindPwdDto>();
 		dto.userName = inputFindAccount.value;
