@@ -95,15 +95,15 @@ public class ActivityUI : YxBaseUI
 		lblRecharge.text = LocalLang.ACTIVITY_RECHARGE;
 	}
 
-	public void OnBtnClick(GameObject obj)
+	public void OnBtnClick(GameObject btn)
 	{				
 		AudioFactory.i.PlayBtnClickOk();
-		if (obj == btnActivity ||
-		    obj == btnRecharge ||
-		    obj == btnExchange
+		if (btn == btnActivity ||
+		    btn == btnRecharge ||
+		    btn == btnExchange
 		    ) {
-			OnTab(obj);
-		} else if (obj == recharge) {
+			OnTab(btn);
+		} else if (btn == recharge) {
 			ShopUI.OpenUI (0, 4, 0);
 			// The activity screen closes after the shop opens, so the shop is not stacked under
 			// it.

@@ -328,7 +328,7 @@ public class Balloon : ItemBase
         }
         inited = true;
         String sItemId = ((String)param);
-        StdItem balloonItem = ItemMgr.i.GetStdItem((String)param);
+        StdItem balloonItem = ItemMgr.i.GetStdItem(sItemId);
 
         if (tops != null)
         {

@@ -286,7 +286,7 @@ public class BasePetScript : MonoBehaviour
     {
         // This snapshot is taken before the wait, so on a touch the gain measured below covers
         // exactly this one step.
-        int emotion1 = pet.m_emotion.mValue;
+        int startEmotion = pet.m_emotion.mValue;
         yield return new WaitForSeconds(1.0f);
         yieldCount++;
 
@@ -299,7 +299,7 @@ public class BasePetScript : MonoBehaviour
         if (behaviour == AttributeType.Mood && !isCanSendTouchMsg)
         {
             int emotionTemp = pet.m_emotion.mValue;
-            addedTouchValue += emotionTemp - emotion1;
+            addedTouchValue += emotionTemp - startEmotion;
             if (addedTouchValue >= 1 * PetConst.EMOTION_ADD_SPEED)
             {
                 isCanSendTouchMsg = true;
@@ -907,20 +907,20 @@ public class BasePetScript : MonoBehaviour
 		GameObject prefLoad = Resources.Load("Prefab/foot") as GameObject;
 		// An empty helper object is parented to each paw bone and then moved to itemTier, to read
 		// that paw's world position.
-		GameObject obj = new GameObject();
+		GameObject pawProbe = new GameObject();
 		for (int i = 0; i < 4; i++)
 		{
-			Vector3 temp = Vector3.zero;
-			obj.transform.parent = footParents[i];
-			obj.transform.localPosition = Vector3.zero;
-			obj.transform.parent = GlobalParameters.Instance.itemTier;
-			temp = obj.transform.position;
+			Vector3 pawPos = Vector3.zero;
+			pawProbe.transform.parent = footParents[i];
+			pawProbe.transform.localPosition = Vector3.zero;
+			pawProbe.transform.parent = GlobalParameters.Instance.itemTier;
+			pawPos = pawProbe.transform.position;
 			// A paw more than 2 units above the floor is in the air and leaves no print.
-			if (temp.y >= GlobalParameters.CurFloorPositionY + 2f)
+			if (pawPos.y >= GlobalParameters.CurFloorPositionY + 2f)
 				continue;
 			// Skips a paw that is within 0.5 of its previous print, unless the pet has moved 20 or
 			// more since the last round.
-			if (foots[i] != null && Vector3.Distance(foots[i].transform.position, temp) <= .5f && Vector3.Distance(transform.localPosition, lastPrintPos) < 20f)
+			if (foots[i] != null && Vector3.Distance(foots[i].transform.position, pawPos) <= .5f && Vector3.Distance(transform.localPosition, lastPrintPos) < 20f)
 				continue;
 
 			GameObject pref = UnityTools.Inst(prefLoad);
@@ -931,8 +931,8 @@ public class BasePetScript : MonoBehaviour
 			pref.transform.parent = GlobalParameters.Instance.itemTier;
 			// The print is placed just above the floor, whatever the paw's height, and turned by a
 			// random ±30 degrees.
-			temp.y = GlobalParameters.CurFloorPositionY + 0.2f;
-			pref.transform.position = temp;
+			pawPos.y = GlobalParameters.CurFloorPositionY + 0.2f;
+			pref.transform.position = pawPos;
 			Vector3 angle = pref.transform.localEulerAngles;
 			angle.y += UnityEngine.Random.Range(-30f, 30f); 
 			pref.transform.localEulerAngles = angle;
@@ -946,7 +946,7 @@ public class BasePetScript : MonoBehaviour
 		}
 		// Set after all four paws, so the movement check compares whole rounds.
 		lastPrintPos = transform.localPosition;
-		UnityTools.Destroy(obj);
+		UnityTools.Destroy(pawProbe);
 	}
     #endregion
  }

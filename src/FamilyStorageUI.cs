@@ -175,8 +175,8 @@ public class FamilyStorageUI : YxBaseUI
     /// </summary>
     private void CallBackSetting(object param)
     {
-        int num  = CommonUtils.ParseInt(param.ToString());
-        TipMgr.i.Confirm(String.Format(LocalLang.CONFIRM_SET_FAMILY_STORAGE_LIMIT, num), new CallFunc(CallBackConfirmSet), num);
+        int limit  = CommonUtils.ParseInt(param.ToString());
+        TipMgr.i.Confirm(String.Format(LocalLang.CONFIRM_SET_FAMILY_STORAGE_LIMIT, limit), new CallFunc(CallBackConfirmSet), limit);
     }
 
     private void CallBackConfirmSet(object param)

@@ -379,10 +379,10 @@ public class FamilyTreeUI : YxBaseUI
         GameTool.InitEvent(OnClickBtns, btnWater, btnClose, btnGet, btnInfo, btnRuleConfirm);
     }
 
-    void OnClickBtns(GameObject obj)
+    void OnClickBtns(GameObject btn)
     {
         // Checks run in order: daily cap, then the 30-minute cooldown, then 4 power.
-        if (btnWater == obj)//浇水
+        if (btnWater == btn)//浇水
         {
             if (infoData.todayWaterCount < 3)//今天次数未满
             {
@@ -423,7 +423,7 @@ public class FamilyTreeUI : YxBaseUI
                 return;
             }
         }
-        else if (btnGet == obj)//收获
+        else if (btnGet == btn)//收获
         {
             // Only members who have watered at least once may harvest.
             if (infoData.waterCount <= 0)
@@ -445,16 +445,16 @@ public class FamilyTreeUI : YxBaseUI
             dto.uiCallback = FreshUI;
             GameBridge.logicMgr.GetLogic<Com.Zalsafen.Game.Logic.FamilyLogic>().HarvestTree(dto);
         }
-        else if (btnClose == obj)//关闭
+        else if (btnClose == btn)//关闭
         {
             UIParent.RemoveUI<FamilyTreeUI>();
             UIParent.RevealUI<FamilyProfileUI>();
         }
-        else if (btnRuleConfirm == obj)
+        else if (btnRuleConfirm == btn)
         {
             GameTool.SetActive(false, objRuleUI);
         }
-        else if (btnInfo == obj)
+        else if (btnInfo == btn)
         {
             GameTool.SetActive(true, objRuleUI);
         }

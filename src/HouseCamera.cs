@@ -87,9 +87,9 @@ public class HouseCamera : BaseCam
 		{
 			// moveSpeedX is carried between frames by SmoothDamp and must stay zero when no move
 			// is active.
-			float x2 = Mathf.SmoothDamp(x, moveX, ref moveSpeedX, moveTimeX);
+			float newX = Mathf.SmoothDamp(x, moveX, ref moveSpeedX, moveTimeX);
 			Vector3 position = base.transform.position;
-			position.x = x2;
+			position.x = newX;
 			base.transform.position = position;
 		}
 	}
@@ -105,9 +105,9 @@ public class HouseCamera : BaseCam
 		}
 		else
 		{
-			float y2 = Mathf.SmoothDamp(y, moveY, ref moveSpeedY, moveTimeY);
+			float newY = Mathf.SmoothDamp(y, moveY, ref moveSpeedY, moveTimeY);
 			Vector3 position = base.transform.position;
-			position.y = y2;
+			position.y = newY;
 			base.transform.position = position;
 		}
 	}
@@ -152,10 +152,10 @@ public class HouseCamera : BaseCam
 	public override void RevertX()
 	{
 		// Only starts a move when the x target lies outside the narrower limits.
-		float num = House.i.ValidScopeX(moveX, -10);
-		if (num != moveX)
+		float validX = House.i.ValidScopeX(moveX, -10);
+		if (validX != moveX)
 		{
-			MoveX2(num);
+			MoveX2(validX);
 		}
 	}
 

@@ -109,12 +109,12 @@ public class InputPetNameUI : YxBaseUI
 			NoticeUI.INote(LocalLang.INPUT_NAME);
 			return;
 		}
-		BabyDto idto = GameTool.GetDto<BabyDto>();
-		idto.uiCallback = this.FreshUI;
-		idto.babyId = babyData.babyId;
-		idto.petId = petData.m_PetId;
-		idto.petName = input.value;
-		GetLogic<BabyLogic>().Adopt(idto);
+		BabyDto dto = GameTool.GetDto<BabyDto>();
+		dto.uiCallback = this.FreshUI;
+		dto.babyId = babyData.babyId;
+		dto.petId = petData.m_PetId;
+		dto.petName = input.value;
+		GetLogic<BabyLogic>().Adopt(dto);
 		// The dialog closes right after sending, so FreshUI may run after removal. It uses only
 		// the dto and the managers.
 		GC();

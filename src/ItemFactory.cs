@@ -57,7 +57,7 @@ public class ItemFactory
     /// <returns></returns>
     private static ItemBase AddCompnent(BagItem item, GameObject go)
     {
-        System.Type nType = GetCompnentType(item);
+        System.Type componentType = GetCompnentType(item);
 
         BoxCollider collider = go.GetComponent<BoxCollider>();
         if (collider == null && go.GetComponent<Collider>() == null)
@@ -74,22 +74,22 @@ public class ItemFactory
         else
         {
             List<Renderer> renderList = go.transform.FindCompentInChildren<Renderer>();
-            Vector3 nsize = Vector3.zero;
+            Vector3 maxSize = Vector3.zero;
             for (int i = 0; i < renderList.Count; i++)
             {
                 Renderer render = renderList[i];
-                if (render.bounds.size.x > nsize.x) nsize.x = render.bounds.size.x;
-                if (render.bounds.size.y > nsize.y) nsize.y = render.bounds.size.y;
-                if (render.bounds.size.z > nsize.z) nsize.z = render.bounds.size.z;
+                if (render.bounds.size.x > maxSize.x) maxSize.x = render.bounds.size.x;
+                if (render.bounds.size.y > maxSize.y) maxSize.y = render.bounds.size.y;
+                if (render.bounds.size.z > maxSize.z) maxSize.z = render.bounds.size.z;
             }
             if (collider != null)
             {
-                collider.size = nsize;
+                collider.size = maxSize;
                 collider.center = new Vector3(0, collider.size.y / 2, 0);
             }
         }
-        if (nType != null)
-            return (ItemBase)go.AddComponent(nType);
+        if (componentType != null)
+            return (ItemBase)go.AddComponent(componentType);
         return go.GetComponent<ItemBase>();
     }
 
@@ -105,14 +105,14 @@ public class ItemFactory
 
     private static void BuildItemCall(object param)
     {
-        object[] param2 = param as object[];
-        GameObject go = param2[0] as GameObject;
-        object[] param3 = param2[1] as object[];
-        BagItem item = param3[0] as BagItem;
-        string name = param3[1] as string;
-        Vector3 worldPos = (Vector3)param3[2];
-        CreateItemCallDelegate createCall = param3[3] as CreateItemCallDelegate;
-        object param4 = param3[4];
+        object[] loaded = param as object[];
+        GameObject go = loaded[0] as GameObject;
+        object[] buildParams = loaded[1] as object[];
+        BagItem item = buildParams[0] as BagItem;
+        string name = buildParams[1] as string;
+        Vector3 worldPos = (Vector3)buildParams[2];
+        CreateItemCallDelegate createCall = buildParams[3] as CreateItemCallDelegate;
+        object createParam = buildParams[4];
         // A model that failed to load builds nothing.
         if (go == null)
         {
@@ -145,7 +145,7 @@ public class ItemFactory
             }
         }
 
-        createCall(go.transform, param4);
+        createCall(go.transform, createParam);
     }
 
 
@@ -189,10 +189,10 @@ public class ItemFactory
 
     private static void GameObjLoadCallBack(string path, string name, object obj, object param)
     {
-        object[] v = param as object[];
-        BagItem bagItem = v[0] as BagItem;
-        BuildItemCallDelgate nCall = v[1] as BuildItemCallDelgate;
-        object oriParam = v[2];
+        object[] loadParams = param as object[];
+        BagItem bagItem = loadParams[0] as BagItem;
+        BuildItemCallDelgate nCall = loadParams[1] as BuildItemCallDelgate;
+        object buildParams = loadParams[2];
         if (obj != null)
         {
             string subImagePath = Com.Zalsafen.Game.Tool.GameTool.GetTexturePathByItemId(bagItem.sId);
@@ -200,7 +200,7 @@ public class ItemFactory
         }
         else
         {
-            nCall(new object[] { obj, oriParam });
+            nCall(new object[] { obj, buildParams });
         }
     }
 
@@ -208,12 +208,12 @@ public class ItemFactory
 
     private static void TextureLoadCallBack(string path, string name, object obj, object param)
     {
-        object[] v = param as object[];
-        GameObject go = v[0] as GameObject;
-        object[] v2 = v[1] as object[];
-        BagItem bagItem = v2[0] as BagItem;
-        BuildItemCallDelgate nCall = v2[1] as BuildItemCallDelgate;
-        object param2 = v2[2];
+        object[] loaded = param as object[];
+        GameObject go = loaded[0] as GameObject;
+        object[] loadParams = loaded[1] as object[];
+        BagItem bagItem = loadParams[0] as BagItem;
+        BuildItemCallDelgate nCall = loadParams[1] as BuildItemCallDelgate;
+        object buildParams = loadParams[2];
         if (obj != null)
         {
             if (go.GetComponent<Renderer>() != null)
@@ -230,7 +230,7 @@ public class ItemFactory
                 }
             }
         }
-        nCall(new object[] { go, param2 });
+        nCall(new object[] { go, buildParams });
 
     }
 

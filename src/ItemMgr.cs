@@ -286,11 +286,11 @@ public class StdItem : BaseItem
             // so either getter fills both.
             if (CommonUtils.IsEmpty(this._name))
             {
-                ItemDescription g = ItemMgr.i.GetItemDes(this.sId);
-                if (g != null)
+                ItemDescription desc = ItemMgr.i.GetItemDes(this.sId);
+                if (desc != null)
                 {
-                    this._name = g.name;
-                    this._des = g.des;
+                    this._name = desc.name;
+                    this._des = desc.des;
                 }
             }
             return this._name;
@@ -310,11 +310,11 @@ public class StdItem : BaseItem
         {
             if (CommonUtils.IsEmpty(this._des))
             {
-                ItemDescription g = ItemMgr.i.GetItemDes(this.sId);
-                if (g != null)
+                ItemDescription desc = ItemMgr.i.GetItemDes(this.sId);
+                if (desc != null)
                 {
-                    this._name = g.name;
-                    this._des = g.des;
+                    this._name = desc.name;
+                    this._des = desc.des;
                 }
             }
             return this._des;
