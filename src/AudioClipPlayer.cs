@@ -31,10 +31,10 @@ public class AudioClipPlayer : IDisposable, ISoundPlayer
         {
             m_mono = m_player_obj.AddComponent<UnityMono>();
         }
-        GameObject obj = new GameObject("Audio Source");
-        m_source = obj.AddComponent<AudioSource>();
+        GameObject sourceObj = new GameObject("Audio Source");
+        m_source = sourceObj.AddComponent<AudioSource>();
         m_source.loop = false;
-        obj.transform.parent = m_player_obj.transform;
+        sourceObj.transform.parent = m_player_obj.transform;
     }
 
     public AudioClipPlayer(bool loop, string playerName = "audio_player")
@@ -50,17 +50,17 @@ public class AudioClipPlayer : IDisposable, ISoundPlayer
         }
         if (loop == true)
         {
-            GameObject obj = new GameObject("Loop Audio Source");
-            m_source = obj.AddComponent<AudioSource>();
+            GameObject sourceObj = new GameObject("Loop Audio Source");
+            m_source = sourceObj.AddComponent<AudioSource>();
             m_source.loop = true;
-            obj.transform.parent = m_player_obj.transform;
+            sourceObj.transform.parent = m_player_obj.transform;
         }
         else
         {
-            GameObject obj = new GameObject("Once Audio Source");
-            m_source = obj.AddComponent<AudioSource>();
+            GameObject sourceObj = new GameObject("Once Audio Source");
+            m_source = sourceObj.AddComponent<AudioSource>();
             m_source.loop = false;
-            obj.transform.parent = m_player_obj.transform;
+            sourceObj.transform.parent = m_player_obj.transform;
         }
     }
 
@@ -78,23 +78,23 @@ public class AudioClipPlayer : IDisposable, ISoundPlayer
             {
                 // Relies on the source object being the root's first child, as both constructors
                 // set up.
-                GameObject obj = m_player_obj.transform.GetChild(0).gameObject;
-                m_source = obj.GetComponent<AudioSource>();
+                GameObject sourceObj = m_player_obj.transform.GetChild(0).gameObject;
+                m_source = sourceObj.GetComponent<AudioSource>();
                 if (m_source == null)
-                    m_source = obj.AddComponent<AudioSource>();
+                    m_source = sourceObj.AddComponent<AudioSource>();
                 m_source.loop = m_loop;
-                obj.transform.parent = m_player_obj.transform;
+                sourceObj.transform.parent = m_player_obj.transform;
                 // Setting a component's name renames its GameObject.
                 m_source.name = "Loop Audio Source";
             }
             else
             {
-                GameObject obj = m_player_obj.transform.GetChild(0).gameObject;
-                m_source = obj.GetComponent<AudioSource>();
+                GameObject sourceObj = m_player_obj.transform.GetChild(0).gameObject;
+                m_source = sourceObj.GetComponent<AudioSource>();
                 if (m_source == null)
-                    m_source = obj.AddComponent<AudioSource>();
+                    m_source = sourceObj.AddComponent<AudioSource>();
                 m_source.loop = m_loop;
-                obj.transform.parent = m_player_obj.transform;
+                sourceObj.transform.parent = m_player_obj.transform;
                 m_source.name = "Once Audio Source";
             }
         }
