@@ -35,8 +35,7 @@ public class ArrayDataCombiner
 		get {
 			bool isIntegrity = true;
 			for (int i = 0; i < dataSetFlag.Length; i++) {
-				var dataSeted = dataSetFlag[i];
-				isIntegrity &= dataSeted;
+				isIntegrity &= dataSetFlag[i];
 			}
 			
 			return isIntegrity;

@@ -52,8 +52,7 @@ public class Ball : ItemBase
 
                 LetPetsAwayFromBall();
                 //指引用手指
-                Vector3 temp = transform.position;
-                Vector3 screenPoint = GameUtils.WorldToScreenPoint(temp);
+                Vector3 screenPoint = GameUtils.WorldToScreenPoint(transform.position);
                 UIParent.GetUI<UserGuideUI>().SetFingerPosition(UICamera.currentCamera.ScreenToWorldPoint(screenPoint), E_FINGER_DIRECTION.E_UP);
 
                 BagUI bagUI = UIParent.GetUI<BagUI>();
@@ -92,8 +91,7 @@ public class Ball : ItemBase
                     GetComponent<Rigidbody>().useGravity = false;
                     GetComponent<Rigidbody>().velocity = Vector3.zero;
                     transform.eulerAngles = Vector3.zero;
-                    Vector3 temp = transform.position + new Vector3(30, 30, 0);
-                    Vector3 screenPoint = GameUtils.WorldToScreenPoint(temp);
+                    Vector3 screenPoint = GameUtils.WorldToScreenPoint(transform.position + new Vector3(30, 30, 0));
                     UserGuideMgr.i.DoNextStep();
                     UIParent.GetUI<UserGuideUI>().SetFingerPosition(UICamera.currentCamera.ScreenToWorldPoint(screenPoint), E_FINGER_DIRECTION.E_LEFT);
                     IsPause = true;
@@ -386,7 +384,7 @@ public class Ball : ItemBase
                     GetComponent<Rigidbody>().angularVelocity = angle;
                     // VelocityChange ignores mass, so the ball leaves the head moving left at 120
                     // plus ten times the extra force, and up at 70.
-                    GetComponent<Rigidbody>().AddForce(new Vector3(-(forceX + addForce * 10), 70 + (0) * 10, 0), ForceMode.VelocityChange);
+                    GetComponent<Rigidbody>().AddForce(new Vector3(-(forceX + addForce * 10), 70, 0), ForceMode.VelocityChange);
                     AudioFactory.i.PlaySound("Audio/Sound/ball");
                 }
 

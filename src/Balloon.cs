@@ -132,10 +132,7 @@ public class Balloon : ItemBase
         // Height of the top edge of the view at the balloon's depth: distance times tan(half FOV),
         // measured from the floor. At distance 300 with a 60 degree FOV, this is about 173 above
         // the floor.
-        float validY = distance * (Mathf.Tan(halfFov * Mathf.Deg2Rad)) + GlobalParameters.CurFloorPositionY;
-
-
-        return validY;
+        return distance * (Mathf.Tan(halfFov * Mathf.Deg2Rad)) + GlobalParameters.CurFloorPositionY;
     }
 
 

@@ -301,7 +301,7 @@ public class FamilyTreeUI : YxBaseUI
 
     void ShowWaterAnim()
     {
-        GameObject go = Instantiate(objWaterAnim) as GameObject;
+        GameObject go = Instantiate(objWaterAnim);
         go.gameObject.layer = transform.gameObject.layer;
         go.transform.parent = animParent.transform;
         go.transform.localScale = Vector3.one;

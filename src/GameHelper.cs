@@ -84,8 +84,7 @@ public class GameHelper
         var deviceAspect = (float) Screen.width/Screen.height;
         if (deviceAspect > standardAspect)
         {
-            float fixedAspect = standardAspect/deviceAspect;
-            return fixedAspect;
+            return standardAspect/deviceAspect;
         }
         return 1;
     }

@@ -73,8 +73,7 @@ public class Global : YxBaseUI
 
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            string[] parasArray=new string[0];
-            PlatformMgr.GetInstance().Init(string.Empty, parasArray);
+            PlatformMgr.GetInstance().Init(string.Empty, new string[0]);
         }
 
         // The minute heartbeat and the one-second server clock both start one second after Awake.
@@ -86,8 +85,7 @@ public class Global : YxBaseUI
 
         // Set after the action table has been bound in BindActions.
         GameBridge.actionMgr.doProcessEnd = CallFunctions.DoProcessEnd;
-        Color colorBlack = new Color(0, 0, 0, 1);
-        picBlcakTt = GameTool.Bld1PxTt(colorBlack);
+        picBlcakTt = GameTool.Bld1PxTt(Color.black);
     }
 
     public void CallFlyOpen(string savePath = null)
