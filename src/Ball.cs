@@ -156,14 +156,14 @@ public class Ball : ItemBase
         Vector3 tarPos = GlobalParameters.Instance.ActCamera.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(gesture.Position.x, gesture.Position.y, wPos.z));
         transform.position = tarPos;
         Vector3 local = transform.localPosition;
-        float c = Input.mousePosition.y / Screen.height;
+        float percent = Input.mousePosition.y / Screen.height;
 
         if (null != House.i)
         {
             // Screen height maps onto the room depth. Bottom of screen gives ActScope[3], and each
             // full screen height moves up to 480 units toward ActScope[2]. The result is then
             // clamped at ActScope[2].
-            local.z = House.i.ActScope[3] + c * (House.i.ActScope[2] - House.i.ActScope[3]) * 480f / Mathf.Abs(House.i.ActScope[2] - House.i.ActScope[3]);
+            local.z = House.i.ActScope[3] + percent * (House.i.ActScope[2] - House.i.ActScope[3]) * 480f / Mathf.Abs(House.i.ActScope[2] - House.i.ActScope[3]);
 
             if (local.z < House.i.ActScope[2])
             {

@@ -200,10 +200,10 @@ public class Frisbee : ItemBase
     /// </summary>
     private float ComputeAngle()
     {
-        Vector2 pos1 = new Vector2(Com.Zalsafen.Common.Const.Constants.screenWidth / 2f, 0);
+        Vector2 bottomCentre = new Vector2(Com.Zalsafen.Common.Const.Constants.screenWidth / 2f, 0);
         // Angle of the release point from the bottom centre of the screen, in degrees; Atan folds left
         // and right into one sign, and a release exactly at the centre column divides by zero.
-        return Mathf.Atan((throwPosition.y - pos1.y) / (throwPosition.x - pos1.x)) * Mathf.Rad2Deg;
+        return Mathf.Atan((throwPosition.y - bottomCentre.y) / (throwPosition.x - bottomCentre.x)) * Mathf.Rad2Deg;
     }
 
     /// <summary>
