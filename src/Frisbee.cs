@@ -24,7 +24,7 @@ public class Frisbee : ItemBase
     private bool fly = false; // 飞碟动画是否已经开始
 	private bool isPlayEnd;
 	private Transform shadowTrans;
-	private float y = 0.1f;
+	private float shadowY = 0.1f;
 	private float timer;
 	private bool isInPetMouse;
 
@@ -37,9 +37,9 @@ public class Frisbee : ItemBase
 			Vector3 pos = transform.localPosition;
 			if(GlobalParameters.CurLocation == Location.Yard)
 			{
-				y = 0.3f;
+				shadowY = 0.3f;
 			}
-			pos.y = y;
+			pos.y = shadowY;
 			shadowTrans.localPosition = pos;
 			shadowTrans.localScale = Vector3.one * 0.7f;
 		}
@@ -58,7 +58,7 @@ public class Frisbee : ItemBase
 		if(shadowTrans != null)
 		{
 			pos = transform.localPosition;
-			pos.y = y;
+			pos.y = shadowY;
 			shadowTrans.localPosition = pos;
 		}
 		// 判断碰撞地面
@@ -200,12 +200,10 @@ public class Frisbee : ItemBase
     /// </summary>
     private float ComputeAngle()
     {
-        Vector2 pos1 = new Vector2(Com.Zalsafen.Common.Const.Constants.screenWidth / 2f, 0);
-        // Angle of the release point from the bottom centre of the screen, in degrees (57.29578
-        // converts radians); Atan folds left and right into one sign, and a release exactly at the
-        // centre column divides by zero.
-        float val = Mathf.Atan((throwPosition.y - pos1.y) / (throwPosition.x - pos1.x)) * 57.29578f;
-        return val;
+        Vector2 bottomCentre = new Vector2(Com.Zalsafen.Common.Const.Constants.screenWidth / 2f, 0);
+        // Angle of the release point from the bottom centre of the screen, in degrees; Atan folds left
+        // and right into one sign, and a release exactly at the centre column divides by zero.
+        return Mathf.Atan((throwPosition.y - bottomCentre.y) / (throwPosition.x - bottomCentre.x)) * Mathf.Rad2Deg;
     }
 
     /// <summary>

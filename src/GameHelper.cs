@@ -44,7 +44,6 @@ public class GameHelper
         var deviceAspect = (float)Screen.width / Screen.height;
         if (deviceAspect > standardAspect)
         {
-            float fixedAspect = standardAspect / deviceAspect;
             float scale = 768f / Screen.height;
             return Screen.width * scale;
         }
@@ -85,8 +84,7 @@ public class GameHelper
         var deviceAspect = (float) Screen.width/Screen.height;
         if (deviceAspect > standardAspect)
         {
-            float fixedAspect = standardAspect/deviceAspect;
-            return fixedAspect;
+            return standardAspect/deviceAspect;
         }
         return 1;
     }

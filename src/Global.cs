@@ -73,8 +73,7 @@ public class Global : YxBaseUI
 
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            string[] parasArray=new string[0];
-            PlatformMgr.GetInstance().Init(string.Empty, parasArray);
+            PlatformMgr.GetInstance().Init(string.Empty, new string[0]);
         }
 
         // The minute heartbeat and the one-second server clock both start one second after Awake.
@@ -86,8 +85,7 @@ public class Global : YxBaseUI
 
         // Set after the action table has been bound in BindActions.
         GameBridge.actionMgr.doProcessEnd = CallFunctions.DoProcessEnd;
-        Color colorBlack = new Color(0, 0, 0, 1);
-        picBlcakTt = GameTool.Bld1PxTt(colorBlack);
+        picBlcakTt = GameTool.Bld1PxTt(Color.black);
     }
 
     public void CallFlyOpen(string savePath = null)
@@ -115,15 +113,15 @@ public class Global : YxBaseUI
     public void InitAudioFactory()
     {
         // A missing preference counts as on (1); any value above zero means enabled.
-        int m_bBGM = UnityTools.HasPlayerPrefs("IsPlaySound") == true ? UnityTools.GetPlayerPrefsInt("IsPlaySound") : 1;
+        int musicSetting = UnityTools.HasPlayerPrefs("IsPlaySound") == true ? UnityTools.GetPlayerPrefsInt("IsPlaySound") : 1;
 
-        int m_bEffect = UnityTools.HasPlayerPrefs("IsPlayEffect") == true ? UnityTools.GetPlayerPrefsInt("IsPlayEffect") : 1; 
-        bool ms_IsBGMPlay = m_bBGM > 0 ? true : false;
+        int effectSetting = UnityTools.HasPlayerPrefs("IsPlayEffect") == true ? UnityTools.GetPlayerPrefsInt("IsPlayEffect") : 1; 
+        bool isMusicOn = musicSetting > 0;
 
-        bool ms_IsEffectPlay = m_bEffect > 0 ? true : false;
+        bool isEffectOn = effectSetting > 0;
 
-        AudioFactory.m_bSoundPlay = ms_IsEffectPlay;
-        AudioFactory.m_bMusicPlay = ms_IsBGMPlay;
+        AudioFactory.m_bSoundPlay = isEffectOn;
+        AudioFactory.m_bMusicPlay = isMusicOn;
     }
 
     public void CloseAudio()
@@ -583,7 +581,7 @@ public class Global : YxBaseUI
 
         // Server time is kept locally by adding one second per repeating call; drift between calls
         // is not corrected here.
-        BaseData.nowServerDateTime = BaseData.nowServerDateTime.AddSeconds((double) 1);
+        BaseData.nowServerDateTime = BaseData.nowServerDateTime.AddSeconds(1);
     }
 
     public void LateUpdate()

@@ -286,11 +286,11 @@ public class StdItem : BaseItem
             // so either getter fills both.
             if (CommonUtils.IsEmpty(this._name))
             {
-                ItemDescription g = ItemMgr.i.GetItemDes(this.sId);
-                if (g != null)
+                ItemDescription desc = ItemMgr.i.GetItemDes(this.sId);
+                if (desc != null)
                 {
-                    this._name = g.name;
-                    this._des = g.des;
+                    this._name = desc.name;
+                    this._des = desc.des;
                 }
             }
             return this._name;
@@ -310,11 +310,11 @@ public class StdItem : BaseItem
         {
             if (CommonUtils.IsEmpty(this._des))
             {
-                ItemDescription g = ItemMgr.i.GetItemDes(this.sId);
-                if (g != null)
+                ItemDescription desc = ItemMgr.i.GetItemDes(this.sId);
+                if (desc != null)
                 {
-                    this._name = g.name;
-                    this._des = g.des;
+                    this._name = desc.name;
+                    this._des = desc.des;
                 }
             }
             return this._des;
@@ -361,7 +361,7 @@ public class StdItem : BaseItem
         get
         {
             // Width divided by height; a zero height gives infinity or NaN, not an exception.
-            return (float)photoAlbumWidth / (float)photoAlbumHeight;
+            return (float)photoAlbumWidth / photoAlbumHeight;
         }
     }
 }
