@@ -8,7 +8,6 @@ using Com.Zalsafen.Common.Platform;
 using Com.Zalsafen.Common.Enum;
 using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Game;
-using Com.Zalsafen.Common.Platform.Impl;
 using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Common.Logic;
 

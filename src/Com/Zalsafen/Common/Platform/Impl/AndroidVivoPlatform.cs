@@ -5,8 +5,6 @@ using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Dto.Impl;
 using Com.Zalsafen.Common.Plat;
 using Com.Zalsafen.Common.Tool;
-using Com.Zalsafen.Common.Logic;
-using Com.Zalsafen.Game.Tool;
 using Com.Zalsafen.Game;
 using Com.Zalsafen.Common.JSON;
 using Com.Zalsafen.Common.Dto;
