@@ -56,21 +56,21 @@ namespace Com.Zalsafen.Common.Dto.Impl
         /// </summary>
         public override JSONObject GetSendJSONObject()
         {
-            JSONObject obj2 = new JSONObject();
-            obj2.Add("method", this.realMethod);
-            obj2.Add("user_id", UserMgr.i.MyUserId);
+            JSONObject json = new JSONObject();
+            json.Add("method", this.realMethod);
+            json.Add("user_id", UserMgr.i.MyUserId);
             switch (this.realMethod)
             {
                 case "init":
-                    obj2.Add("Global", this.globalGameObjectName);
-                    obj2.Add("NativeCallBack", this.globalNativeCallbackName);
-                    obj2.Add("level", this.level);
-                    obj2.Add("debug", this.debug);
-                    obj2.Add("file_path", this.filePath);
-                    obj2.Add("pay_server", this.payServer);
-                    obj2.Add("http_server", this.httpServer);
-                    obj2.Add("product_id", this.productId);
-                    return obj2;
+                    json.Add("Global", this.globalGameObjectName);
+                    json.Add("NativeCallBack", this.globalNativeCallbackName);
+                    json.Add("level", this.level);
+                    json.Add("debug", this.debug);
+                    json.Add("file_path", this.filePath);
+                    json.Add("pay_server", this.payServer);
+                    json.Add("http_server", this.httpServer);
+                    json.Add("product_id", this.productId);
+                    return json;
 
                 case "autoLogin":
                 case "logout":
@@ -86,7 +86,7 @@ namespace Com.Zalsafen.Common.Dto.Impl
                 case "platExit":
                 case "checkCookie":
                 case "freshPage":
-                    return obj2;
+                    return json;
 
                 case "login":
                     // An empty loginType is written back to this object as
@@ -96,57 +96,57 @@ namespace Com.Zalsafen.Common.Dto.Impl
                     {
                         this.loginType = NativeConst.LOGIN_TYPE_LOGIN;
                     }
-                    obj2.Add(NativeConst.LOGIN_TYPE, this.loginType);
-                    return obj2;
+                    json.Add(NativeConst.LOGIN_TYPE, this.loginType);
+                    return json;
 
                 case "getPhoto":
-                    obj2.Add("file_path", this.filePath);
+                    json.Add("file_path", this.filePath);
                     // Width is the only switch for the size pair. A non-zero width with height 0
                     // still sends height "0".
                     if (this.width != 0)
                     {
                         // Sizes go as strings, while price in the "1" pay branch goes as a float.
-                        obj2.Add("width", this.width.ToString());
-                        obj2.Add("height", this.height.ToString());
+                        json.Add("width", this.width.ToString());
+                        json.Add("height", this.height.ToString());
                     }
-                    obj2.Add("options", this.optionText);
-                    obj2.Add("txt_ok", this.txtOK);
-                    obj2.Add("txt_cancel", this.txtCancel);
-                    obj2.Add("txt_reset", this.txtReset);
-                    return obj2;
+                    json.Add("options", this.optionText);
+                    json.Add("txt_ok", this.txtOK);
+                    json.Add("txt_cancel", this.txtCancel);
+                    json.Add("txt_reset", this.txtReset);
+                    return json;
 
                 case "payChoose":
-                    obj2.Add("item_id", this.itemId);
-                    obj2.Add("item_des", this.itemDes);
-                    return obj2;
+                    json.Add("item_id", this.itemId);
+                    json.Add("item_des", this.itemDes);
+                    return json;
 
                 case "pay":
-                    obj2.Add("pay_type", this.payType);
+                    json.Add("pay_type", this.payType);
                     // pay_type picks the channel's fields. "9" adds nothing more; "8" and any
                     // unlisted type let the current platform add its own parameters.
                     switch (payType)
                     {
                         case "1":
-                            obj2.Add("item_id", this.itemId);
-                            obj2.Add("item_name", this.itemName);
-                            obj2.Add("item_des", this.itemDes);
-                            obj2.Add("price", this.price);
+                            json.Add("item_id", this.itemId);
+                            json.Add("item_name", this.itemName);
+                            json.Add("item_des", this.itemDes);
+                            json.Add("price", this.price);
                             break;
 
                         case "4":
                             // Channel "4" reuses data, orderId and orderTime under its own yl_
                             // keys.
-                            obj2.Add("yl_lanch_data", this.data);
-                            obj2.Add("yl_order_id", this.orderId);
-                            obj2.Add("yl_order_time", this.orderTime);
+                            json.Add("yl_lanch_data", this.data);
+                            json.Add("yl_order_id", this.orderId);
+                            json.Add("yl_order_time", this.orderTime);
                             break;
 
                         case "3":
-                            obj2.Add("product_id", this.productId);
+                            json.Add("product_id", this.productId);
                             break;
 
                         case "8":
-                            YxPlat.GetCurrentPlatform().AddPayParam(obj2);
+                            YxPlat.GetCurrentPlatform().AddPayParam(json);
                             break;
 
                         case "9":
@@ -155,97 +155,97 @@ namespace Com.Zalsafen.Common.Dto.Impl
                         case "13":
                             // Channel "13" reuses the same three fields as nonce_str, prepay_id
                             // and timestamp, and adds key and sign.
-                            obj2.Add("nonce_str", this.data);
-                            obj2.Add("prepay_id", this.orderId);
-                            obj2.Add("timestamp", this.orderTime);
-                            obj2.Add("key", this.key);
-                            obj2.Add("sign", this.sign);
+                            json.Add("nonce_str", this.data);
+                            json.Add("prepay_id", this.orderId);
+                            json.Add("timestamp", this.orderTime);
+                            json.Add("key", this.key);
+                            json.Add("sign", this.sign);
                             break;
 
                         default:
-                            YxPlat.GetCurrentPlatform().AddPayParam(obj2);
+                            YxPlat.GetCurrentPlatform().AddPayParam(json);
                             break;
                     }
-                    return obj2;
+                    return json;
 
                 case "buy":
-                    obj2.Add("pay_type", this.payType);
+                    json.Add("pay_type", this.payType);
                     // For buy, only pay_type "7" gets platform parameters; every other type sends
                     // just pay_type.
                     switch (payType)
                     {
                         case "7":
-                            YxPlat.GetCurrentPlatform().AddPayParam(obj2);
+                            YxPlat.GetCurrentPlatform().AddPayParam(json);
                             break;
                     }
-                    return obj2;
+                    return json;
 
                 case "recoverMusic":
-                    obj2.Add("recoverMusic", flagRecoverMusic);
-                    return obj2;
+                    json.Add("recoverMusic", flagRecoverMusic);
+                    return json;
 
                 case "fresh_money":
                 case "SpeechSynthesizer":
                 case "closeSpeeck":
                 case "cancelSpeeck":
-                    return obj2;
+                    return json;
 
                 case "showSpeechSynthesizer":
-                    obj2.Add("sound_key", this.soundKey);
-                    return obj2;
+                    json.Add("sound_key", this.soundKey);
+                    return json;
 
                 case "OpenListener":
-                    obj2.Add("req_time", this.reqTime);
+                    json.Add("req_time", this.reqTime);
                     // save_path is left out when empty, but req_time is always sent.
                     if (!CommonUtils.IsEmpty(this.savePath))
                     {
-                        obj2.Add("save_path", this.savePath);
+                        json.Add("save_path", this.savePath);
                     }
-                    return obj2;
+                    return json;
 
                 case "readRecord":
                     if (!CommonUtils.IsEmpty(this.filePath))
                     {
-                        obj2.Add("file_path", this.filePath);
+                        json.Add("file_path", this.filePath);
                     }
-                    return obj2;
+                    return json;
 
                 case "userInfo":
                     // Adds user_id a second time, here from the dto's own userId rather than
                     // UserMgr.
-                    obj2.Add("user_id", this.userId);
-                    obj2.Add("level", this.level);
-                    obj2.Add("gender", this.gender);
-                    return obj2;
+                    json.Add("user_id", this.userId);
+                    json.Add("level", this.level);
+                    json.Add("gender", this.gender);
+                    return json;
 
                 case "test":
-                    return obj2;
+                    return json;
 
                 case "saveToAblum":
-                    obj2.Add("file_path", this.filePath);
-                    return obj2;
+                    json.Add("file_path", this.filePath);
+                    return json;
 
                 case "mail_sms":
-                    obj2.Add("title", this.title);
-                    obj2.Add("options", this.optionText);
-                    obj2.Add("content", this.content);
-                    obj2.Add("txt_ok", this.txtOK);
-                    obj2.Add("txt_cancel", this.txtCancel);
-                    return obj2;
+                    json.Add("title", this.title);
+                    json.Add("options", this.optionText);
+                    json.Add("content", this.content);
+                    json.Add("txt_ok", this.txtOK);
+                    json.Add("txt_cancel", this.txtCancel);
+                    return json;
 
                 case "submitInfo":
-                    obj2.Add("plate", this.plate);
-                    obj2.Add("level", this.level);
-                    obj2.Add("user_name", this.nickName);
-                    return obj2;
+                    json.Add("plate", this.plate);
+                    json.Add("level", this.level);
+                    json.Add("user_name", this.nickName);
+                    return json;
 
                 case "openURL":
                     // The URL travels under the key "param", not "url".
-                    obj2.Add("param", url);
-                    return obj2;
+                    json.Add("param", url);
+                    return json;
 
                 default:
-                    return obj2;
+                    return json;
             }
         }
     }
