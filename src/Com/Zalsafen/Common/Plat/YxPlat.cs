@@ -156,8 +156,7 @@ namespace Com.Zalsafen.Common.Plat
 
         public static void ResetFileFolder(string path)
         {
-            RuntimePlatform os = Application.platform;
-            switch (os)
+            switch (Application.platform)
             {
                 case RuntimePlatform.IPhonePlayer:
                     rwPath = Application.persistentDataPath + "/";
@@ -270,8 +269,7 @@ namespace Com.Zalsafen.Common.Plat
         /// <returns>The m ie.</returns>
         public static string GetMIEI()
         {
-            string str = GetNativeMIEI();
-            return str;
+            return GetNativeMIEI();
         }
 
         /// <summary>
@@ -287,7 +285,7 @@ namespace Com.Zalsafen.Common.Plat
             }
             catch (System.Exception e)
             {
-                DebugTool.LogError("[YxPlat.GetMIEI] exception : ", e.Message);
+                DebugTool.LogError("[YxPlat.GetSysLanguage] exception : ", e.Message);
             }
             return str;
         }
@@ -751,7 +749,7 @@ namespace Com.Zalsafen.Common.Plat
 
         public static IPlatform GetCurrentPlatform()
         {
-            return ((PlatformMgr)PlatformMgr.GetInstance()).GetPlatform(GetPlat());
+            return PlatformMgr.GetInstance().GetPlatform(GetPlat());
         }
 
         /// <summary>
