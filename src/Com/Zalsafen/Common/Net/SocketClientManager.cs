@@ -80,7 +80,7 @@ namespace Com.Zalsafen.Common.Net
 			this._smartFox.AddLogListener(LogLevel.ERROR, new EventListenerDelegate(this.OnDebugMessage));
 
 			pingPongParam = new SFSObject ();
-			pingPongParam.PutByte ("p", (byte)1);
+			pingPongParam.PutByte ("p", 1);
 
 			// A new 30 s repeating timer is created on every Start call, in place of the last one;
 			// it fires on a thread-pool thread, not Unity's main thread.
@@ -165,22 +165,22 @@ namespace Com.Zalsafen.Common.Net
 		
 		private void OnConnection(BaseEvent evt)
 		{
-			bool flag = (bool)evt.Params[ "success" ];
-			string type = "0";
-			if ( flag )
+			bool success = (bool)evt.Params[ "success" ];
+			string retVal;
+			if ( success )
 			{
 				statusMessage = "Connection succesful!";
-				type = "0";
+				retVal = "0";
 			}
 			else
 			{
 				statusMessage = "Can't connect to server!";
-				type = "1";
+				retVal = "1";
 			}
 
 			// Connect success uses ret_val "0", failure "1"; cmd "1" marks a connect attempt, "2"
 			// a lost connection.
-			SocketMsgRet ( evt , "connect" , type , "cmd" , "1" );
+			SocketMsgRet ( evt , "connect" , retVal , "cmd" , "1" );
 		}
 		
 		private void OnConnectionLost(BaseEvent evt)
@@ -260,9 +260,6 @@ namespace Com.Zalsafen.Common.Net
 
 		private void OnLogin( BaseEvent evt )
 		{
-			
-			ISFSObject obj = evt.Params["data"] as ISFSObject;
-
 			SocketMsgRet ( evt , "login" , "0" );
 		}
 		
