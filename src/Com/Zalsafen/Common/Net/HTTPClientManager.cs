@@ -246,12 +246,12 @@ namespace Com.Zalsafen.Common.Net
 				return;
 			}
 
-			long time = requestList.Keys[0];
+			long reqId = requestList.Keys[0];
 			JSONObject json = null;
-			requestList.TryGetValue( time , out json );
+			requestList.TryGetValue( reqId , out json );
 			// Removed before sending; a failure re-enters the queue only through HttpTimeOut
 			// calling AddSend.
-			requestList.Remove( time );
+			requestList.Remove( reqId );
 			
 			httpBase.TimeoutTime= 50000;
 			bool connect = !clientNetUnable;
@@ -261,8 +261,8 @@ namespace Com.Zalsafen.Common.Net
 				connect = cleintNetAbleAndChkNetSettings;
 			}
 			if ( connect ) {
-				bool hasCustomUrl = json.SendHasKey("http_method");
-				if ( hasCustomUrl ) {
+				bool hasHttpMethod = json.SendHasKey("http_method");
+				if ( hasHttpMethod ) {
 					string method = json.GetSend<string>("http_method");
 					string url = json.GetSend<string>("url");
 				
