@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Event;
 using Com.Zalsafen.Common.JSON;
@@ -29,10 +30,10 @@ namespace Com.Zalsafen.Common.Action.Impl
         private void ParseHandShake(BaseDto dto)
         {
 
-            JSONObject obj = dto.resposeJSON;
-            string plat = obj.GetSend<String>("plat");            
-            int game_id = obj.GetSend<int>("game_id");
-            string miei = obj.GetSend<String>("miei");
+            JSONObject json = dto.resposeJSON;
+            string plat = json.GetSend<String>("plat");            
+            int game_id = json.GetSend<int>("game_id");
+            string miei = json.GetSend<String>("miei");
 
             //记录miei
             client.httpManager.SetCookieVal("cookie_plat", plat);
@@ -75,14 +76,14 @@ namespace Com.Zalsafen.Common.Action.Impl
             client.imgFolder = CommonUtils.GetVal<String>(handShakeData, "img_folder");
             client.fileFolder = CommonUtils.GetVal<String>(handShakeData, "file_folder");
             BaseData.isFirstPayDouble = CommonUtils.GetVal<int>(handShakeData, "first_pay_double") == 0;
-            BaseData.isBoneNDay = CommonUtils.GetVal<int>(handShakeData, "bone_n_day") == 1;
+            BaseData.isBoneNDay = CommonUtils.GetVal<int>(handShakeData, "bone_n_day") == HandShakeConst.BONE_N_DAY_YES;
 
-            BaseData.isStar5 = CommonUtils.GetVal<int>(handShakeData, "star_5") == 1;
+            BaseData.isStar5 = CommonUtils.GetVal<int>(handShakeData, "star_5") == HandShakeConst.STAR_5_YES;
 
 
-            BaseData.isGiftPackage = CommonUtils.GetVal<int>(handShakeData, "gift_package_view") == 1;         
+            BaseData.isGiftPackage = CommonUtils.GetVal<int>(handShakeData, "gift_package_view") == HandShakeConst.GIFT_PACKAGE_VIEW_YES;         
             // ignore_online is compared as the string "1", unlike the integer flags above.
-            BaseData.isIgnoreOnline = CommonUtils.GetVal<String>(handShakeData, "ignore_online") == "1";      
+            BaseData.isIgnoreOnline = CommonUtils.GetVal<String>(handShakeData, "ignore_online") == HandShakeConst.IGNORE_ONLINE_YES;      
 
             //热更地址            
             if (!CommonUtils.IsEmpty(client.fileFolder))

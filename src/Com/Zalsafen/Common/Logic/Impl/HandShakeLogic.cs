@@ -1,5 +1,6 @@
 namespace Com.Zalsafen.Common.Logic.Impl
 {
+    using Com.Zalsafen.Common.Const;
     using Com.Zalsafen.Common.Dto;
     using Com.Zalsafen.Common.Dto.Impl;
     using Com.Zalsafen.Common.Logic;
@@ -14,10 +15,10 @@ namespace Com.Zalsafen.Common.Logic.Impl
         /// </summary>
         public void HandShake(BaseDto dto)
         {
-            HandShakeDto dto2 = dto.ParseDto<HandShakeDto>();
-            dto2.msg = "handshake";
-            dto2.cmd = "1";
-            base.SendHTTPRequest(dto2);
+            HandShakeDto handShakeDto = dto.ParseDto<HandShakeDto>();
+            handShakeDto.msg = HandShakeConst.MSG_VAL;
+            handShakeDto.cmd = HandShakeConst.CMD_HANDSHAKE;
+            base.SendHTTPRequest(handShakeDto);
         }
     }
 }
