@@ -369,10 +369,10 @@ public class Global : YxBaseUI
         GameBridge.yxClient.AddEventListener(YxEventType.LOADED_ROOT_ONERES, CallFunctions.LoadedRootOneRes);
         GameBridge.yxClient.AddEventListener(YxEventType.LOAD_UPD_RES, CallFunctions.LoadUpdRes);
         GameBridge.yxClient.AddEventListener(YxEventType.PAY_SUCCESS, CallFunctions.PaySuccess);
-        GameBridge.yxClient.AddEventListener(YxEventType.SMARTEVENT, CallFunctions.SmartEventCall);
+        GameBridge.yxClient.AddEventListener(YxEventType.SMART_EVENT, CallFunctions.SmartEventCall);
         GameBridge.yxClient.AddEventListener(YxEventType.HTTPRESPONSE, CallFunctions.HttpResponse);
-        GameBridge.yxClient.AddEventListener(YxEventType.PLATLOGINCALLBACK, CallFunctions.PlatLoginCallBack);
-        GameBridge.yxClient.AddEventListener(YxEventType.SWITCHACCOUNTCALLBACK, CallFunctions.PlatSwitchAccountCallBack);
+        GameBridge.yxClient.AddEventListener(YxEventType.NATIVE_LOGIN_CALLBACK, CallFunctions.PlatLoginCallBack);
+        GameBridge.yxClient.AddEventListener(YxEventType.NATIVE_SWITCH_ACCOUNT_CALLBACK, CallFunctions.PlatSwitchAccountCallBack);
         GameBridge.yxClient.AddEventListener(YxEventType.WEBMULTCLIENT, CallFunctions.WebMultClient);
         GameBridge.yxClient.AddEventListener(YxEventType.UPLOADFILE, CallFunctions.UploadFile);
     }
@@ -389,7 +389,7 @@ public class Global : YxBaseUI
     {
         get
         {
-            if (YxPlat.GetLang() == Lang.None)
+            if (YxPlat.GetLang() == Lang.NULL)
             {
                 YxPlat.InitLangAndPlatCode();
             }

@@ -1,13 +1,12 @@
 namespace Com.Zalsafen.Common.Enum
 {
     /// <summary>
-    /// The game's languages; the lower-case name is the folder under xml/lan/. None and NULL both
-    /// mean not chosen yet.
+    /// The game's languages; the lower-case name is the folder under xml/lan/. NULL means not
+    /// chosen yet.
     /// </summary>
     public enum Lang
     {
         NULL,
-        None = NULL,
         ZH_CN,
         ZH_TW,
         JA_JP,

@@ -1,20 +1,16 @@
 namespace Com.Zalsafen.Common.Enum
 {
     /// <summary>
-    /// The client's events. Where the code dispatches one name and listens for another, the two
-    /// names are the same event (VER_UPDATE and UPDATEVER, SMART_EVENT and SMARTEVENT, ...).
+    /// The client's events. PAY_RESP, the name the pay action dispatches, is the same event as
+    /// PAY_SUCCESS, the name its listeners use.
     /// </summary>
     public enum YxEventType
     {
         HANDSHAKE,
-        HAND_SHAKE = HANDSHAKE,
         HANDSHAKE_NET,
-        HAND_SHAKE_NATIVE = HANDSHAKE_NET,
         HANDSHAKE_SUCC,
         UPDATEVER,
-        VER_UPDATE = UPDATEVER,
         UPDATEVERMUST,
-        VER_UPDATE_MUST = UPDATEVERMUST,
         STOPSERVER,
         TIME_WRONG,
         LOGIN_ANOTHER,
@@ -24,15 +20,10 @@ namespace Com.Zalsafen.Common.Enum
         LOAD_UPD_RES,
         PAY_SUCCESS,
         PAY_RESP = PAY_SUCCESS,
-        SMARTEVENT,
-        SMART_EVENT = SMARTEVENT,
+        SMART_EVENT,
         HTTPRESPONSE,
-        PLATLOGINCALLBACK,
-        PLAT_LOGIN_OK = PLATLOGINCALLBACK,
-        NATIVE_LOGIN_CALLBACK = PLATLOGINCALLBACK,
-        SWITCHACCOUNTCALLBACK,
-        PLAT_LOGOUT_OK = SWITCHACCOUNTCALLBACK,
-        NATIVE_SWITCH_ACCOUNT_CALLBACK = SWITCHACCOUNTCALLBACK,
+        NATIVE_LOGIN_CALLBACK,
+        NATIVE_SWITCH_ACCOUNT_CALLBACK,
         WEBMULTCLIENT,
         UPLOADFILE,
         NET_ENABLE,

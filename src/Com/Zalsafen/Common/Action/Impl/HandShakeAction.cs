@@ -15,7 +15,7 @@ namespace Com.Zalsafen.Common.Action.Impl
 {
     /// <summary>
     /// Handles the handshake reply. It stores cookies, copies server settings into BaseData and
-    /// client, then dispatches exactly one of HAND_SHAKE, VER_UPDATE or VER_UPDATE_MUST.
+    /// client, then dispatches exactly one of HANDSHAKE, UPDATEVER or UPDATEVERMUST.
     /// </summary>
     public class HandShakeAction : AbstractBaseAction
     {
@@ -197,26 +197,26 @@ namespace Com.Zalsafen.Common.Action.Impl
           
 
             #region 握手&升级
-            // Same major with any other difference in the full string gives VER_UPDATE, e.g. "2.3"
+            // Same major with any other difference in the full string gives UPDATEVER, e.g. "2.3"
             // vs "2.4", and also "2.3" vs "2.30". A different major, e.g. "2.3" vs "3.0", gives
-            // VER_UPDATE_MUST.
+            // UPDATEVERMUST.
             if (serverMajor == localMajor)
             {
                 if (localVer != serverVer)
                 {
-                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.VER_UPDATE .");
-                    client.DispatchEvent(YxEventType.VER_UPDATE, dto);
+                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.UPDATEVER .");
+                    client.DispatchEvent(YxEventType.UPDATEVER, dto);
                 }
                 else
                 {
-                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.HAND_SHAKE .");
-                    client.DispatchEvent(YxEventType.HAND_SHAKE, dto);
+                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.HANDSHAKE .");
+                    client.DispatchEvent(YxEventType.HANDSHAKE, dto);
                 }
             }
             else
             {
-                DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.VER_UPDATE_MUST .");
-                client.DispatchEvent(YxEventType.VER_UPDATE_MUST, dto);
+                DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.UPDATEVERMUST .");
+                client.DispatchEvent(YxEventType.UPDATEVERMUST, dto);
             }
             #endregion
 
@@ -235,7 +235,7 @@ namespace Com.Zalsafen.Common.Action.Impl
         {
             base.DoNative(dto);
             // The native event is dispatched after the base handling.
-            client.DispatchEvent(YxEventType.HAND_SHAKE_NATIVE, dto);
+            client.DispatchEvent(YxEventType.HANDSHAKE_NET, dto);
 
         }
 

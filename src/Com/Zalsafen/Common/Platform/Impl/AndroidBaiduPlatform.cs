@@ -36,7 +36,7 @@ namespace Com.Zalsafen.Common.Platform.Impl
 					json.AddRecv("user_name", platToken);
 					json.AddRecv("pwd", platToken);
 					DebugTool.LogError("=====================================java回调登陆：" + platId);
-					GameBridge.yxClient.DispatchEvent(YxEventType.PLAT_LOGIN_OK, dto);
+					GameBridge.yxClient.DispatchEvent(YxEventType.NATIVE_LOGIN_CALLBACK, dto);
 					GameBridge.yxClient.StartCoroutine(WaitToShowGameCenter());
 					break;
 				case "pay":
@@ -52,7 +52,7 @@ namespace Com.Zalsafen.Common.Platform.Impl
 					}
 					break;
 				case "platSwitchAccount":
-					GameBridge.yxClient.DispatchEvent(YxEventType.PLAT_LOGOUT_OK, dto);
+					GameBridge.yxClient.DispatchEvent(YxEventType.NATIVE_SWITCH_ACCOUNT_CALLBACK, dto);
 					break;
 			}
 		}

@@ -34,7 +34,7 @@ namespace Com.Zalsafen.Common.Platform.Impl
 					platId = json.GetRecd<string>("plat_id");
 					json.AddRecv("user_name", platId);
 					json.AddRecv("pwd", platToken);
-					GameBridge.yxClient.DispatchEvent(YxEventType.PLAT_LOGIN_OK, dto);
+					GameBridge.yxClient.DispatchEvent(YxEventType.NATIVE_LOGIN_CALLBACK, dto);
 					break;
 				case "pay":
 					var status = json.GetRecd<string>("pay_success");
