@@ -18,15 +18,15 @@ namespace Com.Zalsafen.Common.Manager
         /// </summary>
         public T GetDto<T>() where T : BaseDto
         {
-            T local = default(T);
+            T result = default(T);
             Type type = typeof(T);
             if (type != null)
             {
                 BaseDto dto = (BaseDto)Activator.CreateInstance(type);
                 dto.client = client;
-                local = (T)dto;
+                result = (T)dto;
             }
-            return local;
+            return result;
         }
 
         public YxClient client

@@ -100,13 +100,13 @@ namespace Com.Zalsafen.Common.Manager
                 return this.fileOptDict[key];
             }
             string filePath = this.filePathDict[key];
-            FileOpt item = FileOpt.NewInstance();
-            item.Init(filePath);
-            if (item.inited)
+            FileOpt fileOpt = FileOpt.NewInstance();
+            fileOpt.Init(filePath);
+            if (fileOpt.inited)
             {
-                this.fileOptDict[key] = item;
+                this.fileOptDict[key] = fileOpt;
             }
-            return item;
+            return fileOpt;
         }
 
         public T GetVal<T>(string fileKey, string valKey)

@@ -73,7 +73,7 @@ namespace Com.Zalsafen.Common.Manager
                 {
                     foreach (XmlNode node in XMLFactory.ParseXML(value))
                     {
-                        LangProp item = new LangProp();
+                        LangProp prop = new LangProp();
                         foreach (XmlAttribute attribute in node.Attributes)
                         {
                             string name = attribute.Name;
@@ -85,18 +85,18 @@ namespace Com.Zalsafen.Common.Manager
                                     {
                                         // The two characters backslash-n become a real newline, so
                                         // "a\nb" shows as two lines.
-                                        item.m_strMsgContent = attribute.Value.Replace(@"\n", "\n");
+                                        prop.m_strMsgContent = attribute.Value.Replace(@"\n", "\n");
                                     }
                                 }
                                 else
                                 {
-                                    item.m_strMsgID = attribute.Value;
+                                    prop.m_strMsgID = attribute.Value;
                                 }
                             }
                         }
                         // Every node needs an id attribute. A null key makes the dictionary throw
                         // ArgumentNullException.
-                        msgPropDict[item.m_strMsgID] = item;
+                        msgPropDict[prop.m_strMsgID] = prop;
                     }
                 }
             }

@@ -240,8 +240,8 @@ namespace Com.Zalsafen.Common.Action.Impl{
 
 			JSONObject jb = dto.resposeJSON;
 			// Any ret_val other than "1" is treated as success, including values other than "0".
-			var ret_type = jb.GetRecd<string>("ret_val");
-			if (ret_type == "1") {
+			var ret_val = jb.GetRecd<string>("ret_val");
+			if (ret_val == "1") {
 				DebugTool.Log("[SmartEventAction.JoinRoomRet] join room fail");
 				
 				/// join room fail
