@@ -1,4 +1,5 @@
 using System;
+using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Data;
 using System.Threading;
 using Sfs2X;
@@ -180,7 +181,7 @@ namespace Com.Zalsafen.Common.Net
 
 			// Connect success uses ret_val "0", failure "1"; cmd "1" marks a connect attempt, "2"
 			// a lost connection.
-			SocketMsgRet ( evt , "connect" , retVal , "cmd" , "1" );
+			SocketMsgRet ( evt , "connect" , retVal , "cmd" , ConnectConst.CMD_CONNECT );
 		}
 		
 		private void OnConnectionLost(BaseEvent evt)
@@ -188,7 +189,7 @@ namespace Com.Zalsafen.Common.Net
 			
 			statusMessage = "Connection was lost, Reason: " + (string)evt.Params[ "reason"];
 			
-			SocketMsgRet ( evt , "connect" , "1" , "cmd" , "2" );
+			SocketMsgRet ( evt , "connect" , "1" , "cmd" , ConnectConst.CMD_LOST_CONNECT );
 		}
 		
 		private void OnConnectionRetry(BaseEvent evt)
