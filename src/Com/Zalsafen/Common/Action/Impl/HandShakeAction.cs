@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Com.Zalsafen.Common.Const;
 using Com.Zalsafen.Common.Data;
 using Com.Zalsafen.Common.Event;
 using Com.Zalsafen.Common.JSON;
@@ -14,7 +15,7 @@ namespace Com.Zalsafen.Common.Action.Impl
 {
     /// <summary>
     /// Handles the handshake reply. It stores cookies, copies server settings into BaseData and
-    /// client, then dispatches exactly one of HAND_SHAKE, VER_UPDATE or VER_UPDATE_MUST.
+    /// client, then dispatches exactly one of HANDSHAKE, UPDATEVER or UPDATEVERMUST.
     /// </summary>
     public class HandShakeAction : AbstractBaseAction
     {
@@ -29,10 +30,10 @@ namespace Com.Zalsafen.Common.Action.Impl
         private void ParseHandShake(BaseDto dto)
         {
 
-            JSONObject obj = dto.resposeJSON;
-            string plat = obj.GetSend<String>("plat");            
-            int game_id = obj.GetSend<int>("game_id");
-            string miei = obj.GetSend<String>("miei");
+            JSONObject json = dto.resposeJSON;
+            string plat = json.GetSend<String>("plat");            
+            int game_id = json.GetSend<int>("game_id");
+            string miei = json.GetSend<String>("miei");
 
             //记录miei
             client.httpManager.SetCookieVal("cookie_plat", plat);
@@ -75,14 +76,14 @@ namespace Com.Zalsafen.Common.Action.Impl
             client.imgFolder = CommonUtils.GetVal<String>(handShakeData, "img_folder");
             client.fileFolder = CommonUtils.GetVal<String>(handShakeData, "file_folder");
             BaseData.isFirstPayDouble = CommonUtils.GetVal<int>(handShakeData, "first_pay_double") == 0;
-            BaseData.isBoneNDay = CommonUtils.GetVal<int>(handShakeData, "bone_n_day") == 1;
+            BaseData.isBoneNDay = CommonUtils.GetVal<int>(handShakeData, "bone_n_day") == HandShakeConst.BONE_N_DAY_YES;
 
-            BaseData.isStar5 = CommonUtils.GetVal<int>(handShakeData, "star_5") == 1;
+            BaseData.isStar5 = CommonUtils.GetVal<int>(handShakeData, "star_5") == HandShakeConst.STAR_5_YES;
 
 
-            BaseData.isGiftPackage = CommonUtils.GetVal<int>(handShakeData, "gift_package_view") == 1;         
+            BaseData.isGiftPackage = CommonUtils.GetVal<int>(handShakeData, "gift_package_view") == HandShakeConst.GIFT_PACKAGE_VIEW_YES;         
             // ignore_online is compared as the string "1", unlike the integer flags above.
-            BaseData.isIgnoreOnline = CommonUtils.GetVal<String>(handShakeData, "ignore_online") == "1";      
+            BaseData.isIgnoreOnline = CommonUtils.GetVal<String>(handShakeData, "ignore_online") == HandShakeConst.IGNORE_ONLINE_YES;      
 
             //热更地址            
             if (!CommonUtils.IsEmpty(client.fileFolder))
@@ -196,26 +197,26 @@ namespace Com.Zalsafen.Common.Action.Impl
           
 
             #region 握手&升级
-            // Same major with any other difference in the full string gives VER_UPDATE, e.g. "2.3"
+            // Same major with any other difference in the full string gives UPDATEVER, e.g. "2.3"
             // vs "2.4", and also "2.3" vs "2.30". A different major, e.g. "2.3" vs "3.0", gives
-            // VER_UPDATE_MUST.
+            // UPDATEVERMUST.
             if (serverMajor == localMajor)
             {
                 if (localVer != serverVer)
                 {
-                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.VER_UPDATE .");
-                    client.DispatchEvent(YxEventType.VER_UPDATE, dto);
+                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.UPDATEVER .");
+                    client.DispatchEvent(YxEventType.UPDATEVER, dto);
                 }
                 else
                 {
-                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.HAND_SHAKE .");
-                    client.DispatchEvent(YxEventType.HAND_SHAKE, dto);
+                    DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.HANDSHAKE .");
+                    client.DispatchEvent(YxEventType.HANDSHAKE, dto);
                 }
             }
             else
             {
-                DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.VER_UPDATE_MUST .");
-                client.DispatchEvent(YxEventType.VER_UPDATE_MUST, dto);
+                DebugTool.Log("[HandShakeService.HandShakeCallback] YxEventType.UPDATEVERMUST .");
+                client.DispatchEvent(YxEventType.UPDATEVERMUST, dto);
             }
             #endregion
 
@@ -234,7 +235,7 @@ namespace Com.Zalsafen.Common.Action.Impl
         {
             base.DoNative(dto);
             // The native event is dispatched after the base handling.
-            client.DispatchEvent(YxEventType.HAND_SHAKE_NATIVE, dto);
+            client.DispatchEvent(YxEventType.HANDSHAKE_NET, dto);
 
         }
 
