@@ -1,6 +1,6 @@
 /// <summary>
 /// The magic mirror (a tap on the find coin of the mirror item in the player's own room, once
-/// confirmed): for now only what FindCoinCtrl calls.
+/// confirmed).
 /// </summary>
 public class MagicalMirrorUI : YxBaseUI
 {

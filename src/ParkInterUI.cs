@@ -2,7 +2,7 @@ using Com.Zalsafen.Game.Manager;
 using Com.Zalsafen.Game.Tool;
 
 /// <summary>
-/// The park's interaction screen. For now only what MainUI calls: paying a prop's cost.
+/// The park's interaction screen: the pet interacted with, and paying a prop's cost.
 /// </summary>
 public class ParkInterUI : YxBaseUI
 {

@@ -21,7 +21,7 @@ public class PetCareMgr
     }
 
     /// <summary>
-    /// Wakes once a second; the care of each pet (issue 12) is what each tick updates.
+    /// Wakes once a second for as long as the game runs; a tick changes nothing by itself.
     /// </summary>
     public IEnumerator UpdateEverySec()
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The choice of sports on the street. For now only what StreetUI calls: closed with the street.
+/// The choice of sports on the street; it is closed with the street.
 /// </summary>
 public class SportChooseUI : YxBaseUI
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The notice shown while travelling. For now only what MainUI calls.
+/// The notice shown while travelling.
 /// </summary>
 public class TravelNoticeUI : YxBaseUI
 {

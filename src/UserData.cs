@@ -287,7 +287,7 @@ public class UserData
     }
 
     /// <summary>
-    /// The player's pets; PetData holds no state yet that either filter reads, so every pet is in.
+    /// The player's pets; PetData holds no state that either filter reads, so every pet is in.
     /// </summary>
     public List<PetData> GetAllMyPetDatas(bool isInStorage, bool isVisible)
     {
