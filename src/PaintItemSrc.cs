@@ -838,10 +838,10 @@ public class PaintItemSrc : ItemBaseFG
         NAIUtils.SetState(this.petAI,"humer","zl_idle");
         
         //获取目标角度
-        var targetAngleNow = ((Component)petAI).transform.localEulerAngles;
+        var targetAngleNow = petAI.transform.localEulerAngles;
         targetAngleNow.x = 0;
         targetAngleNow.z = 0;
-        ((Component)petAI).transform.localEulerAngles = targetAngleNow;
+        petAI.transform.localEulerAngles = targetAngleNow;
 
         //2. 调整和秋千角度一致
         var targetAngle = this.transform.eulerAngles;
@@ -884,9 +884,9 @@ public class PaintItemSrc : ItemBaseFG
         args.Add("easetype",iTween.EaseType.linear);
         args.Add("looptype",iTween.LoopType.pingPong);
         args.Add("oncomplete","SwingComplelte");
-        args.Add("oncompleteparams",((Component)swingTransform).gameObject);
+        args.Add("oncompleteparams",swingTransform.gameObject);
         args.Add("oncompletetarget",this.gameObject);
-        iTween.RotateTo(((Component)swingTransform).gameObject,args);
+        iTween.RotateTo(swingTransform.gameObject,args);
     }
     
     //秋千运动完成
@@ -897,7 +897,7 @@ public class PaintItemSrc : ItemBaseFG
 
         if (swingCount >= maxSwingCount)
         {
-            this.petAI.transform.parent = ((Component)PetAICtrl.i).transform;
+            this.petAI.transform.parent = PetAICtrl.i.transform;
             if (this.yardToyAI != null) {
                 ((YardTrapezeAI)this.yardToyAI).CallToSwingComplelte();
             }

@@ -14,7 +14,7 @@ public partial class PropManager : MonoBehaviour
     {
         for (int n = 0; n < count; n++)
         {
-            GameObject go = (GameObject)Instantiate(prefab, from.position, Quaternion.identity);
+            GameObject go = Instantiate(prefab, from.position, Quaternion.identity);
             go.transform.parent = PickedTier();
             AddPickedItem(go, endPos);
         }
@@ -133,7 +133,7 @@ public partial class PropManager : MonoBehaviour
     {
         GameObject prefab = Resources.Load(PICKED_PATH + prefabName) as GameObject;
         Vector3 pos = from != null ? from.position : Vector3.zero;
-        GameObject go = (GameObject)Instantiate(prefab, pos, Quaternion.identity);
+        GameObject go = Instantiate(prefab, pos, Quaternion.identity);
         go.name = name;
         go.transform.parent = PickedTier();
         go.transform.position = pos;

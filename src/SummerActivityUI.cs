@@ -410,7 +410,7 @@ public class SummerActivityUI : YxBaseUI
         buyContent.transform.parent.localPosition = new Vector3(0,buyContent.transform.parent.localPosition.y,buyContent.transform.parent.localPosition.z);
         //设置当前panel的offset在x方向上归零；
         
-            UIPanel parentPanel = (UIPanel)buyContent.transform.parent.GetComponent<UIPanel>();
+            UIPanel parentPanel = buyContent.transform.parent.GetComponent<UIPanel>();
             parentPanel.clipOffset = new Vector2(0, parentPanel.clipOffset.y);
         
     }

@@ -120,7 +120,7 @@ public class SummerActivityWrapItem : Com.Zalsafen.Common.UI.YxWrapItemAttr
             lblVipGet.text = LocalLang.CAN_GET_AWARD;
         }
 
-        SetItemState((int)mData.receivedState);
+        SetItemState(mData.receivedState);
     }
 
     private void SetItemPosition(int count)
@@ -164,7 +164,7 @@ public class SummerActivityWrapItem : Com.Zalsafen.Common.UI.YxWrapItemAttr
         // the other sprite.
         btnReceive.SetActive(state != 2);
         flagReceived.SetActive(state == 2);
-        ((BoxCollider)btnReceive.GetComponent<BoxCollider>()).enabled = state == 1;
+        btnReceive.GetComponent<BoxCollider>().enabled = state == 1;
         btnReceive.GetComponent<UISprite>().spriteName = state == 0 ? "2" : "11";
         
     }
@@ -195,6 +195,6 @@ public class SummerActivityWrapItem : Com.Zalsafen.Common.UI.YxWrapItemAttr
         // data is set.
         mData.receivedState = 2;
         // 暂时存
-        SetItemState((int)mData.receivedState);
+        SetItemState(mData.receivedState);
     }
 }

@@ -55,7 +55,7 @@ public class SummerRegistrationWrapItem : Com.Zalsafen.Common.UI.YxWrapItemAttr
         GameTool.LoadAndSetIconTexure(id, icon);
         // The day label uses the data id as the day number.
         lblDay.text =string.Format( LocalLang.ACTIVITY_DAYILY,mData.id);
-        SetItemState((int)mData.receivedState);
+        SetItemState(mData.receivedState);
         if (mData.isHidden)
         {
             // Must run after SetItemState, since that resets the mystery panel to hidden.
@@ -69,7 +69,7 @@ public class SummerRegistrationWrapItem : Com.Zalsafen.Common.UI.YxWrapItemAttr
         objSecret.SetActive(false);
         btnReceive.SetActive(state!=2);
         flagReceived.SetActive(state==2);
-        ((BoxCollider)btnReceive.GetComponent<BoxCollider>()).enabled = state==1;
+        btnReceive.GetComponent<BoxCollider>().enabled = state==1;
         btnReceive.GetComponent<UISprite>().spriteName = state == 0?"2":"11";
         // Background "9" for claimed or locked, "5" for claimable.
         sprItemBg.spriteName = state == 2 || state == 0? "9" : "5" ;
@@ -95,6 +95,6 @@ public class SummerRegistrationWrapItem : Com.Zalsafen.Common.UI.YxWrapItemAttr
         // Marked claimed before the reply; a failed request still leaves it shown as claimed.
         mData.receivedState = 2;
         // 暂时存
-        SetItemState((int)mData.receivedState);
+        SetItemState(mData.receivedState);
     }
 }

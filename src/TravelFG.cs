@@ -53,7 +53,7 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 bool bTmp = fg.CallOnFingerUp();
@@ -71,7 +71,7 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 bool bTmp = fg.CallOnFingerDown(e);
@@ -88,7 +88,7 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 // Moves are passed only with a world point hit within 5000 units; with no hit the
@@ -117,7 +117,7 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 bool bTmp = fg.CallOnFingerHover();
@@ -135,7 +135,7 @@ public class TravelFG : YxBaseFG
         GameObject go = gesture.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 bool bTmp = fg.CallOnTap();
@@ -153,7 +153,7 @@ public class TravelFG : YxBaseFG
         GameObject go = gesture.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 bool bTmp = fg.CallOnDoubleTap(GameTool.CovertToVector3(gesture,gesture.Selection.transform,m_MainCamera));
@@ -230,7 +230,7 @@ public class TravelFG : YxBaseFG
         GameObject go = gesture.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 bool bTmp = fg.CallOnSwipe(gesture);

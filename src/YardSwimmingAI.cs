@@ -187,7 +187,7 @@ public class YardSwimmingAI : YardToyBaseAI
 				vector = new Vector3(1f, -1f);
 			}
 			// x offset is 50 to 99 and z offset 20 to 59, signed by the quadrant.
-			Vector3 localPosition = new Vector3(vector.x * (float)Random.Range(50, 100), 0f, vector.y * (float)Random.Range(20, 60));
+			Vector3 localPosition = new Vector3(vector.x * Random.Range(50, 100), 0f, vector.y * Random.Range(20, 60));
 			gameObject.transform.localPosition = localPosition;
 			list.Add(gameObject.transform.position);
 			Object.Destroy(gameObject);
