@@ -143,9 +143,8 @@ public class MoveUI : YxBaseUI
 
     void OnPressFunc(GameObject go)
     {
-        float rt = RealTime.time;
         pressFlagDic[go] = true;
-        pressTimeDic[go] = rt;
+        pressTimeDic[go] = RealTime.time;
     }
 
     void OnReleaseFunc(GameObject go)

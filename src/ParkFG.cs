@@ -82,10 +82,10 @@ public class ParkFG : YxBaseFG
 			}
 			dragObject = go;
 			dragFg = itemFg;		
-			bool isDrag = dragFg.CallOnDragStart (gesture);				
+			dragFg.CallOnDragStart (gesture);				
 		} else if (gesture.Phase == ContinuousGesturePhase.Ended) {
 			if (dragFg != null) {
-				bool isDrag = dragFg.CallOnDragEnd ();
+				dragFg.CallOnDragEnd ();
 				dragObject = null;
 				dragFg = null;
 				bInDragCamera = false;
@@ -315,7 +315,6 @@ public class ParkFG : YxBaseFG
 		ContinuousGesturePhase phase = gesture.Phase;
 		if(phase == ContinuousGesturePhase.Updated)
 		{
-			float gap = gesture.Gap;
 			// 1280 density-adjusted pixels of pinch span the full 9..32 degree range. At density
 			// 1, a 128 px spread gives -2.3 degrees, which zooms in. These limits are repeated
 			// below and must change together.

@@ -19,7 +19,6 @@ public class ParkFacilityCfg
     private Dictionary<string, ParkFacilityData> nameTable = new Dictionary<string, ParkFacilityData>();
 
     private static ParkFacilityCfg ins;
-    private static Dictionary<string, int> agd;
 
     private Dictionary<string, System.Type> type2FacilityAi = new Dictionary<string, Type>();
 
@@ -68,9 +67,7 @@ public class ParkFacilityCfg
                 XmlAttributeCollection attributes = node.Attributes;
                 foreach (XmlAttribute att in attributes)
                 {
-                    string attName = att.Name;
-                    string attValue = att.Value;
-                    switch (attName)
+                    switch (att.Name)
                     {
                         case "id":
                             // A missing or unparseable value leaves 0, so such nodes share id 0.

@@ -47,7 +47,6 @@ public class ParkLobbyHousePrototypeTable
                 ParkHouseData item = new ParkHouseData();
                 foreach (XmlAttribute attr in xn.Attributes)
                 {
-                    string val = attr.Value;
                     switch (attr.Name)
                     {
                         case "room_id":

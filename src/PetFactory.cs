@@ -289,8 +289,6 @@ public class PetFactory
 
         selfTransform.localScale = fScale * Vector3.one;
 
-        NNPetAI petAI = go.GetComponent<NNPetAI>();
-
         // 生成阴影
         if(bShadow)
             GenShadow(selfTransform);

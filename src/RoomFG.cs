@@ -143,7 +143,7 @@ public class RoomFG : YxBaseFG
 			ItemBaseFG component = selection.GetComponent<ItemBaseFG>();
 			if (component != null)
 			{
-				bool flag = component.CallOnFingerDown(e);
+				component.CallOnFingerDown(e);
 			}
 			// A touch on an object other than a coin or exp object still collects any gold or exp
 			// found along the obstacle layer ray.

@@ -65,7 +65,6 @@ public class StdItemPrototypeTable
             StdItem item = new StdItem();
             foreach (XmlAttribute attr in xn.Attributes)
             {
-                string value = attr.Value;
                 switch (attr.Name)
                 {
                     case "item_id":

@@ -684,7 +684,6 @@ public class TradeUI : YxBaseUI
                 // types open no detail panel.
                 if (data.item.Sub == (int)ItemFurnitrueType.Paint || data.item.Sub == (int)ItemFurnitrueType.StreetPaint)
                 {
-                    ItemTypes type = (ItemTypes)data.item.Type;
                     string fbxPath = GameTool.GetFbxPathByItemId(data.item.sId);
                     showedObj = UnityTools.GetResources<GameObject>(fbxPath, true);
                     string texPath = GameTool.GetTexturePathByItemId(data.item.sId);

@@ -186,7 +186,7 @@ public class TravelFG : YxBaseFG
             // leaves the object.
             dragObject = go;
             dragFg = fg;
-            bool bTmp = dragFg.CallOnDragStart(gesture);
+            dragFg.CallOnDragStart(gesture);
             dragFingerIndex = finger.Index;
         }
         else if (gesture.Phase == ContinuousGesturePhase.Ended)
@@ -195,7 +195,7 @@ public class TravelFG : YxBaseFG
             // drag starts or a non-updated phase clears it.
             if (dragFg != null)
             {
-                bool bTmp = dragFg.CallOnDragEnd();
+                dragFg.CallOnDragEnd();
                 dragObject = null;
                 dragFg = null;
             }

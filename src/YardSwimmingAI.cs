@@ -54,7 +54,6 @@ public class YardSwimmingAI : YardToyBaseAI
 	/// </summary>
 	private Vector3 GetJumpToPosition()
 	{
-		Vector3 position = tarPaint.transform.localPosition;
 		float num = 0f;
 		BoxCollider component = tarPaint.GetComponent<BoxCollider>();
 		if (component != null)

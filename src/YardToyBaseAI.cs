@@ -25,7 +25,6 @@ public class YardToyBaseAI
 	virtual protected Vector3 GetJumpPoint() {
 		// The jump point is the toy's local position, pushed forward along the toy's own facing to
 		// the far edge of its collider in local Z.
-		Vector3 vecJump = tarPaint.transform.localPosition;
 		float offY = 0;
 		BoxCollider boxCollider = tarPaint.GetComponent<BoxCollider>();
 		if (boxCollider != null) {
@@ -36,8 +35,7 @@ public class YardToyBaseAI
 		float towardY = tarPaint.transform.localEulerAngles.y;
 		Vector3 vec = new Vector3(0, 0, offY);
 		vec = Quaternion.AngleAxis(towardY, Vector3.up) * vec;
-		vecJump = tarPaint.transform.localPosition + vec;
-		return vecJump;
+		return tarPaint.transform.localPosition + vec;
 	}
 
 	/// <summary>
