@@ -323,9 +323,9 @@ public class MainUI : YxBaseUI
 
         // The destination slots start hidden even after their data is set. OnClickGoTo shows only
         // the slots that hold data.
-        for (int i1 = 0; i1 < gotoElementsAttrs.Length; i1++)
+        for (int i = 0; i < gotoElementsAttrs.Length; i++)
         {
-            GotoElementAttr attr = gotoElementsAttrs[i1];
+            GotoElementAttr attr = gotoElementsAttrs[i];
             attr.gameObject.SetActive(false);
         }
 
@@ -1160,9 +1160,8 @@ public class MainUI : YxBaseUI
     {
         get
         {
-            bool ss = false;
-            string pl = YxPlat.GetPlat();
-            switch (pl)
+            bool show = false;
+            switch (YxPlat.GetPlat())
             {
                 case "202":
                 case "203":
@@ -1178,10 +1177,10 @@ public class MainUI : YxBaseUI
                 case "603":
                 case "604":
                 case "605":
-                    ss = true;
+                    show = true;
                     break;
             }
-            return ss;
+            return show;
         }
     }
 

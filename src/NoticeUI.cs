@@ -255,10 +255,10 @@ public class NoticeUI : YxBaseUI
             {
                 return false;
             }
-            NoticeParam param2 = param as NoticeParam;
-            return this.noticeLevel == param2.noticeLevel && 
-                this.noticeType == param2.noticeType && 
-                this.desc == param2.desc;
+            NoticeParam other = param as NoticeParam;
+            return this.noticeLevel == other.noticeLevel && 
+                this.noticeType == other.noticeType && 
+                this.desc == other.desc;
         }
     }
 

@@ -165,7 +165,7 @@ public class ParkFG : YxBaseFG
 			return;
 		
 		gCurSelectGameObj = tapresult.transform.gameObject;
-		Vector3 vec1 = tapresult.point;
+		Vector3 hitPoint = tapresult.point;
 		if (tapresult.transform.CompareTag("dog")) {
 			//点击到狗，弹出窗口
 			GameObject tapDog = GameUtils.FindParentByTag(tapresult.transform.gameObject, "dog");
@@ -246,7 +246,7 @@ public class ParkFG : YxBaseFG
 				else
 				{
 					// Goes to the raycast hit object, with the world hit point as argument.
-					gCurSelectGameObj.SendMessage("OnClick", vec1, SendMessageOptions.DontRequireReceiver);
+					gCurSelectGameObj.SendMessage("OnClick", hitPoint, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}

@@ -81,7 +81,7 @@ public class RoomFG : YxBaseFG
 		base.OnFingerUpImpl(e);
 		// While the bathing screen is open, lifting a finger ends washing, water and brushing
 		// instead of reaching room items.
-		if ((bool)BatheUI.i)
+		if (BatheUI.i != null)
 		{
 			if (BatheUI.i.isWash || BatheUI.i.isWater || BatheUI.i.isBrush)
 			{
@@ -126,7 +126,7 @@ public class RoomFG : YxBaseFG
 	public override void OnFingerDownImpl(FingerDownEvent e)
 	{
 		base.OnFingerDownImpl(e);
-		if ((bool)BatheUI.i)
+		if (BatheUI.i != null)
 		{
 			if (BatheUI.i.isWater)
 			{
@@ -151,17 +151,17 @@ public class RoomFG : YxBaseFG
 			{
 				// This ray uses Input.mousePosition rather than the event position.
 				Ray ray = m_MainCamera.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
-				RaycastHit[] array = Physics.RaycastAll(ray, 100000f, LayerTool.GetLayerId("Obstacle"));
-				if (array != null && array.Length > 0)
+				RaycastHit[] hits = Physics.RaycastAll(ray, 100000f, LayerTool.GetLayerId("Obstacle"));
+				if (hits != null && hits.Length > 0)
 				{
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < hits.Length; i++)
 					{
-						if (array[i].transform.gameObject.CompareTag("gold") || array[i].transform.gameObject.CompareTag("exp"))
+						if (hits[i].transform.gameObject.CompareTag("gold") || hits[i].transform.gameObject.CompareTag("exp"))
 						{
-							ItemBaseFG component2 = array[i].collider.transform.GetComponent<ItemBaseFG>();
-							if (null != component2)
+							ItemBaseFG pickup = hits[i].collider.transform.GetComponent<ItemBaseFG>();
+							if (null != pickup)
 							{
-								component2.CallOnFingerDown(e);
+								pickup.CallOnFingerDown(e);
 							}
 						}
 					}
@@ -175,8 +175,8 @@ public class RoomFG : YxBaseFG
 		else
 		{
 			// With no selection, the first physics hit under the finger gets OnClick instead.
-			Ray ray2 = m_MainCamera.GetComponent<Camera>().ScreenPointToRay(e.Position);
-			Physics.Raycast(ray2, out RaycastHit hitInfo);
+			Ray ray = m_MainCamera.GetComponent<Camera>().ScreenPointToRay(e.Position);
+			Physics.Raycast(ray, out RaycastHit hitInfo);
 			if (hitInfo.transform == null)
 			{
 				return;
@@ -191,7 +191,7 @@ public class RoomFG : YxBaseFG
 	public override void OnFingerMoveImpl(FingerMotionEvent e)
 	{
 		base.OnFingerMoveImpl(e);
-		if ((bool)BatheUI.i && BatheUI.i.isWater)
+		if (BatheUI.i != null && BatheUI.i.isWater)
 		{
 			if (e.Phase == FingerMotionPhase.Started)
 			{
@@ -219,7 +219,7 @@ public class RoomFG : YxBaseFG
 			}
 		}
 		GameObject selection = e.Selection;
-		if ((CanDragCamera() || (bool)BatheUI.i) && selection != null)
+		if ((CanDragCamera() || BatheUI.i != null) && selection != null)
 		{
 			ItemBaseFG component = selection.GetComponent<ItemBaseFG>();
 			if (component != null)
@@ -282,7 +282,7 @@ public class RoomFG : YxBaseFG
 	public override void OnDragImpl(DragGesture gesture)
 	{
 		base.OnDragImpl(gesture);
-		if ((bool)PracticeUI.i && PracticeUI.i.IsTrainGesture())
+		if (PracticeUI.i != null && PracticeUI.i.IsTrainGesture())
 		{
 			PracticeUI.i.OnDrag2(gesture);
 		}
@@ -324,7 +324,7 @@ public class RoomFG : YxBaseFG
 				// Drag deltas are divided by 3, and y is negated, so upward finger motion lowers
 				// the camera target; e.g. a 30 pixel move shifts the target by 10.
 				houseCamera.MoveX(x / 3f);
-				houseCamera.MoveY((0f - y) / 3f);
+				houseCamera.MoveY(-y / 3f);
 			}
 		}
 		else
@@ -342,10 +342,10 @@ public class RoomFG : YxBaseFG
 				}
 				if (bInDragCamera && CanDragCamera())
 				{
-					float x2 = gesture.DeltaMove.x;
-					float y2 = gesture.DeltaMove.y;
-					houseCamera.MoveX(x2 / 3f);
-					houseCamera.MoveY((0f - y2) / 3f);
+					float x = gesture.DeltaMove.x;
+					float y = gesture.DeltaMove.y;
+					houseCamera.MoveX(x / 3f);
+					houseCamera.MoveY(-y / 3f);
 				}
 			}
 			else
@@ -392,8 +392,7 @@ public class RoomFG : YxBaseFG
 		Ray ray = m_MainCamera.ScreenPointToRay(screenPos);
 		// Operator order makes this (|half width - x| / width) / 2, so at the centre the depth is
 		// 650 and at an edge it is 650 × 0.75 = 487.5.
-		float num = 650f * (1f - (Mathf.Abs(Constants.screenWidth / 2f - screenPos.x) / Constants.screenWidth / 2f));
-		return ray.GetPoint(num);
+		return ray.GetPoint(650f * (1f - (Mathf.Abs(Constants.screenWidth / 2f - screenPos.x) / Constants.screenWidth / 2f)));
 	}
 
 	public override void OnCustomGestureImpl(PointCloudGesture gesture)

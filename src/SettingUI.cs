@@ -79,9 +79,9 @@ public class SettingUI : YxBaseUI
             }
 
             // Other platforms ask for confirmation; the work is done in OnClickOk.
-            TipParam TipS = new TipParam(string.Empty, LocalLang.CANCEL_CURRENT_USER, LocalLang.CONFIRM, OnClickOk, null,
+            TipParam tip = new TipParam(string.Empty, LocalLang.CANCEL_CURRENT_USER, LocalLang.CONFIRM, OnClickOk, null,
                 LocalLang.CANCEL, OnClickCancel, null, TipLevel.TIP);
-            TipMgr.i.AddTip(TipS);
+            TipMgr.i.AddTip(tip);
         }
     }
 
@@ -264,10 +264,10 @@ public class SettingUI : YxBaseUI
         GameTool.SetActive(YxPlat.GetPlat() != "2301" && YxPlat.GetPlat() != "2300", switchAccountBtn, aboutBtn);
 
         // The change-email button is shown only on platforms outside this list.
-        bool isShow91Btn = YxPlat.GetPlat() != "2301" && YxPlat.GetPlat() != "2300" && YxPlat.GetPlat() != "700" &&
+        bool isShowChgEmail = YxPlat.GetPlat() != "2301" && YxPlat.GetPlat() != "2300" && YxPlat.GetPlat() != "700" &&
                             YxPlat.GetPlat() != "900" && YxPlat.GetPlat() != "800" && YxPlat.GetPlat() != "2100"&&YxPlat.GetPlat() != "1600";
 
-        GameTool.SetActive(isShow91Btn, goChgEmail);
+        GameTool.SetActive(isShowChgEmail, goChgEmail);
     }
 
     private void FreshUI()

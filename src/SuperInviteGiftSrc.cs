@@ -45,12 +45,12 @@ public class SuperInviteGiftSrc : YxBaseUI
     /// </summary>
     int GetLevelMatchedInvitedFriend(SuperInviteAwardsProp data)
     {
-        int num = 0;
+        int count = 0;
         foreach (var friend in awardUI.mAwardData.invitedFriendsData.Values)
             if (friend.userData != null && friend.userData.m_nLv >= data.level)
-                num++;
+                count++;
 
-        return num;
+        return count;
     }
 
     public void Init(SuperInviteAwardsProp data)

@@ -1284,11 +1284,11 @@ public class TradeUI : YxBaseUI
                     {
                         if (list[i].m_PetId != tradeData.petData.m_PetId)
                         {
-                            NNPetAI pet1 = PetAICtrl.i.GetBind(list[i].PetKey);
-                            if (pet1 != null)
+                            NNPetAI other = PetAICtrl.i.GetBind(list[i].PetKey);
+                            if (other != null)
                             {
-                                UserMgr.i.MyUserData.CurSelPetData = pet1.mPetData;
-                                PetAICtrl.i.CurrPetAI = pet1;
+                                UserMgr.i.MyUserData.CurSelPetData = other.mPetData;
+                                PetAICtrl.i.CurrPetAI = other;
                                 break;
                             }
                         }

@@ -137,9 +137,9 @@ public class UserUpgradeUI : YxBaseUI {
             upgradeItemQueue.Dequeue();
             if (upgradeItemQueue.Count > 0) {
                 //取出下一个升级数据显示
-                UpgradeItem m_ = upgradeItemQueue.Peek();
-                if (m_ != null) {
-                    m_updItem = m_;
+                UpgradeItem next = upgradeItemQueue.Peek();
+                if (next != null) {
+                    m_updItem = next;
                 }
                 InitUI();
             } else {

@@ -70,7 +70,7 @@ public class YardDoorSrc : ItemBaseFG
 		// Runs only after the opening half; the reverse closing run ends here without a callback.
 		if (yardRoomDoorTweenRot.direction != Direction.Reverse)
 		{
-			if (!(House.i == null))
+			if (House.i != null)
 			{
 				House.i.CallBackOpenYardDoor(isManual);
 				// Closes the door again right after the house handles the opening.

@@ -18,7 +18,7 @@ public class YardSwimmingAI : YardToyBaseAI
 	public override void StartPlay(NNPetAI petAI, PaintItemSrc paint)
 	{
 		// Does nothing unless both the pet and the pool item are given.
-		if (!(petAI == null) && !(paint == null))
+		if (petAI != null && paint != null)
 		{
 			tarPetAI = petAI;
 			tarPaint = paint;
@@ -54,23 +54,23 @@ public class YardSwimmingAI : YardToyBaseAI
 	/// </summary>
 	private Vector3 GetJumpToPosition()
 	{
-		float num = 0f;
-		BoxCollider component = tarPaint.GetComponent<BoxCollider>();
-		if (component != null)
+		float forward = 0f;
+		BoxCollider boxCollider = tarPaint.GetComponent<BoxCollider>();
+		if (boxCollider != null)
 		{
-			num = component.size.z / 2f + component.center.z;
+			forward = boxCollider.size.z / 2f + boxCollider.center.z;
 		}
 		// e.g. a collider 100 deep centred at 0 gives 50 - 20 = 30 units forward.
-		num -= 20f;
-		float y = tarPaint.transform.localEulerAngles.y;
-		Vector3 vector = new Vector3(0f, 0f, num);
-		vector = Quaternion.AngleAxis(y, Vector3.up) * vector;
-		return tarPaint.transform.localPosition + vector;
+		forward -= 20f;
+		float towardY = tarPaint.transform.localEulerAngles.y;
+		Vector3 offset = new Vector3(0f, 0f, forward);
+		offset = Quaternion.AngleAxis(towardY, Vector3.up) * offset;
+		return tarPaint.transform.localPosition + offset;
 	}
 
 	private void SetIdleState()
 	{
-		if (!(tarPetAI == null))
+		if (tarPetAI != null)
 		{
 			NAIUtils.SetState(tarPetAI, "humer", "zl_idle");
 			// Clears pitch and roll left by orienttopath during the jumps.
@@ -118,7 +118,7 @@ public class YardSwimmingAI : YardToyBaseAI
 			// Loaded asynchronously, so the particle fields may still be null when swimming
 			// starts; the later code checks them.
 			particleSpot = (obj as GameObject).GetComponent<ParticleSystem>();
-			if (!(particleSpot == null))
+			if (particleSpot != null)
 			{
 				particleSpot.transform.parent = tarPaint.gameObject.transform;
 				Vector3 position = tarPetAI.gameObject.transform.position;
@@ -130,7 +130,7 @@ public class YardSwimmingAI : YardToyBaseAI
 		UnityTools.GetRes<GameObject>("Prefab/swimming", "swimming", delegate(string Path, string name, object obj, object param)
 		{
 			particle = (obj as GameObject).GetComponent<ParticleSystem>();
-			if (!(particle == null))
+			if (particle != null)
 			{
 				particle.transform.parent = tarPaint.gameObject.transform;
 				particle.transform.localPosition = new Vector3(0f, 12f, 0f);
@@ -164,44 +164,44 @@ public class YardSwimmingAI : YardToyBaseAI
 	/// </summary>
 	private Vector3[] GetPlayPath()
 	{
-		Vector3[] array = new Vector3[5];
+		Vector3[] path = new Vector3[5];
 		List<Vector3> list = new List<Vector3>();
 		for (int i = 0; i < 4; i++)
 		{
 			// Temporary child used to turn the local offset into a world position under the pool's
 			// transform, then destroyed.
-			GameObject gameObject = new GameObject();
-			gameObject.transform.parent = tarPaint.gameObject.transform;
-			Vector2 vector = new Vector3(1f, 1f);
+			GameObject marker = new GameObject();
+			marker.transform.parent = tarPaint.gameObject.transform;
+			Vector2 quadrant = new Vector3(1f, 1f);
 			if (i == 1)
 			{
-				vector = new Vector3(-1f, 1f);
+				quadrant = new Vector3(-1f, 1f);
 			}
 			if (i == 2)
 			{
-				vector = new Vector3(-1f, -1f);
+				quadrant = new Vector3(-1f, -1f);
 			}
 			if (i == 3)
 			{
-				vector = new Vector3(1f, -1f);
+				quadrant = new Vector3(1f, -1f);
 			}
 			// x offset is 50 to 99 and z offset 20 to 59, signed by the quadrant.
-			Vector3 localPosition = new Vector3(vector.x * Random.Range(50, 100), 0f, vector.y * Random.Range(20, 60));
-			gameObject.transform.localPosition = localPosition;
-			list.Add(gameObject.transform.position);
-			Object.Destroy(gameObject);
+			Vector3 localPosition = new Vector3(quadrant.x * Random.Range(50, 100), 0f, quadrant.y * Random.Range(20, 60));
+			marker.transform.localPosition = localPosition;
+			list.Add(marker.transform.position);
+			Object.Destroy(marker);
 		}
 		int count = list.Count;
 		for (int j = 0; j < count; j++)
 		{
 			int index = Random.Range(0, list.Count);
-			Vector3 vector2 = list[index];
-			array[j] = vector2;
+			Vector3 point = list[index];
+			path[j] = point;
 			// Removing the chosen point keeps each quadrant used once.
-			list.Remove(vector2);
+			list.Remove(point);
 		}
-		array[4] = tarPaint.gameObject.transform.position;
-		return array;
+		path[4] = tarPaint.gameObject.transform.position;
+		return path;
 	}
 
 	public void PlayInPoolComplete()
