@@ -324,7 +324,7 @@ public class ParkFG : YxBaseFG
 			// percent is 0 at 9 degrees and 1 at 32. The background goes from -2000 to -2474 local
 			// Z, for example -2237 at 0.5.
 			float percent = (m_MainCamera.fieldOfView - 9f) / (32f - 9f);
-			float maxZ = 1300f - (1300f - 855f) * percent * m_MainCamera.aspect 
+			float maxZ = ParkCamera.Z_MAX_MAX - (ParkCamera.Z_MAX_MAX - ParkCamera.Z_MAX_MIN) * percent * m_MainCamera.aspect 
 				* (1f + Mathf.Sin((32f - m_MainCamera.fieldOfView) * Mathf.Deg2Rad));
 			float localZ = -2000f-474f * percent;
 			localZ = Mathf.Clamp(localZ, -2474f,-2000f);
@@ -333,7 +333,7 @@ public class ParkFG : YxBaseFG
 			                   + ", percent:" + percent + ", delta:" + gesture.Delta + ", Mathf.Deg2Rad:" + Mathf.Deg2Rad);
 			// Clamped to ParkCamera.Z_MAX_MIN..Z_MAX_MAX. Only the limit changes here; current Z
 			// is clamped on the next MoveZ call.
-			m_MainCamera.GetComponent<ParkCamera>().maxZ = Mathf.Clamp(maxZ, 855f, 1300f);
+			m_MainCamera.GetComponent<ParkCamera>().maxZ = Mathf.Clamp(maxZ, ParkCamera.Z_MAX_MIN, ParkCamera.Z_MAX_MAX);
 			parkIns.goBackGround.transform.localPosition = new Vector3(parkIns.goBackGround.transform.localPosition.x, 
 			                                                           parkIns.goBackGround.transform.localPosition.y, localZ);
 		}

@@ -174,7 +174,7 @@ public class PickedExp : ItemBase
         Vector3 itemScreenPos = GlobalParameters.Instance.ActCamera.GetComponent<Camera>().WorldToScreenPoint(transform.position);
         // Target is 10 px in from the left and 10 px below the top of the screen, at the orb's own
         // depth so the world point stays in its plane.
-        Vector3 objScreen = new Vector3(10, Screen.height - EXP_VAL_10, itemScreenPos.z);
+        Vector3 objScreen = new Vector3(10, Screen.height - 10, itemScreenPos.z);
 
         this.targetPos = GlobalParameters.Instance.ActCamera.GetComponent<Camera>().ScreenToWorldPoint(objScreen);
 

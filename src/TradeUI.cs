@@ -206,7 +206,7 @@ public class TradeUI : YxBaseUI
         TradeData td = new TradeData();
         td.userData = UserMgr.i.MyUserData;
         // Type 3 is the value sent when asking for this user's own listings.
-        td.type = 3;
+        td.type = (int)TradeType.MYITEM;
         SendGetMyDataMsg(td,false);
 
     }
@@ -544,7 +544,7 @@ public class TradeUI : YxBaseUI
             {
                 TradeData tdata = new TradeData();
                 tdata.userData = UserMgr.i.MyUserData;
-                tdata.type = 3;
+                tdata.type = (int)TradeType.MYITEM;
                 SendGetMyDataMsg(tdata, true);
             }
 
@@ -1243,7 +1243,7 @@ public class TradeUI : YxBaseUI
         // and only the common fields are sent.
         if (tradeData.item != null && tradeData.petData == null)
         {
-            dto.tradeType = 1;
+            dto.tradeType = (int)TradeType.ITEMS;
             dto.itemId = tradeData.item.sId;
             dto.itemIdx = tradeData.item.idx.ToString();
 
@@ -1262,7 +1262,7 @@ public class TradeUI : YxBaseUI
         {
             // A listed pet is removed from user data, pet data and the scene right away, so it
             // disappears even before the add-listing reply arrives.
-            dto.tradeType = 2;
+            dto.tradeType = (int)TradeType.PETS;
             dto.petId = tradeData.petData.m_PetId;
             UserMgr.i.MyUserData.RemovePetData(tradeData.petData);
             PetDataMgr.i.RemovePetData(tradeData.petData);

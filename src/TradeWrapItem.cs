@@ -78,11 +78,11 @@ public class TradeWrapItem : YxWrapItemAttr {
         itemDes.text = mData.itemDes;
 
 
-        if (mData.priceType == 1)//金币
+        if (mData.priceType == (int)ResourceTypeEnums.COIN)//金币
         {
             flagMoney.spriteName = "flag_coin";
         }
-        else if (mData.priceType == 2)
+        else if (mData.priceType == (int)ResourceTypeEnums.BONE)
         {
             flagMoney.spriteName = "flag_bone";
         }
