@@ -107,8 +107,7 @@ public class NoticeUI : YxBaseUI
         //队列中已存在相同消息
         for (int i = 0; i < noticeQue.Count; i ++ )
         {
-            NoticeParam tmp = noticeQue[i];
-            if (tmp.Equals(noticeParam))
+            if (noticeQue[i].Equals(noticeParam))
             {
                 return;
             }

@@ -165,18 +165,18 @@ public class PetFactory
             {
                 if (texture != null && blendTexture != null && !baseTextrueId.Equals(blendTextureId))
                 {
-                    Texture2D tex2d2 = new Texture2D(blendTexture.width, blendTexture.height, TextureFormat.ARGB32, true);
-                    tex2d2.SetPixels32(blendTexture.GetPixels32());
-                    Color dstColor = tex2d2.GetPixel(35, 375);
+                    Texture2D blendCopy = new Texture2D(blendTexture.width, blendTexture.height, TextureFormat.ARGB32, true);
+                    blendCopy.SetPixels32(blendTexture.GetPixels32());
+                    Color dstColor = blendCopy.GetPixel(35, 375);
                     if (petAI.mPetData.m_PetType == 6 || petAI.mPetData.m_PetType == 24)
                     {
-                        dstColor = tex2d2.GetPixel(165, 385);
+                        dstColor = blendCopy.GetPixel(165, 385);
                     }
                     else if (petAI.mPetData.m_PetType == 14)
                     {
-                        dstColor = tex2d2.GetPixel(135, 400);
+                        dstColor = blendCopy.GetPixel(135, 400);
                     }
-                    Object.Destroy(tex2d2);
+                    Object.Destroy(blendCopy);
                     
                     if (petAI.basePetScript.mPetFurMaterials!= null)
                     {

@@ -27,7 +27,6 @@ public class RequestLoadSceneByID : BaseMsgCase
             DebugTool.LogError("[RequestLoadSceneByID.Process] lvlId" + this.actionParams["lvlId"]);
 
             string content = actionParams[ReqConst.REQ_PARAM];
-            object lvlId = actionParams["lvlId"];
             JSONObject jo = JSONObject.Create(content);
             string fileName = jo.GetObject("scene_json_file");
 			// Backslashes become forward slashes so the path works as a resource path.

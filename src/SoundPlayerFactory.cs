@@ -42,8 +42,7 @@ public class SoundPlayerFactory
             // null is returned.
             try
             {
-                System.Type t = typeof(T);
-                player = (ISoundPlayer)System.Activator.CreateInstance(t);//反射创建
+                player = (ISoundPlayer)System.Activator.CreateInstance(typeof(T));//反射创建
             }
             catch
             {

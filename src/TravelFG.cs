@@ -56,8 +56,8 @@ public class TravelFG : YxBaseFG
             ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnFingerUp();
-                if (bTmp)
+                bool handled = fg.CallOnFingerUp();
+                if (handled)
                 {
                     return;
                 }
@@ -74,8 +74,8 @@ public class TravelFG : YxBaseFG
             ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnFingerDown(e);
-                if (bTmp)
+                bool handled = fg.CallOnFingerDown(e);
+                if (handled)
                 {
                     return;
                 }
@@ -97,8 +97,8 @@ public class TravelFG : YxBaseFG
                 RaycastHit hit;
                 if (Physics.Raycast(tmpRay, out hit, 5000))
                 {
-                    bool bTmp = fg.CallOnFingerMove(e, hit.point);
-                    if (bTmp)
+                    bool handled = fg.CallOnFingerMove(e, hit.point);
+                    if (handled)
                     {
                         return;
                     }
@@ -120,8 +120,8 @@ public class TravelFG : YxBaseFG
             ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnFingerHover();
-                if (bTmp)
+                bool handled = fg.CallOnFingerHover();
+                if (handled)
                 {
                     return;
                 }
@@ -138,8 +138,8 @@ public class TravelFG : YxBaseFG
             ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnTap();
-                if (bTmp)
+                bool handled = fg.CallOnTap();
+                if (handled)
                 {
                     return;
                 }
@@ -156,8 +156,8 @@ public class TravelFG : YxBaseFG
             ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnDoubleTap(GameTool.CovertToVector3(gesture,gesture.Selection.transform,m_MainCamera));
-                if (bTmp)
+                bool handled = fg.CallOnDoubleTap(GameTool.CovertToVector3(gesture,gesture.Selection.transform,m_MainCamera));
+                if (handled)
                 {
                     return;
                 }
@@ -208,8 +208,8 @@ public class TravelFG : YxBaseFG
             {
                 if (dragFg != null)
                 {
-                    bool bTmp = dragFg.CallOnDrag(gesture, GetWorldPos(gesture.Position));
-                    if (bTmp)
+                    bool handled = dragFg.CallOnDrag(gesture, GetWorldPos(gesture.Position));
+                    if (handled)
                     {
                         return;
                     }
@@ -233,8 +233,8 @@ public class TravelFG : YxBaseFG
             ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnSwipe(gesture);
-                if (bTmp)
+                bool handled = fg.CallOnSwipe(gesture);
+                if (handled)
                 {
                     return;
                 }
