@@ -270,9 +270,9 @@ public class ParkFG : YxBaseFG
 	{
 		// param must be object[] { Transform container, string name }. The loaded object becomes a
 		// sibling of container, with unit scale.
-		object[] os = param as object[];
-		Transform container = os[0] as Transform;
-		string wrapperName = os[1] as string;
+		object[] args = param as object[];
+		Transform container = args[0] as Transform;
+		string wrapperName = args[1] as string;
 
 		GameObject uiObj = obj as GameObject;
 		uiObj.transform.parent = container.parent;

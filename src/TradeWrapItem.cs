@@ -90,14 +90,14 @@ public class TradeWrapItem : YxWrapItemAttr {
    
         // Remaining time is shown as whole hours then minutes, e.g. 26h05m left gives "26:5";
         // minutes are not zero-padded, and an expired listing shows "0:0".
-        TimeSpan ts1Span = CommonUtils.DateParse(mData.expire) - CommonUtils.DateParse(BaseData.nowServerTime);
+        TimeSpan timeLeft = CommonUtils.DateParse(mData.expire) - CommonUtils.DateParse(BaseData.nowServerTime);
         String strTimeSpan = string.Empty;
 
         // TotalHours is used rather than Hours so spans over a day keep counting up instead of
         // wrapping at 24.
-        if ((int)ts1Span.TotalHours > 0)
+        if ((int)timeLeft.TotalHours > 0)
         {
-            strTimeSpan += ((int)ts1Span.TotalHours).ToString();
+            strTimeSpan += ((int)timeLeft.TotalHours).ToString();
         }
         else
         {
@@ -106,9 +106,9 @@ public class TradeWrapItem : YxWrapItemAttr {
 
         strTimeSpan += ":";
 
-        if (ts1Span.Minutes > 0)
+        if (timeLeft.Minutes > 0)
         {
-            strTimeSpan += ts1Span.Minutes.ToString();
+            strTimeSpan += timeLeft.Minutes.ToString();
         }
         else
         {
