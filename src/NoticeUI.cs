@@ -107,8 +107,7 @@ public class NoticeUI : YxBaseUI
         //队列中已存在相同消息
         for (int i = 0; i < noticeQue.Count; i ++ )
         {
-            NoticeParam tmp = noticeQue[i];
-            if (tmp.Equals(noticeParam))
+            if (noticeQue[i].Equals(noticeParam))
             {
                 return;
             }
@@ -255,10 +254,10 @@ public class NoticeUI : YxBaseUI
             {
                 return false;
             }
-            NoticeParam param2 = param as NoticeParam;
-            return this.noticeLevel == param2.noticeLevel && 
-                this.noticeType == param2.noticeType && 
-                this.desc == param2.desc;
+            NoticeParam other = param as NoticeParam;
+            return this.noticeLevel == other.noticeLevel && 
+                this.noticeType == other.noticeType && 
+                this.desc == other.desc;
         }
     }
 

@@ -82,10 +82,10 @@ public class ParkFG : YxBaseFG
 			}
 			dragObject = go;
 			dragFg = itemFg;		
-			bool isDrag = dragFg.CallOnDragStart (gesture);				
+			dragFg.CallOnDragStart (gesture);				
 		} else if (gesture.Phase == ContinuousGesturePhase.Ended) {
 			if (dragFg != null) {
-				bool isDrag = dragFg.CallOnDragEnd ();
+				dragFg.CallOnDragEnd ();
 				dragObject = null;
 				dragFg = null;
 				bInDragCamera = false;
@@ -165,7 +165,7 @@ public class ParkFG : YxBaseFG
 			return;
 		
 		gCurSelectGameObj = tapresult.transform.gameObject;
-		Vector3 vec1 = tapresult.point;
+		Vector3 hitPoint = tapresult.point;
 		if (tapresult.transform.CompareTag("dog")) {
 			//点击到狗，弹出窗口
 			GameObject tapDog = GameUtils.FindParentByTag(tapresult.transform.gameObject, "dog");
@@ -246,7 +246,7 @@ public class ParkFG : YxBaseFG
 				else
 				{
 					// Goes to the raycast hit object, with the world hit point as argument.
-					gCurSelectGameObj.SendMessage("OnClick", vec1, SendMessageOptions.DontRequireReceiver);
+					gCurSelectGameObj.SendMessage("OnClick", hitPoint, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
@@ -270,9 +270,9 @@ public class ParkFG : YxBaseFG
 	{
 		// param must be object[] { Transform container, string name }. The loaded object becomes a
 		// sibling of container, with unit scale.
-		object[] os = param as object[];
-		Transform container = os[0] as Transform;
-		string wrapperName = os[1] as string;
+		object[] args = param as object[];
+		Transform container = args[0] as Transform;
+		string wrapperName = args[1] as string;
 
 		GameObject uiObj = obj as GameObject;
 		uiObj.transform.parent = container.parent;
@@ -315,7 +315,6 @@ public class ParkFG : YxBaseFG
 		ContinuousGesturePhase phase = gesture.Phase;
 		if(phase == ContinuousGesturePhase.Updated)
 		{
-			float gap = gesture.Gap;
 			// 1280 density-adjusted pixels of pinch span the full 9..32 degree range. At density
 			// 1, a 128 px spread gives -2.3 degrees, which zooms in. These limits are repeated
 			// below and must change together.
@@ -325,7 +324,7 @@ public class ParkFG : YxBaseFG
 			// percent is 0 at 9 degrees and 1 at 32. The background goes from -2000 to -2474 local
 			// Z, for example -2237 at 0.5.
 			float percent = (m_MainCamera.fieldOfView - 9f) / (32f - 9f);
-			float maxZ = 1300f - (1300f - 855f) * percent * m_MainCamera.aspect 
+			float maxZ = ParkCamera.Z_MAX_MAX - (ParkCamera.Z_MAX_MAX - ParkCamera.Z_MAX_MIN) * percent * m_MainCamera.aspect 
 				* (1f + Mathf.Sin((32f - m_MainCamera.fieldOfView) * Mathf.Deg2Rad));
 			float localZ = -2000f-474f * percent;
 			localZ = Mathf.Clamp(localZ, -2474f,-2000f);
@@ -334,7 +333,7 @@ public class ParkFG : YxBaseFG
 			                   + ", percent:" + percent + ", delta:" + gesture.Delta + ", Mathf.Deg2Rad:" + Mathf.Deg2Rad);
 			// Clamped to ParkCamera.Z_MAX_MIN..Z_MAX_MAX. Only the limit changes here; current Z
 			// is clamped on the next MoveZ call.
-			m_MainCamera.GetComponent<ParkCamera>().maxZ = Mathf.Clamp(maxZ, 855f, 1300f);
+			m_MainCamera.GetComponent<ParkCamera>().maxZ = Mathf.Clamp(maxZ, ParkCamera.Z_MAX_MIN, ParkCamera.Z_MAX_MAX);
 			parkIns.goBackGround.transform.localPosition = new Vector3(parkIns.goBackGround.transform.localPosition.x, 
 			                                                           parkIns.goBackGround.transform.localPosition.y, localZ);
 		}

@@ -53,11 +53,11 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnFingerUp();
-                if (bTmp)
+                bool handled = fg.CallOnFingerUp();
+                if (handled)
                 {
                     return;
                 }
@@ -71,11 +71,11 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnFingerDown(e);
-                if (bTmp)
+                bool handled = fg.CallOnFingerDown(e);
+                if (handled)
                 {
                     return;
                 }
@@ -88,7 +88,7 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
                 // Moves are passed only with a world point hit within 5000 units; with no hit the
@@ -97,8 +97,8 @@ public class TravelFG : YxBaseFG
                 RaycastHit hit;
                 if (Physics.Raycast(tmpRay, out hit, 5000))
                 {
-                    bool bTmp = fg.CallOnFingerMove(e, hit.point);
-                    if (bTmp)
+                    bool handled = fg.CallOnFingerMove(e, hit.point);
+                    if (handled)
                     {
                         return;
                     }
@@ -117,11 +117,11 @@ public class TravelFG : YxBaseFG
         GameObject go = e.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnFingerHover();
-                if (bTmp)
+                bool handled = fg.CallOnFingerHover();
+                if (handled)
                 {
                     return;
                 }
@@ -135,11 +135,11 @@ public class TravelFG : YxBaseFG
         GameObject go = gesture.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnTap();
-                if (bTmp)
+                bool handled = fg.CallOnTap();
+                if (handled)
                 {
                     return;
                 }
@@ -153,11 +153,11 @@ public class TravelFG : YxBaseFG
         GameObject go = gesture.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnDoubleTap(GameTool.CovertToVector3(gesture,gesture.Selection.transform,m_MainCamera));
-                if (bTmp)
+                bool handled = fg.CallOnDoubleTap(GameTool.CovertToVector3(gesture,gesture.Selection.transform,m_MainCamera));
+                if (handled)
                 {
                     return;
                 }
@@ -186,7 +186,7 @@ public class TravelFG : YxBaseFG
             // leaves the object.
             dragObject = go;
             dragFg = fg;
-            bool bTmp = dragFg.CallOnDragStart(gesture);
+            dragFg.CallOnDragStart(gesture);
             dragFingerIndex = finger.Index;
         }
         else if (gesture.Phase == ContinuousGesturePhase.Ended)
@@ -195,7 +195,7 @@ public class TravelFG : YxBaseFG
             // drag starts or a non-updated phase clears it.
             if (dragFg != null)
             {
-                bool bTmp = dragFg.CallOnDragEnd();
+                dragFg.CallOnDragEnd();
                 dragObject = null;
                 dragFg = null;
             }
@@ -208,8 +208,8 @@ public class TravelFG : YxBaseFG
             {
                 if (dragFg != null)
                 {
-                    bool bTmp = dragFg.CallOnDrag(gesture, GetWorldPos(gesture.Position));
-                    if (bTmp)
+                    bool handled = dragFg.CallOnDrag(gesture, GetWorldPos(gesture.Position));
+                    if (handled)
                     {
                         return;
                     }
@@ -230,11 +230,11 @@ public class TravelFG : YxBaseFG
         GameObject go = gesture.Selection;
         if (go != null)
         {
-            ItemBaseFG fg = (ItemBaseFG)go.GetComponent<ItemBaseFG>();
+            ItemBaseFG fg = go.GetComponent<ItemBaseFG>();
             if (fg != null)
             {
-                bool bTmp = fg.CallOnSwipe(gesture);
-                if (bTmp)
+                bool handled = fg.CallOnSwipe(gesture);
+                if (handled)
                 {
                     return;
                 }
